@@ -1,0 +1,65 @@
+using belmedor.api.Belmedor.Helpers;
+using belmedor.api.Belmedor.Models.NewModels.GarsaTec;
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+
+namespace belmedor.api.Belmedor.Controllers.NewController.GarsaTec.AccountDepartment.CollectionAccountRegister.CashReceipt
+{
+    public class DatewiseCashReceiptSummaryController : ApiController
+    {
+        [HttpGet]
+        [Route("api/DatewiseCashReceiptSummary")]
+        public IHttpActionResult GetData(
+            DateTime init,
+            DateTime final,
+            int firm
+           )
+        {
+            try
+            {
+                var result = DapperHelper.QueryStoredProcedure<DatewiseCashReceiptSummary_dt>("sp_DatewiseCashReceiptSummary", new
+                {
+                    init,
+                    final,
+                    firm
+                }).ToList();
+
+                return Ok(result);
+            }
+            catch (Exception ex)
+            {
+                string msg = ex.Message;
+                return ResponseMessage(Request.CreateResponse(HttpStatusCode.InternalServerError, new { success = false, message = msg }));
+            }
+        }
+
+        [HttpGet]
+        [Route("api/DatewiseCashReceiptSum")]
+        public IHttpActionResult Sum(
+          DateTime init,
+          DateTime final,
+          int firm
+         )
+        {
+            try
+            {
+                var result = DapperHelper.QueryStoredProcedure<DatewiseCashReceiptSum_dt>("sp_DatewiseCashReceiptSum", new
+                {
+                    init,
+                    final,
+                    firm
+                }).ToList();
+
+                return Ok(result);
+            }
+            catch (Exception ex)
+            {
+                string msg = ex.Message;
+                return ResponseMessage(Request.CreateResponse(HttpStatusCode.InternalServerError, new { success = false, message = msg }));
+            }
+        }
+    }
+}

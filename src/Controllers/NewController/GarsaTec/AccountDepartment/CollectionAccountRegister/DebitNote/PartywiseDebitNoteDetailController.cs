@@ -1,0 +1,42 @@
+using belmedor.api.Belmedor.Helpers;
+using belmedor.api.Belmedor.Models;
+using belmedor.api.Belmedor.Models.NewModels.GarsaTec;
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+
+namespace belmedor.api.Belmedor.Controllers.NewController.GarsaTec.AccountDepartment.CollectionAccountRegister.DebitNote
+{
+    public class PartywiseDebitNoteDetailController : ApiController
+    {
+        [HttpGet]
+        [Route("api/PartywiseDebitNoteDetail")]
+
+        public IHttpActionResult GetData(DateTime init, DateTime final, int firm, int pt_code)
+        {
+            try
+            {
+                var obj = DapperHelper.QueryStoredProcedure<PartywiseCashReceiptDetails_dt>("sp_PartywiseDebitNoteDetail", new
+                {
+                    init = init,
+                    final = final,
+                    firm = firm,
+                    pt_code = pt_code
+                });
+
+                return Ok(obj.ToList());
+            }
+            catch (Exception ex)
+            {
+                var msg = ex.Message;
+                return ResponseMessage(Request.CreateResponse(HttpStatusCode.InternalServerError, new
+                {
+                    status = false,
+                    error = msg
+                }));
+            }
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using belmedor.api.Belmedor.Helpers;
+using belmedor.api.Belmedor.Models;
+using belmedor.api.Belmedor.Models.NewModels.GarsaTec;
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+
+namespace belmedor.api.Belmedor.Controllers.NewController.GarsaTec.AccountDepartment.CollectionAccountRegister.DraftReceipt
+{
+    public class UserwiseDraftReceiptSummaryController : ApiController
+    {
+        [HttpGet]
+        [Route("api/UserwiseDraftReceiptSummary")]
+
+        public IHttpActionResult GetData(DateTime init, DateTime final, int firm)
+        {
+            try
+            {
+                var obj = DapperHelper.QueryStoredProcedure<UserwiseDraftReceiptSummary_dt>("sp_UserwiseDraftReceiptSummary", new
+                {
+                    init = init,
+                    final = final,
+                    firm = firm
+                });
+
+                return Ok(obj.ToList());
+            }
+            catch (Exception ex)
+            {
+                var msg = ex.Message;
+                return ResponseMessage(Request.CreateResponse(HttpStatusCode.InternalServerError, new
+                {
+                    status = false,
+                    error = msg
+                }));
+            }
+        }
+    }
+}

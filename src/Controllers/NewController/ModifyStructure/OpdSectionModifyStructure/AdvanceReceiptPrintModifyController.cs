@@ -1,0 +1,32 @@
+using belmedor.api.Belmedor.Helpers;
+using belmedor.api.Belmedor.Models;
+using belmedor.api.Belmedor.Models.MeroShareModels;
+using belmedor.api.Belmedor.Models.NewModels.AdvanceReceiptRepo;
+using System;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+
+namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSectionModifyStructure
+{
+    public class AdvanceReceiptPrintModifyController : ApiController
+    {
+        [HttpGet]
+        [Route("api/ModifyStructure/AdvanceReceiptPrintModify")]
+        public IHttpActionResult Get()
+        {
+            try
+            {
+                var obj = new AdvanceReceiptPrintModify();
+                obj.DropProc();
+                obj.AdvanceReceiptPrintSelect();
+                return Ok();
+            }
+            catch (Exception ex)
+            {
+                string msg = ex.Message;
+                return ResponseMessage(Request.CreateResponse(HttpStatusCode.InternalServerError, new m<bool, string>(false, msg)));
+            }
+        }
+    }
+}

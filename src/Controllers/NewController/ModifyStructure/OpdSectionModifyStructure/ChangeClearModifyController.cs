@@ -1,0 +1,33 @@
+using belmedor.api.Belmedor.Helpers;
+using belmedor.api.Belmedor.Models;
+using belmedor.api.Belmedor.Models.MeroShareModels;
+using belmedor.api.Belmedor.Models.NewModels.AdvanceReceiptRepo;
+using System;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+
+namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSectionModifyStructure
+{
+    public class ChangeClearModifyController : ApiController
+    {
+        [HttpGet]
+        [Route("api/ModifyStructure/ChangeClearModify")]
+        public IHttpActionResult Get()
+        {
+            try
+            {
+                var obj = new ChangeClearModify();
+                obj.DropProc();
+                obj.PatientList();
+                obj.PatientChangeUpdate();
+                return Ok();
+            }
+            catch (Exception ex)
+            {
+                string msg = ex.Message;
+                return ResponseMessage(Request.CreateResponse(HttpStatusCode.InternalServerError, new m<bool, string>(false, msg)));
+            }
+        }
+    }
+}

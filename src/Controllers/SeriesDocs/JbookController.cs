@@ -1,0 +1,33 @@
+using belmedor.api.Belmedor.Helpers;
+using belmedor.api.Belmedor.Models.SeriesDocs;
+using belmedor.api.Model;
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+
+namespace belmedor.api.Belmedor.Controllers.SeriesDocs
+{
+    public class JbookController : ApiController
+    {
+        [HttpGet]
+        [Route("api/Jbook")]
+        public IHttpActionResult Get(int sn)
+        {
+            try
+            {
+             var query = DapperHelper.QueryStoredProcedure<JbookSelect_dt>("sp_JbookSelect", new { sn = sn }).ToList();
+                return Ok(query);
+            }catch(Exception ex)
+            {
+                string msg = ex.Message;
+                return ResponseMessage(Request.CreateResponse(HttpStatusCode.InternalServerError, new { status = false, msg = msg }));
+            }
+        }
+
+    
+      
+        
+    }
+}

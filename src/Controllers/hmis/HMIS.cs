@@ -1,0 +1,1 @@
+namespace belmedor.api.Belmedor.Controllers.hmis { }

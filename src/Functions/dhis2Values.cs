@@ -1,0 +1,13 @@
+using belmedor.api.Supports.v1.Models.Lab;
+
+namespace belmedor.api.Belmedor.Functions
+{
+    public partial class dhis2Values
+    {
+        public dhis2Values()
+        {
+
+        }
+
+    }
+}

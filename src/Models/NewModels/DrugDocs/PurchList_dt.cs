@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
+{
+    public class PurchList_dt
+    {
+        public List<Purch_dt> Purch { get; set; }
+    }
+
+    public class PurchDelete_dt
+    {
+        /// <summary>
+        /// Purchase invoice numbers bind as int here, unlike the string keys elsewhere.
+        /// </summary>
+        public int inv_no { get; set; }
+    }
+}

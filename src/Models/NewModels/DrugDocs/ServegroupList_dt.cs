@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using System.Web;
+
+namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
+{
+    /// <summary>
+    /// Request shape carrying a list of Servegroup_dt rows.
+    /// </summary>
+    public class ServegroupList_dt
+    {
+        public List<Servegroup_dt> Servegroup { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using System.Web;
+
+namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
+{
+    /// <summary>
+    /// Request shape carrying a list of Service_dt rows.
+    /// </summary>
+    public class ServiceList_dt
+    {
+        public List<Service_dt> Service { get; set; }
+    }
+}

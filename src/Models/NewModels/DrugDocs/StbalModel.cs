@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Web;
+
+namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
+{
+    /// <summary>
+    /// Request shape carrying a list of Stbal_dt rows.
+    /// </summary>
+    public class StbalList_dt
+    {
+        public List<Stbal_dt> Stbal { get; set; }
+    }
+
+    /// <summary>
+    /// Delete request; sn selects the row to remove.
+    /// </summary>
+    public class StbalDelete_dt
+    {
+        public int sn { get; set; }
+    }
+}

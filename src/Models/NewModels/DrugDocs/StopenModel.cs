@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Web;
+
+namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
+{
+    /// <summary>
+    /// Request shape carrying a list of Stopen_dt rows.
+    /// </summary>
+    public class StopenList_dt
+    {
+        public List<Stopen_dt> Stopen { get; set; }
+    }
+
+    /// <summary>
+    /// Delete request; sn selects the row to remove.
+    /// </summary>
+    public class StopenDelete_dt
+    {
+        public int sn { get; set; }
+    }
+}

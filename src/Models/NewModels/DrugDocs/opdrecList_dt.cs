@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
+{
+    public class opdrecList_dt
+    {
+        public List<opdrec_dt> Opdrec { get; set; }
+    }
+    
+    public class opdrecDelete_dt
+    {
+        /// <summary>
+        /// An int key, so an absent value binds as 0.
+        /// </summary>
+        public int sn { get; set; }
+    }
+}

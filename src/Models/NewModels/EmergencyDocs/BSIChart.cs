@@ -1,0 +1,15 @@
+namespace belmedor.api.Belmedor.Models.NewModels.EmergencyDocs
+{
+    /// <summary>
+    /// Keyed by sn, which defaults to 0 when not sent.
+    /// </summary>
+    public class BSIChartDelete_dt
+    {
+        public int sn { get; set; }
+    }
+
+    public class BSIChartDetailsDelete_dt
+    {
+        public int sn { get; set; }
+    }
+}

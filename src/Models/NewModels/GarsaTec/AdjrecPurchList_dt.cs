@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using System.Web;
+
+namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
+{
+    /// <summary>
+    /// Wrapper for a batch of received-purchase rows; Adjrecpurch is null when absent from the
+    /// JSON.
+    /// </summary>
+    public class AdjrecPurchList_dt
+    {
+        public List<AdjrecPurch_dt> Adjrecpurch { get; set; }
+    }
+}

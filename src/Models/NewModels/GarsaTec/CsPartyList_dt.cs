@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using System.Web;
+
+namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
+{
+    public class CsPartyList_dt
+    {
+        public List<CsPartySelect_dt> Csparty { get; set; }
+    }
+}

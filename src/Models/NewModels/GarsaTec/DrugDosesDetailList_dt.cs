@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using System.Web;
+
+namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
+{
+    public class DrugDosesDetailList_dt
+    {
+        public List<DrugDosesDetailSelect_dt> Drugdosesdetail { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using System.Web;
+
+namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
+{
+    public class DrugRackList_dt
+    {
+        public List<DrugRackSelect_dt> Drugrack { get; set; }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+
+namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
+{
+    /// <summary>
+    /// The most detailed export, with one row for each transaction id within a product batch.
+    /// </summary>
+    public class StockBalanaceAllWithTranIdExport_dt
+    {
+        public int compcode { get; set; }
+        public string compname { get; set; }
+        public int md_code { get; set; }
+        public string prodname { get; set; }
+        public double price { get; set; }
+        public string batch { get; set; }
+        public DateTime exp_date { get; set; }
+        /// <summary>
+        /// The tran_id and mrnno fields are what set these rows apart from the summary rows.
+        /// </summary>
+        public int tran_id { get; set; }
+        public string mrnno { get; set; }
+        public int op_qty { get; set; }
+        public double op_value { get; set; }
+        public int pu_qty { get; set; }
+        public double pu_value { get; set; }
+        public int ir_qty { get; set; }
+        public double ir_value { get; set; }
+        public int xs_qty { get; set; }
+        public double xs_value { get; set; }
+        public int is_qty { get; set; }
+        public double is_value { get; set; }
+        public int pr_qty { get; set; }
+        public double pr_value { get; set; }
+        public int ad_qty { get; set; }
+        public double ad_value { get; set; }
+        public int ex_qty { get; set; }
+        public double ex_value { get; set; }
+        public int cl_qty { get; set; }
+        public double cl_value { get; set; }
+    }
+}
