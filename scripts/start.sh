@@ -1,0 +1,62 @@
+#!/usr/bin/env bash
+# Builds and starts the whole program on this machine: the SQL Server stand-in, the web
+# application under fastcgi-mono-server4 and nginx in front of it, all on loopback.
+# Ports are settings: HTTP_PORT (8080), FCGI_PORT (9000), SQL_PORT (14330).
+# The running copy lives in .run/ (its Web.config gets the ports); scripts/stop.sh stops it.
+set -euo pipefail
+root=$(cd "$(dirname "$0")/.." && pwd)
+run=$root/.run
+HTTP_PORT=${HTTP_PORT:-8080}; FCGI_PORT=${FCGI_PORT:-9000}; SQL_PORT=${SQL_PORT:-14330}
+
+bash "$root/scripts/stop.sh" >/dev/null 2>&1 || true
+rm -rf "$run"; mkdir -p "$run/site" "$run/nginx/logs"
+
+dotnet build "$root/stubs/SqlServer/SqlServer.csproj" -nologo -v q -o "$run/sqlserver" >/dev/null
+dotnet build "$root/src/belmedor.api.csproj" -nologo -v q >/dev/null
+
+# the site as ASP.NET runs it: Global.asax, Web.config (with this run's ports) and bin/
+cp -r "$root/src/bin" "$root/src/Global.asax" "$run/site/"
+sed -e "s/127\.0\.0\.1,14330/127.0.0.1,$SQL_PORT/g" "$root/src/Web.config" > "$run/site/Web.config"
+
+nohup dotnet "$run/sqlserver/SqlServer.dll" --port "$SQL_PORT" --log "$run/sql.log" \
+  --rows "$root/stubs/SqlServer/rows.json" > "$run/sqlserver.out" 2>&1 &
+echo $! > "$run/sqlserver.pid"
+
+nohup fastcgi-mono-server4 /applications=/:"$run/site" /socket=tcp:127.0.0.1:"$FCGI_PORT" \
+  > "$run/fastcgi.log" 2>&1 &
+echo $! > "$run/fastcgi.pid"
+
+cat > "$run/nginx/nginx.conf" <<CONF
+daemon on;
+pid $run/nginx/nginx.pid;
+error_log $run/nginx/logs/error.log;
+events { worker_connections 256; }
+http {
+  access_log $run/nginx/logs/access.log;
+  client_body_temp_path $run/nginx/body;
+  fastcgi_temp_path $run/nginx/fastcgi;
+  proxy_temp_path $run/nginx/proxy;
+  uwsgi_temp_path $run/nginx/uwsgi;
+  scgi_temp_path $run/nginx/scgi;
+  server {
+    listen 127.0.0.1:$HTTP_PORT;
+    root $run/site;
+    location / {
+      fastcgi_pass 127.0.0.1:$FCGI_PORT;
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param PATH_INFO "";
+      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+    }
+  }
+}
+CONF
+nginx -c "$run/nginx/nginx.conf" -p "$run/nginx"
+
+# the first request compiles Global.asax and starts the application
+for i in $(seq 1 120); do
+  code=$(curl -s -o /dev/null -w '%{http_code}' "http://127.0.0.1:$HTTP_PORT/api/RoundZero?numbers=1" || true)
+  [ "$code" = 200 ] && break
+  sleep 1
+done
+[ "$code" = 200 ] || { echo "the program did not start (last answer $code); see $run/fastcgi.log" >&2; exit 1; }
+echo "Back end listening on http://127.0.0.1:$HTTP_PORT/ (SQL Server stand-in on 127.0.0.1:$SQL_PORT, its log $run/sql.log)"

@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="belmedor.api.Belmedor.WebApiApplication" Language="C#" %>

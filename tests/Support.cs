@@ -1,0 +1,62 @@
+using System.Net.Http.Headers;
+using System.Text;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Backend.Tests;
+
+/// <summary>The running back end over HTTP, as its users reach it (scripts/start.sh).</summary>
+public static class Api
+{
+    public static readonly HttpClient Client = new HttpClient
+    {
+        BaseAddress = new Uri($"http://127.0.0.1:{Environment.GetEnvironmentVariable("HTTP_PORT") ?? "8080"}/"),
+        Timeout = TimeSpan.FromSeconds(60),
+    };
+
+    public static HttpResponseMessage Get(string path) => Client.GetAsync(path).Result;
+
+    public static HttpResponseMessage Post(string path, object body) =>
+        Client.PostAsync(path, new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json")).Result;
+
+    public static JsonNode Json(this HttpResponseMessage response) =>
+        JsonNode.Parse(response.Content.ReadAsStringAsync().Result);
+}
+
+/// <summary>
+/// The SQL Server stand-in's log: one JSON line per call ({"rpc": name, "params": {...}},
+/// {"batch": text, ...} or {"transaction": ...}). Start() marks where a test's calls begin.
+/// </summary>
+public class SqlLog
+{
+    private static readonly string Path = Environment.GetEnvironmentVariable("SQL_LOG")
+        ?? System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../.run/sql.log");
+    private readonly long start;
+
+    private SqlLog(long start) { this.start = start; }
+
+    public static SqlLog Start() => new SqlLog(Read().Count);
+
+    private static List<JsonObject> Read()
+    {
+        using var stream = new FileStream(Path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+        using var reader = new StreamReader(stream);
+        return reader.ReadToEnd().Split('\n', StringSplitOptions.RemoveEmptyEntries).Select(l => JsonNode.Parse(l).AsObject()).ToList();
+    }
+
+    /// <summary>The calls since Start(), waiting briefly for the stand-in to write them.</summary>
+    public List<JsonObject> Calls()
+    {
+        Thread.Sleep(100);
+        return Read().Skip((int)start).ToList();
+    }
+
+    /// <summary>The parameters of every call of the procedure since Start().</summary>
+    public List<JsonObject> Rpc(string procedure) =>
+        Calls().Where(c => (string)c["rpc"] == procedure).Select(c => c["params"].AsObject()).ToList();
+
+    /// <summary>The SQL texts of the batches since Start().</summary>
+    public List<string> Batches() => Calls().Where(c => c["batch"] != null).Select(c => (string)c["batch"]).ToList();
+}
