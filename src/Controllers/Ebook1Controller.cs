@@ -1,4 +1,5 @@
 using System;
+using static ClientServerApi.Controllers.SSF.PatientsImagesController;
 using System.Configuration;
 using System.IO;
 using System.Net;
@@ -29,7 +30,7 @@ namespace belmedor.api.Belmedor.Controllers
             MemoryStream ms = new MemoryStream(buffer);
 
             //container for bytes
-            return new eBookResult1(ms, base.Request, name);
+            return new eBookResult(ms, base.Request, name);
 
         }
 

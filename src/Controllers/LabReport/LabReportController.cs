@@ -12,7 +12,7 @@ using System.Web.Http.Description;
 using belmedor.api.Belmedor.Models.opd;
 using System.Configuration;
 using System.IO.Compression;
-using belmedor.api.Belmedor.Controllers.ehr;
+using static ClientServerApi.Controllers.SSF.PatientsImagesController;
 
 namespace belmedor.api.Belmedor.Controllers.LabReport
 {

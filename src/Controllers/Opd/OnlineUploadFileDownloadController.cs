@@ -1,5 +1,6 @@
 using belmedor.api.Belmedor.Helpers;
 using System;
+using static ClientServerApi.Controllers.SSF.PatientsImagesController;
 using System.IO;
 using System.Net;
 using System.Net.Http;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Web;
 using static belmedor.api.Belmedor.Models.NewModels.DrugDocs.drg_doc;
-using static belmedor.api.Belmedor.Models.NewModels.PediatricDocs.pediatric_doc;
 
 namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Web;
-using static belmedor.api.Belmedor.Models.NewModels.PediatricDocs.pediatric_doc;
 
 namespace belmedor.api.Belmedor.Models.NewModels.EmergencyDocs
 {

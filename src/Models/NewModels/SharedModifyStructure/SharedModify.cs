@@ -7,6 +7,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure
 {
     public class SharedModify
     {
+        /// <summary>The webmenusys forms whose install logs name them by role.</summary>
+        public static class PostingRole
+        {
+            public const int ModifyAdministrator = 704; // Sales Return
+            public const int Sales = 971; // Maximum Sales
+        }
+
         /// <summary>
         /// This removes the procedures and the history table so the Create methods can run again.
         /// The LIKE patterns match any procedure whose name contains the text, but only the exact
@@ -108,7 +115,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure
         /// The Status column is a bit, so SQL Server stores any nonzero status as 1. formid must
         /// match an existing webmenusys.form_id, or the foreign key rejects the insert.
         /// </summary>
-        public static void PostModifyLog(string procname, int status, string message, string api, int formid)
+        public static void PostModifyLog(string procname, int status, string message, string api, int formid = 0)
         {
             try
             {

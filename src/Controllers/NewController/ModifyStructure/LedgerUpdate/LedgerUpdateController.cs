@@ -24,7 +24,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.Ledger
             catch (Exception ex)
             {
                 string message =ex.Message;
-                return ResponseMessage(Request.CreateResponse(HttpStatusCode.InternalServerError, new m<bool, string>(false, message)));
+                return ResponseMessage(Request.CreateResponse(HttpStatusCode.InternalServerError, new Message<bool, string>(false, message)));
             }
         }
 
@@ -41,7 +41,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.Ledger
             catch (Exception ex)
             {
                 string message = ex.Message;
-                return ResponseMessage(Request.CreateResponse(HttpStatusCode.InternalServerError, new m<bool, string>(false, message)));
+                return ResponseMessage(Request.CreateResponse(HttpStatusCode.InternalServerError, new Message<bool, string>(false, message)));
             }
         }
     }

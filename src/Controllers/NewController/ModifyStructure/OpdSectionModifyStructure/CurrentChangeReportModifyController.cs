@@ -25,7 +25,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             catch (Exception ex)
             {
                 string msg = ex.Message;
-                return ResponseMessage(Request.CreateResponse(HttpStatusCode.InternalServerError, new m<bool, string>(false, msg)));
+                return ResponseMessage(Request.CreateResponse(HttpStatusCode.InternalServerError, new Message<bool, string>(false, msg)));
             }
         }
     }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Models;
 using belmedor.api.Belmedor.Models.NewModels.ModifyStructure.OpdSectionModifyStructure;
 using System;
 using System.Net;
@@ -24,7 +25,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             catch (Exception ex)
             {
                 string err = ex.Message;
-                return ResponseMessage(Request.CreateResponse(HttpStatusCode.InternalServerError, new m<bool, string>(false, err)));
+                return ResponseMessage(Request.CreateResponse(HttpStatusCode.InternalServerError, new Message<bool, string>(false, err)));
             }
 
         }

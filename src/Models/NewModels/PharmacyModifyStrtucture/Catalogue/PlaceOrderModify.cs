@@ -182,12 +182,12 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
 
-                SharedModify.PostModifyLog("sp_PlaceOrderInsert", SuccessValue: 1, LogInformationValue: "Success", ModifyTypeValue: "api/PlaceOrderInsert", NewModelIdValue: 1039);
+                SharedModify.PostModifyLog("sp_PlaceOrderInsert", 1, "Success", "api/PlaceOrderInsert", 1039);
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
-                SharedModify.PostModifyLog("sp_PlaceOrderInsert", SuccessValue: 0, LogInformationValue: ex.Message, ModifyTypeValue: "api/PlaceOrderInsert", NewModelIdValue: 1039);
+                SharedModify.PostModifyLog("sp_PlaceOrderInsert", 0, ex.Message, "api/PlaceOrderInsert", 1039);
             }
         }
 
@@ -209,12 +209,12 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
 
-                SharedModify.PostModifyLog("sp_PlaceOrderSelect", SuccessValue: 1, LogInformationValue: "Success", ModifyTypeValue: "api/PlaceOrderSelect", NewModelIdValue: 1039);
+                SharedModify.PostModifyLog("sp_PlaceOrderSelect", 1, "Success", "api/PlaceOrderSelect", 1039);
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
-                SharedModify.PostModifyLog("sp_PlaceOrderSelect", SuccessValue: 0, LogInformationValue: ex.Message, ModifyTypeValue: "api/PlaceOrderSelect", NewModelIdValue: 1039);
+                SharedModify.PostModifyLog("sp_PlaceOrderSelect", 0, ex.Message, "api/PlaceOrderSelect", 1039);
             }
         }
 
@@ -246,12 +246,12 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
 
-                SharedModify.PostModifyLog("sp_PlaceOrderDelete", SuccessValue: 1, LogInformationValue: "Success", ModifyTypeValue: "api/PlaceOrderDelete", NewModelIdValue: 1039);
+                SharedModify.PostModifyLog("sp_PlaceOrderDelete", 1, "Success", "api/PlaceOrderDelete", 1039);
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
-                SharedModify.PostModifyLog("sp_PlaceOrderDelete", SuccessValue: 0, LogInformationValue: ex.Message, ModifyTypeValue: "api/PlaceOrderDelete", NewModelIdValue: 1039);
+                SharedModify.PostModifyLog("sp_PlaceOrderDelete", 0, ex.Message, "api/PlaceOrderDelete", 1039);
             }
         }
 
@@ -283,12 +283,12 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
 
-                SharedModify.PostModifyLog("sp_PlaceOrderUpdate", SuccessValue: 1, LogInformationValue: "Success", ModifyTypeValue: "api/PlaceOrderUpdate", NewModelIdValue: 1039);
+                SharedModify.PostModifyLog("sp_PlaceOrderUpdate", 1, "Success", "api/PlaceOrderUpdate", 1039);
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
-                SharedModify.PostModifyLog("sp_PlaceOrderUpdate", SuccessValue: 0, LogInformationValue: ex.Message, ModifyTypeValue: "api/PlaceOrderUpdate", NewModelIdValue: 1039);
+                SharedModify.PostModifyLog("sp_PlaceOrderUpdate", 0, ex.Message, "api/PlaceOrderUpdate", 1039);
             }
         }
 
@@ -319,12 +319,12 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
 
-                SharedModify.PostModifyLog("sp_PlaceOrderDeleteEach", SuccessValue: 1, LogInformationValue: "Success", ModifyTypeValue: "api/PlaceOrderDeleteEach", NewModelIdValue: 1039);
+                SharedModify.PostModifyLog("sp_PlaceOrderDeleteEach", 1, "Success", "api/PlaceOrderDeleteEach", 1039);
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
-                SharedModify.PostModifyLog("sp_PlaceOrderDeleteEach", SuccessValue: 0,
+                SharedModify.PostModifyLog("sp_PlaceOrderDeleteEach", 0,
                 LogInformationValue: ex.Message, ModifyTypeValue: "api/PlaceOrderDeleteEach", NewModelIdValue: 1039);
             }
         }

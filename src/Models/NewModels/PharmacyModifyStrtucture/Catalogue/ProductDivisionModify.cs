@@ -104,14 +104,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             try
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
-                SharedModify.PostModifyLog("sp_product_division_Select", SuccessValue: 1, LogInformationValue: "Success",
+                SharedModify.PostModifyLog("sp_product_division_Select", 1, "Success",
                 ModifyTypeValue: "api/ProductDivision", NewModelIdValue: 1015);
 
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
-                SharedModify.PostModifyLog("sp_product_division_Select", SuccessValue: 0, LogInformationValue: ex.Message,
+                SharedModify.PostModifyLog("sp_product_division_Select", 0, ex.Message,
                 ModifyTypeValue: "api/ProductDivision", NewModelIdValue: 1015);
             }
         }
@@ -158,14 +158,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             try
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
-                SharedModify.PostModifyLog("sp_product_division_Update", SuccessValue: 1, LogInformationValue: "Success",
+                SharedModify.PostModifyLog("sp_product_division_Update", 1, "Success",
                 ModifyTypeValue: "api/ProductDivision/Update", NewModelIdValue: 1015);
 
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
-                SharedModify.PostModifyLog("sp_product_division_Update", SuccessValue: 0, LogInformationValue: ex.Message,
+                SharedModify.PostModifyLog("sp_product_division_Update", 0, ex.Message,
                 ModifyTypeValue: "api/ProductDivision/Update", NewModelIdValue: 1015);
             }
         }
@@ -217,14 +217,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             try
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
-                SharedModify.PostModifyLog("sp_product_division_Insert", SuccessValue: 1, LogInformationValue: "Success",
+                SharedModify.PostModifyLog("sp_product_division_Insert", 1, "Success",
                 ModifyTypeValue: "api/ProductDivision", NewModelIdValue: 1015);
 
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
-                SharedModify.PostModifyLog("sp_product_division_Insert", SuccessValue: 0, LogInformationValue: ex.Message,
+                SharedModify.PostModifyLog("sp_product_division_Insert", 0, ex.Message,
                 ModifyTypeValue: "api/ProductDivision", NewModelIdValue: 1015);
             }
         }

@@ -92,13 +92,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             try
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
-                SharedModify.PostModifyLog("sp_drugrackselect", SuccessValue: 1, LogInformationValue: "Success",
+                SharedModify.PostModifyLog("sp_drugrackselect", 1, "Success",
                  ModifyTypeValue: "api/DrugRack/Select", NewModelIdValue: 1016);
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
-                SharedModify.PostModifyLog("sp_drugrackselect", SuccessValue: 0, LogInformationValue: ex.Message,
+                SharedModify.PostModifyLog("sp_drugrackselect", 0, ex.Message,
                 ModifyTypeValue: "api/DrugRack/Select", NewModelIdValue: 1016);
             }
         }
@@ -137,14 +137,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             try
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
-                SharedModify.PostModifyLog("sp_drugrackgroupinsert", SuccessValue: 1, LogInformationValue: "Success",
+                SharedModify.PostModifyLog("sp_drugrackgroupinsert", 1, "Success",
                 ModifyTypeValue: "api/DrugRackGroup/Update", NewModelIdValue: 1016);
 
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
-                SharedModify.PostModifyLog("sp_drugrackgroupinsert", SuccessValue: 0, LogInformationValue: ex.Message,
+                SharedModify.PostModifyLog("sp_drugrackgroupinsert", 0, ex.Message,
                 ModifyTypeValue: "api/DrugRackGroup/Update", NewModelIdValue: 1016);
             }
         }
@@ -158,14 +158,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             try
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
-                SharedModify.PostModifyLog("sp_drugrackgroupselect", SuccessValue: 1, LogInformationValue: "Success",
+                SharedModify.PostModifyLog("sp_drugrackgroupselect", 1, "Success",
                 ModifyTypeValue: "api/DrugRackGroup", NewModelIdValue: 1016);
 
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
-                SharedModify.PostModifyLog("sp_drugrackgroupselect", SuccessValue: 0, LogInformationValue: ex.Message,
+                SharedModify.PostModifyLog("sp_drugrackgroupselect", 0, ex.Message,
                 ModifyTypeValue: "api/DrugRackGroup", NewModelIdValue: 1016);
             }
         }
@@ -203,14 +203,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             try
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
-                SharedModify.PostModifyLog("sp_drugrackinsert", SuccessValue: 1, LogInformationValue: "Success",
+                SharedModify.PostModifyLog("sp_drugrackinsert", 1, "Success",
                 ModifyTypeValue: "api/DrugRack/Update", NewModelIdValue: 1016);
 
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
-                SharedModify.PostModifyLog("sp_drugrackinsert", SuccessValue: 0, LogInformationValue: ex.Message,
+                SharedModify.PostModifyLog("sp_drugrackinsert", 0, ex.Message,
                 ModifyTypeValue: "api/DrugRack/Update", NewModelIdValue: 1016);
             }
         }

@@ -107,13 +107,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 DapperHelper.ExecuteSqlStatement(Qry.ToString());
                 // The success and failure log entries share procedure name, trigger route and
                 // service type 744, so the log pairs each attempt with this report.
-                SharedModify.PostModifyLog(procedureType: "sp_OrganizationMemberStatementSummary", modifyStatus: 1, errorMessage: "Success", triggerType: "api/OrganizationMemberStatementSummary", serviceType: 744);
+                SharedModify.PostModifyLog("sp_OrganizationMemberStatementSummary", 1, "Success", "api/OrganizationMemberStatementSummary", 744);
 
             }
             catch (Exception e)
             {
                 Console.Write("Error info:" + e.Message);
-                SharedModify.PostModifyLog(procedureType: "sp_OrganizationMemberStatementSummary", modifyStatus: 0, errorMessage: e.Message, triggerType: "api/OrganizationMemberStatementSummary", serviceType: 744);
+                SharedModify.PostModifyLog("sp_OrganizationMemberStatementSummary", 0, e.Message, "api/OrganizationMemberStatementSummary", 744);
             }
         }
 
@@ -170,13 +170,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 DapperHelper.ExecuteSqlStatement(Qry.ToString());
                 // Logged under the same service type 744 as the per-member procedure, so both
                 // appear as one report's installs.
-                SharedModify.PostModifyLog(procedureType: "sp_OrganizationMemberStatementSum", modifyStatus: 1, errorMessage: "Success", triggerType: "api/OrganizationMemberStatementSum", serviceType: 744);
+                SharedModify.PostModifyLog("sp_OrganizationMemberStatementSum", 1, "Success", "api/OrganizationMemberStatementSum", 744);
 
             }
             catch (Exception e)
             {
                 Console.Write("Error info:" + e.Message);
-                SharedModify.PostModifyLog(procedureType: "sp_OrganizationMemberStatementSum", modifyStatus: 0, errorMessage: e.Message, triggerType: "api/OrganizationMemberStatementSum", serviceType: 744);
+                SharedModify.PostModifyLog("sp_OrganizationMemberStatementSum", 0, e.Message, "api/OrganizationMemberStatementSum", 744);
             }
         }
 

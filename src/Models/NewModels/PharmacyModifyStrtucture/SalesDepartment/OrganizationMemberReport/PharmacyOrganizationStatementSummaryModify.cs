@@ -95,7 +95,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             {
                 DapperHelper.ExecuteSqlStatement(Qry.ToString());
                 // Both summary procedures log under service type 742.
-                SharedModify.PostModifyLog(procedureType: "sp_OrganizationStatementSummary", modifyStatus: 1, errorMessage: "Success", triggerType: "api/OrganizationStatementSummary", 
+                SharedModify.PostModifyLog("sp_OrganizationStatementSummary", 1, "Success", "api/OrganizationStatementSummary", 
                     serviceType: 742);
 
 
@@ -103,7 +103,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             catch (Exception e)
             {
                 Console.Write("Error info:" + e.Message);
-                SharedModify.PostModifyLog(procedureType: "sp_OrganizationStatementSummary", modifyStatus: 0, errorMessage: e.Message, triggerType: "api/OrganizationStatementSummary",
+                SharedModify.PostModifyLog("sp_OrganizationStatementSummary", 0, e.Message, "api/OrganizationStatementSummary",
                     serviceType: 742);
             }
         }
@@ -147,7 +147,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             try
             {
                 DapperHelper.ExecuteSqlStatement(Qry.ToString());
-                SharedModify.PostModifyLog(procedureType: "sp_OrganizationStatementSum", modifyStatus: 1, errorMessage: "Success", triggerType: "api/OrganizationStatementSum", 
+                SharedModify.PostModifyLog("sp_OrganizationStatementSum", 1, "Success", "api/OrganizationStatementSum", 
                     serviceType: 742);
 
 
@@ -155,7 +155,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             catch (Exception e)
             {
                 Console.Write("Error info:" + e.Message);
-                SharedModify.PostModifyLog(procedureType: "sp_OrganizationStatementSum", modifyStatus: 0, errorMessage: e.Message, triggerType: "api/OrganizationStatementSum",
+                SharedModify.PostModifyLog("sp_OrganizationStatementSum", 0, e.Message, "api/OrganizationStatementSum",
                     serviceType: 742);
             }
         }
