@@ -16,10 +16,28 @@ public static class Api
         Timeout = TimeSpan.FromSeconds(60),
     };
 
-    public static HttpResponseMessage Get(string path) => Client.GetAsync(path).Result;
+    private static string token;
 
-    public static HttpResponseMessage Post(string path, object body) =>
-        Client.PostAsync(path, new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json")).Result;
+    /// <summary>A bearer token of the user ADMIN (roles admin and user; stubs/SqlServer/rows.json).</summary>
+    public static string Token => token ??= JsonNode.Parse(Client.PostAsync("token", new FormUrlEncodedContent(new Dictionary<string, string>
+    {
+        ["grant_type"] = "password", ["username"] = "admin", ["password"] = "admin123",
+    })).Result.Content.ReadAsStringAsync().Result)["access_token"].ToString();
+
+    public static HttpResponseMessage Get(string path, bool signedIn = false) =>
+        Send(new HttpRequestMessage(HttpMethod.Get, path), signedIn);
+
+    public static HttpResponseMessage Post(string path, object body, bool signedIn = false) =>
+        Send(new HttpRequestMessage(HttpMethod.Post, path)
+        {
+            Content = new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json"),
+        }, signedIn);
+
+    private static HttpResponseMessage Send(HttpRequestMessage request, bool signedIn)
+    {
+        if (signedIn) request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", Token);
+        return Client.SendAsync(request).Result;
+    }
 
     public static JsonNode Json(this HttpResponseMessage response) =>
         JsonNode.Parse(response.Content.ReadAsStringAsync().Result);

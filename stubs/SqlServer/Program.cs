@@ -2,8 +2,9 @@
 // TDS listener on 127.0.0.1 takes its place for the back end's runs and tests. It accepts a
 // login without checking it, logs every call it receives (a procedure with its parameters, a
 // SQL batch, a transaction request) as one JSON line to standard output and to a log file, and
-// answers with no rows, except the rows that rows.json gives for a procedure: those whose
-// columns named like the call's parameters hold the parameters' values.
+// answers with no rows, except the rows that rows.json gives for a procedure (or for a SQL
+// text, keyed by the text): those whose columns named like the call's parameters hold the
+// parameters' values.
 // Usage: SqlServer --port 14330 --log sql.log --rows rows.json
 using System.Buffers.Binary;
 using System.Net;
@@ -186,7 +187,11 @@ class TdsSession
     {
         string text = Encoding.Unicode.GetString(message, SkipAllHeaders(message), message.Length - SkipAllHeaders(message));
         log.Write(new JsonObject { ["batch"] = text });
-        return Done(0xFD, 0);
+        var w = new TokenWriter();
+        var answer = Matching(text, new JsonObject());
+        if (answer.Count > 0) w.Rows(answer, 0xFD);
+        w.Bytes(Done(0xFD, 0));
+        return w.ToArray();
     }
 
     private byte[] Transaction(byte[] message)
@@ -239,8 +244,8 @@ class TdsSession
         else log.Write(new JsonObject { ["rpc"] = name, ["params"] = parameters.DeepClone() });
 
         var w = new TokenWriter();
-        var answer = Matching(name, parameters);
-        if (answer.Count > 0) w.Rows(answer);
+        var answer = Matching(name == "sp_executesql" ? (string)statement[0] : name, parameters);
+        if (answer.Count > 0) w.Rows(answer, 0xFF);
         w.Byte(0x79); w.Bytes(new byte[4]);
         w.Bytes(Done(0xFE, 0));
         return w.ToArray();
@@ -411,7 +416,7 @@ class TokenWriter
 
     // COLMETADATA and ROW tokens for the given rows: a column's type follows its first
     // non-null value (whole number: bigint, other number: float, true/false: bit, else nvarchar).
-    public void Rows(List<JsonObject> rows)
+    public void Rows(List<JsonObject> rows, byte done)
     {
         var columns = rows.SelectMany(r => r.Select(c => c.Key)).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
         var kinds = columns.Select(c => Kind(rows.Select(r => Value(r, c)).FirstOrDefault(v => v != null))).ToList();
@@ -448,7 +453,7 @@ class TokenWriter
                 else { Byte(1); Byte((byte)(value.GetValue<bool>() ? 1 : 0)); }
             }
         }
-        Byte(0xFF); UShort(0x0011); UShort(0xC1); Bytes(BitConverter.GetBytes((long)rows.Count));
+        Byte(done); UShort(0x0011); UShort(0xC1); Bytes(BitConverter.GetBytes((long)rows.Count));
     }
 
     private static JsonNode Value(JsonObject row, string column) =>
