@@ -19,7 +19,7 @@ cp -r "$root/src/bin" "$root/src/Global.asax" "$run/site/"
 sed -e "s/127\.0\.0\.1,14330/127.0.0.1,$SQL_PORT/g" "$root/src/Web.config" > "$run/site/Web.config"
 
 nohup dotnet "$run/sqlserver/SqlServer.dll" --port "$SQL_PORT" --log "$run/sql.log" \
-  --rows "$root/stubs/SqlServer/rows.json" > "$run/sqlserver.out" 2>&1 &
+  --rows "$root/stubs/SqlServer/rows" > "$run/sqlserver.out" 2>&1 &
 echo $! > "$run/sqlserver.pid"
 
 nohup fastcgi-mono-server4 /applications=/:"$run/site" /socket=tcp:127.0.0.1:"$FCGI_PORT" \

@@ -18,7 +18,7 @@ public static class Api
 
     private static string token;
 
-    /// <summary>A bearer token of the user ADMIN (roles admin and user; stubs/SqlServer/rows.json).</summary>
+    /// <summary>A bearer token of the user ADMIN (roles admin and user; stubs/SqlServer/rows/shared.json).</summary>
     public static string Token => token ??= JsonNode.Parse(Client.PostAsync("token", new FormUrlEncodedContent(new Dictionary<string, string>
     {
         ["grant_type"] = "password", ["username"] = "admin", ["password"] = "admin123",

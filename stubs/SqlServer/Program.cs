@@ -2,10 +2,10 @@
 // TDS listener on 127.0.0.1 takes its place for the back end's runs and tests. It accepts a
 // login without checking it, logs every call it receives (a procedure with its parameters, a
 // SQL batch, a transaction request) as one JSON line to standard output and to a log file, and
-// answers with no rows, except the rows that rows.json gives for a procedure (or for a SQL
-// text, keyed by the text): those whose columns named like the call's parameters hold the
-// parameters' values.
-// Usage: SqlServer --port 14330 --log sql.log --rows rows.json
+// answers with no rows, except the rows that the files of rows/ give for a procedure (or for
+// a SQL text, keyed by the text): those whose columns named like the call's parameters hold
+// the parameters' values.
+// Usage: SqlServer --port 14330 --log sql.log --rows <a rows file, or a folder of them>
 using System.Buffers.Binary;
 using System.Net;
 using System.Net.Sockets;
@@ -17,10 +17,16 @@ var options = new Dictionary<string, string>();
 for (int i = 0; i + 1 < args.Length; i += 2) options[args[i].TrimStart('-')] = args[i + 1];
 int port = int.Parse(options.GetValueOrDefault("port", "14330"));
 string logPath = options.GetValueOrDefault("log", "sql.log");
-string rowsPath = options.GetValueOrDefault("rows", Path.Combine(AppContext.BaseDirectory, "rows.json"));
-var rows = File.Exists(rowsPath)
-    ? JsonNode.Parse(File.ReadAllText(rowsPath)).AsObject()
-    : new JsonObject();
+string rowsPath = options.GetValueOrDefault("rows", "rows");
+var rows = new JsonObject();
+foreach (var file in Directory.Exists(rowsPath) ? Directory.GetFiles(rowsPath, "*.json").OrderBy(f => f) : new[] { rowsPath })
+{
+    foreach (var entry in JsonNode.Parse(File.ReadAllText(file)).AsObject().ToList())
+    {
+        if (rows[entry.Key] is not JsonArray list) rows[entry.Key] = list = new JsonArray();
+        foreach (var row in entry.Value.AsArray()) list.Add(row?.DeepClone());
+    }
+}
 var log = new CallLog(logPath);
 
 var listener = new TcpListener(IPAddress.Loopback, port);
