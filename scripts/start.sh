@@ -11,8 +11,9 @@ HTTP_PORT=${HTTP_PORT:-8080}; FCGI_PORT=${FCGI_PORT:-9000}; SQL_PORT=${SQL_PORT:
 bash "$root/scripts/stop.sh" >/dev/null 2>&1 || true
 rm -rf "$run"; mkdir -p "$run/site" "$run/nginx/logs"
 
-dotnet build "$root/stubs/SqlServer/SqlServer.csproj" -nologo -v q -o "$run/sqlserver" >/dev/null
-dotnet build "$root/src/belmedor.api.csproj" -nologo -v q >/dev/null
+build() { dotnet build "$@" -nologo -v q > "$run/build.log" 2>&1 || { cat "$run/build.log" >&2; exit 1; }; }
+build "$root/stubs/SqlServer/SqlServer.csproj" -o "$run/sqlserver"
+build "$root/src/belmedor.api.csproj"
 
 # the site as ASP.NET runs it: Global.asax, Web.config (with this run's ports) and bin/
 cp -r "$root/src/bin" "$root/src/Global.asax" "$run/site/"

@@ -19,7 +19,7 @@ int port = int.Parse(options.GetValueOrDefault("port", "14330"));
 string logPath = options.GetValueOrDefault("log", "sql.log");
 string rowsPath = options.GetValueOrDefault("rows", "rows");
 var rows = new JsonObject();
-foreach (var file in Directory.Exists(rowsPath) ? Directory.GetFiles(rowsPath, "*.json").OrderBy(f => f) : new[] { rowsPath })
+foreach (var file in Directory.Exists(rowsPath) ? Directory.GetFiles(rowsPath, "*.json").OrderBy(f => f).ToArray() : new[] { rowsPath })
 {
     foreach (var entry in JsonNode.Parse(File.ReadAllText(file)).AsObject().ToList())
     {
