@@ -1,27 +1,40 @@
 #!/usr/bin/env bash
-# Builds and starts the whole program on this machine: the SQL Server stand-in, the web
-# application under fastcgi-mono-server4 and nginx in front of it, all on loopback.
-# Ports are settings: HTTP_PORT (8080), FCGI_PORT (9000), SQL_PORT (14330).
+# Builds and starts the whole program on this machine: the SQL Server stand-in, the
+# outside-services stand-in, a mail server, the web application under fastcgi-mono-server4 and
+# nginx in front of it, all on loopback. Ports are settings: HTTP_PORT (8080), FCGI_PORT (9000),
+# SQL_PORT (14330), OUTSIDE_PORT (18080), SMTP_PORT (2525).
 # The running copy lives in .run/ (its Web.config gets the ports); scripts/stop.sh stops it.
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 run=$root/.run
 HTTP_PORT=${HTTP_PORT:-8080}; FCGI_PORT=${FCGI_PORT:-9000}; SQL_PORT=${SQL_PORT:-14330}
+OUTSIDE_PORT=${OUTSIDE_PORT:-18080}; SMTP_PORT=${SMTP_PORT:-2525}
+ports() { sed -e "s/127\.0\.0\.1,14330/127.0.0.1,$SQL_PORT/g" -e "s/127\.0\.0\.1:18080/127.0.0.1:$OUTSIDE_PORT/g" \
+  -e "s/key=\"emailPort\" value=\"2525\"/key=\"emailPort\" value=\"$SMTP_PORT\"/" "$@"; }
 
 bash "$root/scripts/stop.sh" >/dev/null 2>&1 || true
-rm -rf "$run"; mkdir -p "$run/site" "$run/nginx/logs"
+rm -rf "$run"; mkdir -p "$run/site" "$run/nginx/logs" "$run/rows"
 
 build() { dotnet build "$@" -nologo -v q > "$run/build.log" 2>&1 || { cat "$run/build.log" >&2; exit 1; }; }
 build "$root/stubs/SqlServer/SqlServer.csproj" -o "$run/sqlserver"
+build "$root/stubs/Outside/Outside.csproj" -o "$run/outside"
 build "$root/src/belmedor.api.csproj"
 
 # the site as ASP.NET runs it: Global.asax, Web.config (with this run's ports) and bin/
 cp -r "$root/src/bin" "$root/src/Global.asax" "$run/site/"
-sed -e "s/127\.0\.0\.1,14330/127.0.0.1,$SQL_PORT/g" "$root/src/Web.config" > "$run/site/Web.config"
+ports "$root/src/Web.config" > "$run/site/Web.config"
+for f in "$root"/stubs/SqlServer/rows/*.json; do ports "$f" > "$run/rows/$(basename "$f")"; done
 
 nohup dotnet "$run/sqlserver/SqlServer.dll" --port "$SQL_PORT" --log "$run/sql.log" \
-  --rows "$root/stubs/SqlServer/rows" > "$run/sqlserver.out" 2>&1 &
+  --rows "$run/rows" > "$run/sqlserver.out" 2>&1 &
 echo $! > "$run/sqlserver.pid"
+
+nohup dotnet "$run/outside/Outside.dll" --port "$OUTSIDE_PORT" --log "$run/outside.log" > "$run/outside.out" 2>&1 &
+echo $! > "$run/outside.pid"
+
+# mail goes to a real SMTP server from Debian's packages (python3-aiosmtpd), printing each mail
+nohup /usr/bin/python3 -u -m aiosmtpd -n -c aiosmtpd.handlers.Debugging -l 127.0.0.1:"$SMTP_PORT" > "$run/smtp.log" 2>&1 &
+echo $! > "$run/smtp.pid"
 
 nohup fastcgi-mono-server4 /applications=/:"$run/site" /socket=tcp:127.0.0.1:"$FCGI_PORT" \
   > "$run/fastcgi.log" 2>&1 &
@@ -60,4 +73,5 @@ for i in $(seq 1 120); do
   sleep 1
 done
 [ "$code" = 200 ] || { echo "the program did not start (last answer $code); see $run/fastcgi.log" >&2; exit 1; }
-echo "Back end listening on http://127.0.0.1:$HTTP_PORT/ (SQL Server stand-in on 127.0.0.1:$SQL_PORT, its log $run/sql.log)"
+echo "Back end listening on http://127.0.0.1:$HTTP_PORT/ (SQL Server stand-in on 127.0.0.1:$SQL_PORT, its log $run/sql.log;"
+echo "outside services on 127.0.0.1:$OUTSIDE_PORT, log $run/outside.log; mail on 127.0.0.1:$SMTP_PORT, log $run/smtp.log)"

@@ -44,6 +44,35 @@ public static class Api
 }
 
 /// <summary>
+/// The outside-services stand-in's log (stubs/Outside): one JSON line per request that reached
+/// an outside service ({"method", "path", "query", "headers", "body"}).
+/// </summary>
+public class OutsideLog
+{
+    private static readonly string Path = Environment.GetEnvironmentVariable("OUTSIDE_LOG")
+        ?? System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../.run/outside.log");
+    private readonly int start;
+
+    private OutsideLog(int start) { this.start = start; }
+
+    public static OutsideLog Start() => new OutsideLog(Lines().Count);
+
+    private static List<string> Lines()
+    {
+        using var stream = new FileStream(Path, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite);
+        return new StreamReader(stream).ReadToEnd().Split('\n', StringSplitOptions.RemoveEmptyEntries).ToList();
+    }
+
+    /// <summary>The requests since Start() whose path starts with the given text.</summary>
+    public List<JsonObject> Requests(string pathStart = "/")
+    {
+        Thread.Sleep(100);
+        return Lines().Skip(start).Select(l => JsonNode.Parse(l).AsObject())
+            .Where(r => ((string)r["path"]).StartsWith(pathStart, StringComparison.OrdinalIgnoreCase)).ToList();
+    }
+}
+
+/// <summary>
 /// The SQL Server stand-in's log: one JSON line per call ({"rpc": name, "params": {...}},
 /// {"batch": text, ...} or {"transaction": ...}). Start() marks where a test's calls begin.
 /// </summary>
