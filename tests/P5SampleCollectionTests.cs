@@ -49,6 +49,27 @@ public class P5SampleCollectionTests
         Assert.Empty(log.Rpc("sp_sample_collectionInsertNew"));
     }
 
+    [Fact]
+    public void SaveWithoutInvoiceFailsBeforeAnySampleIsCollected()
+    {
+        var log = SqlLog.Start();
+        var response = Api.Post("api/SampleCollectionSave", new { gFyPref = "80", txtlabno = "", userid = 4, sample_date = "2024-05-06" });
+        Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
+        Assert.False((bool)response.Json()["success"]);
+        Assert.DoesNotContain(log.Calls(), c => ((string)c["rpc"] ?? "").StartsWith("sp_sample_collection"));
+    }
+
+    [Fact]
+    public void TemporaryRequestsAreSelectedAndListedByTheirSelection()
+    {
+        var log = SqlLog.Start();
+        Api.Post("api/TempTestreqSampleCollectUpdate", new { sn = 3, userid = "4", selected = true });
+        Api.Get("api/TempTestreqSampleCollectSelect?userid=4&selected=false");
+        var update = Assert.Single(log.Rpc("sp_temp_testreqSampleCollectUpdate"));
+        Assert.Equal((3, "4", true), ((int)update["sn"], (string)update["userid"], (bool)update["selected"]));
+        Assert.False((bool)Assert.Single(log.Rpc("sp_temp_testreqSampleCollectSelect"))["selected"]);
+    }
+
     [Theory]
     [InlineData(0, "sp_OpdbillSampleCollectedByDate", "sp_OpdbillSampleCollectedBySampleDate")]
     [InlineData(1, "sp_OpdbillSampleCollectedBySampleDate", "sp_OpdbillSampleCollectedByDate")]
