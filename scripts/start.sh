@@ -20,8 +20,8 @@ build "$root/stubs/SqlServer/SqlServer.csproj" -o "$run/sqlserver"
 build "$root/stubs/Outside/Outside.csproj" -o "$run/outside"
 build "$root/src/belmedor.api.csproj"
 
-# the site as ASP.NET runs it: Global.asax, Web.config (with this run's ports) and bin/
-cp -r "$root/src/bin" "$root/src/Global.asax" "$run/site/"
+# the site as ASP.NET runs it: src/ with bin/, and Web.config with this run's ports
+cp -r "$root/src/." "$run/site/"
 ports "$root/src/Web.config" > "$run/site/Web.config"
 for f in "$root"/stubs/SqlServer/rows/*.json; do ports "$f" > "$run/rows/$(basename "$f")"; done
 

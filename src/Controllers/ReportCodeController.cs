@@ -1,8 +1,5 @@
 using belmedor.api.Belmedor.Functions;
 using belmedor.api.Belmedor.Models;
-using belmedor.api.Belmedor.Models.RoomCategory;
-using belmedor.api.Belmedor.Models.roomage;
-using belmedor.api.Belmedor.Summary.Models.PatientList;
 using System.Web.Http;
 
 namespace belmedor.api.Belmedor.Controllers

@@ -54,7 +54,7 @@ namespace belmedor.api.Belmedor.Controllers.Usersystem
 
         public IHttpActionResult Supervisor(int roleid)
         {
-            List<UserList1> records = DapperHelper.QueryStoredProcedure<UserList1>("sp_UserlistbyRoleId", new { roleid = roleid }).ToList();
+            List<UserList> records = DapperHelper.QueryStoredProcedure<UserList>("sp_UserlistbyRoleId", new { roleid = roleid }).ToList();
 
             return Ok(records);
         }

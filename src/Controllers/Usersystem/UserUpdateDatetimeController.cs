@@ -17,7 +17,7 @@ namespace belmedor.api.Belmedor.Controllers.Usersystem
         public IHttpActionResult Post(UserUpdateDatetime_dto model)
         {
 
-            List<UserUpdateDatetime1_dto> records = DapperHelper.QueryStoredProcedure<UserUpdateDatetime1_dto>("sp_userlistUpdateDateTime",model).ToList();
+            List<UserUpdateDatetime_dto> records = DapperHelper.QueryStoredProcedure<UserUpdateDatetime_dto>("sp_userlistUpdateDateTime",model).ToList();
 
             return Ok(records);
         }
@@ -27,7 +27,7 @@ namespace belmedor.api.Belmedor.Controllers.Usersystem
         [Authorize(Roles = "admin, user, doctor")]
         public IHttpActionResult Get(int userid)
         {
-            List<UserUpdateDatetime1_dto> records = DapperHelper.QueryStoredProcedure<UserUpdateDatetime1_dto>("sp_userlistUpdateDateTimeSelect",new { user_id = userid }).ToList();
+            List<UserUpdateDatetime_dto> records = DapperHelper.QueryStoredProcedure<UserUpdateDatetime_dto>("sp_userlistUpdateDateTimeSelect",new { user_id = userid }).ToList();
            
             return Ok(records);
 

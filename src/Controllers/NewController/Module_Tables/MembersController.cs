@@ -6,6 +6,8 @@ using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.NewModels.Module_Tables;
 using belmedor.api.Belmedor.Models.NewModels.BillingDocs.OPDSection.OpdRegistration;
 using System.Linq;
+using belmedor.api.Belmedor.Models.NewModels.GarsaTec;
+using belmedor.api.Belmedor.Models.opd;
 
 namespace belmedor.api.Belmedor.Controllers.NewController.Module_Tables
 {
@@ -13,11 +15,11 @@ namespace belmedor.api.Belmedor.Controllers.NewController.Module_Tables
     {
         [HttpPost]
         [Route("api/MemberInsert")]
-        public IHttpActionResult Post(MemberInsert_dt model)
+        public IHttpActionResult Post(Member_dt model)
         {
             try
             {
-                var result = DapperHelper.QueryStoredProcedure<MemberSelectAll_dt>(
+                var result = DapperHelper.QueryStoredProcedure<Member>(
                         "sp_Member_Insert", model).ToList();
                 return Ok(result);
             }
@@ -30,7 +32,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.Module_Tables
 
         [HttpPost]
         [Route("api/MemberUpdate")]
-        public IHttpActionResult MemUpdate(MemberInsert_dt model)
+        public IHttpActionResult MemUpdate(Member_dt model)
         {
             try
             {
@@ -94,7 +96,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.Module_Tables
         {
             try
             {
-                var result = DapperHelper.QueryStoredProcedure<MemberSearchAll_dt>(
+                var result = DapperHelper.QueryStoredProcedure<Member>(
                     "sp_memberSearchall", new { member, baby, firm, accode, insurance, ssf, search, add, tel, mtype, pagenumber, pagesize }).ToList();
                 return Ok(result);
             }

@@ -1,8 +1,6 @@
 using belmedor.api.Belmedor.Controllers;
 using belmedor.api.Belmedor.Helpers;
-using belmedor.api.Belmedor.Models.Extras.CommonModel;
 using belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure;
-using Service.Identity.OAuth2;
 using System;
 using System.Linq;
 using System.Net.Http;
