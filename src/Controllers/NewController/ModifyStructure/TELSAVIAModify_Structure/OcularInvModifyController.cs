@@ -4,7 +4,6 @@ using System.Web.Http.Description;
 using System.Data.SqlClient;
 using System.Net.Mail;
 using System.Web.UI;
-using belmedor.api.Belmedor.EN;
 using belmedor.api.Belmedor.Helpers;
 
 namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.TELSAVIAModify_Structure

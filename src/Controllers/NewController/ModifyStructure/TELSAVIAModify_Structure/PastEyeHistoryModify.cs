@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using belmedor.api.Belmedor.Helpers;
-using belmedor.api.Belmedor.EN;
 
 namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.TELSAVIAModify_Structure
 {
