@@ -43,7 +43,7 @@ public class P7InstallTests
     {
         var batches = Install("EmrRecord");
         var tables = Created(batches, "table");
-        Assert.Equal(27, tables.Count);
+        Assert.Equal(29, tables.Count);
         Assert.Equal(new[] { "dynamic_forms", "dynamic_form_groups", "admission_records" }, tables.Take(3));
         Assert.Contains("EmergencyExaminationSheet", tables);
         int lastTable = batches.FindLastIndex(b => b.StartsWith("create table", StringComparison.OrdinalIgnoreCase));

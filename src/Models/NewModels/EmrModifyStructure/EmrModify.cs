@@ -371,7 +371,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
-                belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_EmrAdmissionRecordsDetailSelectByIpdno", 0, ex.Message, "api/DivAdmissionRecord/GetAdmissionRecordDetailsByIpdnoision", 601);
+                belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_EmrAdmissionRecordsDetailSelectByIpdno", 0, ex.Message, "api/AdmissionRecord/GetAdmissionRecordDetailsByIpdno", 601);
             }
 
 
