@@ -1,4 +1,3 @@
-using belmedor.api.Supports.v1.Models.Lab;
 
 namespace belmedor.api.Belmedor.Functions
 {

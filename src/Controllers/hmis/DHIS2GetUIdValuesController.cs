@@ -44,7 +44,7 @@ namespace belmedor.api.Belmedor.Controllers.hmis
             string UserName = "YOUR_HMIS_USERNAME";
             string Password = "YOUR_HMIS_PASSWORD";
 
-            string url = "https://hmis.gov.np/hmis/api/dataSets";
+            string url = System.Configuration.ConfigurationManager.AppSettings["hmis_api_url"] + "dataSets";
             using (var client = new HttpClient())
             {
                

@@ -1,6 +1,5 @@
 using belmedor.api.Belmedor.Functions;
 using belmedor.api.Belmedor.Helpers;
-using belmedor.api.Belmedor.Models.Request;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -393,7 +392,7 @@ namespace belmedor.api.Belmedor.Controllers.hmis
             {
                 // BaseAddress is set to the full endpoint, and PostAsync("") resolves an empty
                 // relative URI to exactly that address.
-                var httpPostURL = "https://hmis.gov.np/hmis/api/dataValueSets";
+                var httpPostURL = System.Configuration.ConfigurationManager.AppSettings["hmis_api_url"] + "dataValueSets";
                 var response = "";
                 var securityProtocol = ServicePointManager.SecurityProtocol;
                 httpClient.BaseAddress = new Uri(httpPostURL);

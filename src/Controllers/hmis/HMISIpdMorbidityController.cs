@@ -93,9 +93,8 @@ namespace belmedor.api.Belmedor.Controllers.hmis
                 // that many clients.
                 using (HttpClient client = new HttpClient())
                 {
-                    // The host address is fixed here; the hmis_api_url setting read above is not
-                    // used for the post.
-                    String url = "https://hmis.gov.np/hmis/api/dataValueSets";
+                    // The host address is the hmis_api_url setting read above.
+                    String url = apiurl + "dataValueSets";
                     string result = "";
 
                     SecurityProtocolType defaultProtocol = ServicePointManager.SecurityProtocol;

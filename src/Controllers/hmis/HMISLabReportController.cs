@@ -11,7 +11,7 @@ using System.Web.Http;
 namespace belmedor.api.Belmedor.Controllers.hmis
 {
     /// <summary>
-    /// Builds the lab data value set for a month and serializes it, but posts nothing.
+    /// Builds the lab data value set for a month and posts it to the HMIS dataValueSets endpoint.
     /// </summary>
     public class HMISLabReportController : ApiController
     {
@@ -63,8 +63,15 @@ namespace belmedor.api.Belmedor.Controllers.hmis
             }
         }
 
-            // The JSON is built but not sent, so the endpoint only returns Ok.
+            // The JSON is posted with the credentials read above; the answer is not checked.
             String DataToPost = Newtonsoft.Json.JsonConvert.SerializeObject(root);
+            using (HttpClient client = new HttpClient())
+            {
+                client.BaseAddress = new Uri(System.Configuration.ConfigurationManager.AppSettings["hmis_api_url"] + "dataValueSets");
+                byte[] cred = System.Text.Encoding.ASCII.GetBytes(username + ":" + password);
+                client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(cred));
+                var response = client.PostAsync(@"", new StringContent(DataToPost, System.Text.Encoding.UTF8, "application/json")).Result;
+            }
 
                 return Ok();
         }

@@ -689,7 +689,7 @@ namespace belmedor.api.Belmedor.Controllers.hmis
 
             var JSONString = JsonConvert.SerializeObject(auth);
             var content = new StringContent(JSONString, Encoding.UTF8, "application/json");
-            string strURL = "https://hmis.gov.np/hmis/api/dataValueSets";
+            string strURL = System.Configuration.ConfigurationManager.AppSettings["hmis_api_url"] + "dataValueSets";
             string postURI = "";
 
             var origProtocols = System.Net.ServicePointManager.SecurityProtocol;

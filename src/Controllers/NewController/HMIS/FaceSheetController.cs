@@ -7,7 +7,6 @@ using System.Web.Http;
 using System.Net.Http;
 using System.Net;
 using belmedor.api.Belmedor.Helpers;
-using belmedor.api.Belmedor.Models.MdlFormat;
 
 namespace belmedor.api.Belmedor.Controllers.NewController.HMIS
 {

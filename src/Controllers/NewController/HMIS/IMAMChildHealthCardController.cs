@@ -1,7 +1,5 @@
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.NewModels.HMIS.InfantAndChildHealth.IMAMChildHealthCard;
-using belmedor.api.Belmedor.Models.NewModels.HMIS.InfantAndChildHealth.Malariatestrecords;
-using Swashbuckle.Swagger.Annotations;
 using System;
 using System.Linq;
 using System.Net;

@@ -18,7 +18,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.HMIS
         {
             try
             {
-                var model = DapperHelper.QueryStoredProcedure<VaccineRegister_dt>("sp_VaccineDetailsRegister", new { from = init, to = final }).ToList();
+                var model = DapperHelper.QueryStoredProcedure<VaccineRegister_dt>("sp_VaccineDetailsRegister", new { init = init, final = final }).ToList();
                 return Ok(model);
             }
             catch (Exception ex)
@@ -35,7 +35,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.HMIS
         {
             try
             {
-                var model = DapperHelper.QueryStoredProcedure<TdRegister_dt>("sp_td_details" , new { from = init, to = final}).ToList();
+                var model = DapperHelper.QueryStoredProcedure<TdRegister_dt>("sp_td_details" , new { init = init, final = final }).ToList();
                 return Ok(model);
             }
             catch (Exception ex)
@@ -51,7 +51,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.HMIS
         {
             try
             {
-                var model = DapperHelper.QueryStoredProcedure<VaccineEffect_dt>("sp_ChildVaccineEffectRegister", new { from = init, to = final }).ToList();
+                var model = DapperHelper.QueryStoredProcedure<VaccineEffect_dt>("sp_ChildVaccineEffectRegister", new { init = init, final = final }).ToList();
                 return Ok(model);
             }
             catch (Exception ex)

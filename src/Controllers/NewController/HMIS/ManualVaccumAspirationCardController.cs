@@ -1,4 +1,3 @@
-using belmedor.api.Belmedor.Models.MdlFormat;
 using belmedor.api.Belmedor.Models.NewModels.HMIS.ManualVaccumAspirationCard;
 using System;
 using System.Collections.Generic;

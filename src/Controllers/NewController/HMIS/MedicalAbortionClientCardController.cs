@@ -1,5 +1,4 @@
 using belmedor.api.Belmedor.Helpers;
-using belmedor.api.Belmedor.Models.MdlFormat;
 using belmedor.api.Belmedor.Models.NewModels.HMIS.MedicalAbortionClientCard;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using belmedor.api.Belmedor.Helpers;
-using belmedor.api.Belmedor.Models.HMISViewModels;
 using System;
 using System.Linq;
 using System.Transactions;

@@ -397,13 +397,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             try
             {
                 Helpers.DapperHelper.ExecuteSqlStatement(myQuery.ToString());
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionDetailsInsert", 1, "Success", "api/HMIS/AbortionDetailsInsert", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionDetailsInsert", 1, "Success", "api/HMIS/AbortionDetailsInsert", 560);
             }
             catch (Exception ex)
             {
 
                 Console.Write("Error info:" + ex.Message);
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionDetailsInsert", 0, ex.Message, "api/HMIS/AbortionDetailsInsert", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionDetailsInsert", 0, ex.Message, "api/HMIS/AbortionDetailsInsert", 560);
 
             }
 
@@ -464,13 +464,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             try
             {
                 Helpers.DapperHelper.ExecuteSqlStatement(myQuery.ToString());
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionDetailsUpdate", 1, "Success", "api/HMIS/AbortionDetailsUpdate", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionDetailsUpdate", 1, "Success", "api/HMIS/AbortionDetailsUpdate", 560);
             }
             catch (Exception ex)
             {
 
                 Console.Write("Error info:" + ex.Message);
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionDetailsUpdate", 0, ex.Message, "api/HMIS/AbortionDetailsUpdate", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionDetailsUpdate", 0, ex.Message, "api/HMIS/AbortionDetailsUpdate", 560);
 
             }
 
@@ -493,13 +493,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             try
             {
                 Helpers.DapperHelper.ExecuteSqlStatement(myQuery.ToString());
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionDetailsGet", 1, "Success", "api/HMIS/AbortionDetailsGet", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionDetailsGet", 1, "Success", "api/HMIS/AbortionDetailsGet", 560);
             }
             catch (Exception ex)
             {
 
                 Console.Write("Error info:" + ex.Message);
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionDetailsGet", 0, ex.Message, "api/HMIS/AbortionDetailsGet", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionDetailsGet", 0, ex.Message, "api/HMIS/AbortionDetailsGet", 560);
 
             }
 
@@ -545,13 +545,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             try
             {
                 Helpers.DapperHelper.ExecuteSqlStatement(myQuery.ToString());
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_MedicalAbortionInsert", 1, "Success", "api/HMIS/MedicalAbortionInsert", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_MedicalAbortionInsert", 1, "Success", "api/HMIS/MedicalAbortionInsert", 560);
             }
             catch (Exception ex)
             {
 
                 Console.Write("Error info:" + ex.Message);
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_MedicalAbortionInsert", 0, ex.Message, "api/HMIS/MedicalAbortionInsert", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_MedicalAbortionInsert", 0, ex.Message, "api/HMIS/MedicalAbortionInsert", 560);
 
             }
         }
@@ -600,13 +600,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             try
             {
                 Helpers.DapperHelper.ExecuteSqlStatement(myQuery.ToString());
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_MedicalAbortionUpdate", 1, "Success", "api/HMIS/MedicalAbortionUpdate", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_MedicalAbortionUpdate", 1, "Success", "api/HMIS/MedicalAbortionUpdate", 560);
             }
             catch (Exception ex)
             {
 
                 Console.Write("Error info:" + ex.Message);
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_MedicalAbortionUpdate", 0, ex.Message, "api/HMIS/MedicalAbortionUpdate", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_MedicalAbortionUpdate", 0, ex.Message, "api/HMIS/MedicalAbortionUpdate", 560);
 
             }
         }
@@ -627,13 +627,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             try
             {
                 Helpers.DapperHelper.ExecuteSqlStatement(myQuery.ToString());
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_MedicalAbortionGet", 1, "Success", "api/HMIS/MedicalAbortionGet", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_MedicalAbortionGet", 1, "Success", "api/HMIS/MedicalAbortionGet", 560);
             }
             catch (Exception ex)
             {
 
                 Console.Write("Error info:" + ex.Message);
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_MedicalAbortionGet", 0, ex.Message, "api/HMIS/MedicalAbortionGet", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_MedicalAbortionGet", 0, ex.Message, "api/HMIS/MedicalAbortionGet", 560);
 
             }
         }
@@ -686,13 +686,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             try
             {
                 Helpers.DapperHelper.ExecuteSqlStatement(myQuery.ToString());
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionFollowupInsert", 1, "Success", "api/HMIS/AbortionFollowupInsert", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionFollowupInsert", 1, "Success", "api/HMIS/AbortionFollowupInsert", 560);
             }
             catch (Exception ex)
             {
 
                 Console.Write("Error info:" + ex.Message);
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionFollowupInsert", 0, ex.Message, "api/HMIS/AbortionFollowupInsert", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionFollowupInsert", 0, ex.Message, "api/HMIS/AbortionFollowupInsert", 560);
 
             }
         }
@@ -739,13 +739,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             try
             {
                 Helpers.DapperHelper.ExecuteSqlStatement(myQuery.ToString());
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionFollowupUpdate", 1, "Success", "api/HMIS/AbortionFollowupUpdate", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionFollowupUpdate", 1, "Success", "api/HMIS/AbortionFollowupUpdate", 560);
             }
             catch (Exception ex)
             {
 
                 Console.Write("Error info:" + ex.Message);
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionFollowupUpdate", 0, ex.Message, "api/HMIS/AbortionFollowupUpdate", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionFollowupUpdate", 0, ex.Message, "api/HMIS/AbortionFollowupUpdate", 560);
             }
         }
         /// <summary>
@@ -765,13 +765,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             try
             {
                 Helpers.DapperHelper.ExecuteSqlStatement(myQuery.ToString());
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionFollowupGet", 1, "Success", "api/HMIS/AbortionFollowupGet", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionFollowupGet", 1, "Success", "api/HMIS/AbortionFollowupGet", 560);
             }
             catch (Exception ex)
             {
 
                 Console.Write("Error info:" + ex.Message);
-                Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionFollowupGet", 0, ex.Message, "api/HMIS/AbortionFollowupGet", 560);
+                global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_AbortionFollowupGet", 0, ex.Message, "api/HMIS/AbortionFollowupGet", 560);
 
             }
         }

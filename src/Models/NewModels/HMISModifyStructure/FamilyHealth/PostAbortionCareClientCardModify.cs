@@ -36,7 +36,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             {
                 // Errors here are only written to the console and then swallowed, so a failed drop
                 // shows up later as a failed create.
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString(), null, null);
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString(), null, null);
             }
             catch (Exception e)
             {
@@ -54,7 +54,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
 
             try
             {
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString(), null, null);
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString(), null, null);
             }
             catch (Exception e)
             {
@@ -72,7 +72,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
 
             try
             {
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString(), null, null);
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString(), null, null);
             }
             catch (Exception e)
             {
@@ -111,7 +111,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
 
             try
             {
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString(), null, null);
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString(), null, null);
             }
             catch (Exception e)
             {
@@ -172,7 +172,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
 
             try
             {
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString(), null, null);
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString(), null, null);
                 // Status 1 records success and status 0 records failure. Both use the same log
                 // name, route and number, so the log tracks this procedure whichever way it goes.
                 SharedModify.PostModifyLog("sp_PACDetailsInsert", 1, "Success", "api/HMIS/PACDetailsInsert", 560);
@@ -241,7 +241,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
 
             try
             {
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString(), null, null);
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString(), null, null);
                 SharedModify.PostModifyLog("sp_PACDetailsUpdate", 1, "Success", "api/HMIS/PACDetailsUpdate", 560);
             }
             catch (Exception e)
@@ -272,7 +272,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
 
             try
             {
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString(), null, null);
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString(), null, null);
                 // The logged route is api/HMIS/PACDetailsGet, not the procedure name.
                 SharedModify.PostModifyLog("sp_PACDetailsSelctByHospid", 1, "Success", "api/HMIS/PACDetailsGet", 560);
             }

@@ -1,14 +1,6 @@
 using belmedor.api.Belmedor.Helpers;
-using belmedor.api.Belmedor.Models.HMIS.childhealth;
-using belmedor.api.Belmedor.Models.HMIS.hospitals;
-using belmedor.api.Belmedor.Models.HMIS.immunization;
-using belmedor.api.Belmedor.Models.HMIS.patientdetail;
-using belmedor.api.Belmedor.Models.HMIS.region;
-using belmedor.api.Belmedor.Models.MemberModels;
 using belmedor.api.Belmedor.Models.NewModels;
 using belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure;
-using belmedor.api.Belmedor.Shared.Constants;
-using belmedor.api.Belmedor.Shared.Enums;
 using System;
 using System.Linq;
 using System.Net.Http;
