@@ -8,7 +8,7 @@ namespace belmedor.api.Belmedor.Controllers.hmis
         /// <summary>
         /// The number of slots of the lookup, 0 to 4672 (the slots api/DHIS2GetUIdValues copies).
         /// </summary>
-        public const int slots = 4673;
+        private const int slots = 4673;
 
         /// <summary>
         /// Fills the lookup arrays from the database, one row per slot: the reports read the
