@@ -3,7 +3,6 @@ using System.Web.Http.Description;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models;
 using belmedor.api.Belmedor.Models.Function;
-using belmedor.api.Belmedor.Models.Sys;
 using belmedor.api.Belmedor.Functions;
 
 namespace belmedor.api.Belmedor.Controllers

@@ -2,7 +2,6 @@ using belmedor.api.Belmedor.Functions;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models;
 using belmedor.api.Belmedor.Models.Function;
-using belmedor.api.Belmedor.Models.Sys;
 using System.Web.Http;
 using System.Web.Http.Description;
 

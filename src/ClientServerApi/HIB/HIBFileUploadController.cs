@@ -29,7 +29,7 @@ namespace ClientServerApi.HIB
             var claimdata = new clamdata_dt();
             claimdata.access_code = access_code;
             claimdata.name = imagelist.FirstOrDefault().filenames;
-            claimdata.file = ClientServerApi.Functions.Functions.PdfToBase64(imagelist.FirstOrDefault().file_path);
+            claimdata.file = ClientServerApi.Controllers.SSF.BookingServiceController.PdfToBase64(imagelist.FirstOrDefault().file_path);
             claimdata.claim_id = claimid;
             string output = JsonConvert.SerializeObject(claimdata);
             StringContent httpContent = new StringContent(output, Encoding.UTF8, "application/json");

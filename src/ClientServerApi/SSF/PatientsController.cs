@@ -1,6 +1,5 @@
 using System;
 using System.Web.Http;
-using Swashbuckle.Swagger.Annotations;
 using System.Net;
 using System.Net.Http;
 using System.Text;

@@ -9,11 +9,8 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using belmedor.api.Belmedor.Controllers;
 using System.Net.Mail;
-using belmedor.api.Belmedor.DB.Interfaces.IRD;
 using System.Data.SqlClient;
 
-using belmedor.api.Belmedor.DB;
-using belmedor.api.Belmedor.DB.Interfaces;
 using belmedor.api.Belmedor.Helpers;
 namespace ClientServerWebApi.Controllers
 {

@@ -10,6 +10,7 @@ using System.Web.Http.Description;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models;
 using belmedor.api.Belmedor.Models.opd;
+using JWT;
 
 namespace belmedor.api.Belmedor.Controllers.Zooms {
     public class ZoomCallsController : ApiController {

@@ -2,7 +2,6 @@ using Dapper;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models;
 using belmedor.api.Belmedor.Models.eSewa;
-using belmedor.api.Belmedor.Repositories.eSewa;
 using Newtonsoft.Json;
 using System.Linq;
 using System.Web.Http;

@@ -5,7 +5,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Xml;
 using Newtonsoft.Json;
-using belmedor.api.Belmedor.Repositories.eSewa;
 using belmedor.api.Belmedor.Models.eSewa;
 using belmedor.api.Belmedor.Helpers;
 using Dapper;

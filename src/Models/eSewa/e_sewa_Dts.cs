@@ -1,4 +1,3 @@
-using belmedor.api.Belmedor.Models.Pharmacy;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;

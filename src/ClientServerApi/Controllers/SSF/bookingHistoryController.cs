@@ -1,7 +1,6 @@
 using ClientServerApi.Models;
 using belmedor.api.Belmedor;
 using belmedor.api.Belmedor.Helpers;
-using belmedor.api.Models;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -11,15 +10,8 @@ using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Web.Http;
-using Microsoft.Owin.Security.OAuth;
-using belmedor.api.Providers;
-using belmedor.api.Core;
-using System.Web.Http.Cors;
-using belmedor.api.Models;
 using System.Data;
-using ClientServerApi.Functions;
 using System.Web;
-using belmedor.api.api;
 namespace ClientServerApi.Controllers.SSF
 {
     public class bookingHistoryController : ApiController
