@@ -1,5 +1,7 @@
 using System.Web;
 using System.Web.Http;
+using System.Web.Mvc;
+using System.Web.Routing;
 
 namespace belmedor.api.Belmedor
 {
@@ -8,6 +10,8 @@ namespace belmedor.api.Belmedor
         protected void Application_Start()
         {
             GlobalConfiguration.Configure(WebApiConfig.Register);
+            // the MVC controllers (ClientServerWebApi's IRDSendController): after Web API's routes
+            RouteTable.Routes.MapRoute("Default", "{controller}/{action}/{id}", new { id = UrlParameter.Optional });
         }
     }
 }

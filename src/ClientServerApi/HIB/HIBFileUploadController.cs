@@ -17,6 +17,7 @@ namespace ClientServerApi.HIB
     public class HIBFileUploadController : ApiController
     {
         public static string access_code = "";
+        private static string claimdoc_url = System.Configuration.ConfigurationManager.AppSettings["hib_claimdoc_url"];
         [HttpPost]
         public IHttpActionResult Post(Claim2Response_dt2 model)
         {
@@ -36,7 +37,7 @@ namespace ClientServerApi.HIB
             string resultContentString = "";
             using (HttpClient client = new HttpClient())
             {
-                HttpResponseMessage result = await client.PostAsync("https://claimdoc.hib.gov.np/claim/upload.php", httpContent);
+                HttpResponseMessage result = await client.PostAsync(claimdoc_url + "claim/upload.php", httpContent);
                 result.EnsureSuccessStatusCode();
                 resultContentString = await result.Content.ReadAsStringAsync();
             }
@@ -52,7 +53,7 @@ namespace ClientServerApi.HIB
             string resultContentString = "";
             using (HttpClient client = new HttpClient())
             {
-                HttpResponseMessage result = client.PostAsync("https://claimdoc.hib.gov.np/user/check.php", httpContent).Result;
+                HttpResponseMessage result = client.PostAsync(claimdoc_url + "user/check.php", httpContent).Result;
                 var message = result.Content.ReadAsStringAsync().Result;
                 var model = JsonConvert.DeserializeObject<ResultData>(message);
                 List<ClientServerApi.Models.ImageList_dt> imagelist = DapperHelper.QueryStoredProcedure<ClientServerApi.Models.ImageList_dt>("sp_SSFBillImagePathList", null).ToList();
@@ -61,7 +62,7 @@ namespace ClientServerApi.HIB
                 cc.access_code = model.data.access_code;
                 string output2 = JsonConvert.SerializeObject(cc);
                 StringContent httpContent2 = new StringContent(output2, Encoding.UTF8, "application/json");
-                HttpResponseMessage result2 = client.PostAsync("https://claimdoc.hib.gov.np/claim/create.php", httpContent2).Result;
+                HttpResponseMessage result2 = client.PostAsync(claimdoc_url + "claim/create.php", httpContent2).Result;
                 var message2 = result2.Content.ReadAsStringAsync().Result;
                 var model2 = JsonConvert.DeserializeObject<ResultData2>(message2);
                 var files = new filesUpload();
@@ -72,7 +73,7 @@ namespace ClientServerApi.HIB
                 files.claim_id = model2.data.id;
                 string output1 = JsonConvert.SerializeObject(files);
                 StringContent httpContent1 = new StringContent(output1, Encoding.UTF8, "application/json");
-                HttpResponseMessage result1 = client.PostAsync("https://claimdoc.hib.gov.np/claim/upload.php", httpContent1).Result;
+                HttpResponseMessage result1 = client.PostAsync(claimdoc_url + "claim/upload.php", httpContent1).Result;
                 var message1 = result1.Content.ReadAsStringAsync().Result;
                 var model1 = JsonConvert.DeserializeObject<ResultData1>(message1);
             }
@@ -162,7 +163,7 @@ namespace ClientServerApi.HIB
                 StringContent httpContent = new StringContent(output, Encoding.UTF8, "application/json");
                 using (HttpClient client = new HttpClient())
                 {
-                    HttpResponseMessage result = client.PostAsync("https://claimdoc.hib.gov.np/user/check.php", httpContent).Result;
+                    HttpResponseMessage result = client.PostAsync(claimdoc_url + "user/check.php", httpContent).Result;
                     var message = result.Content.ReadAsStringAsync().Result;
                     var model = JsonConvert.DeserializeObject<ResultData>(message);
                     var imagelist = DapperHelper.QueryStoredProcedure<ClientServerApi.Models.ImageList_dt>("sp_SSFBillImagePathList", new { patientid = patientid, init = init, final = final, claim_code = claim_code }).ToList();
@@ -175,7 +176,7 @@ namespace ClientServerApi.HIB
                     cc.access_code = model.data.access_code;
                     string output2 = JsonConvert.SerializeObject(cc);
                     StringContent httpContent2 = new StringContent(output2, Encoding.UTF8, "application/json");
-                    HttpResponseMessage result2 = client.PostAsync("https://claimdoc.hib.gov.np/claim/create.php", httpContent2).Result;
+                    HttpResponseMessage result2 = client.PostAsync(claimdoc_url + "claim/create.php", httpContent2).Result;
                     var message2 = result2.Content.ReadAsStringAsync().Result;
                     var model2 = JsonConvert.DeserializeObject<ResultData2>(message2);
                     var files = new filesUploads();
@@ -194,7 +195,7 @@ namespace ClientServerApi.HIB
                         files2.file = file1;
                         string output3 = JsonConvert.SerializeObject(files2);
                         StringContent httpContent3 = new StringContent(output3, Encoding.UTF8, "application/json");
-                        HttpResponseMessage result3 = client.PostAsync("https://claimdoc.hib.gov.np/claim/upload.php", httpContent3).Result;
+                        HttpResponseMessage result3 = client.PostAsync(claimdoc_url + "claim/upload.php", httpContent3).Result;
                         var message3 = result3.Content.ReadAsStringAsync().Result;
                         var model3 = JsonConvert.DeserializeObject<ResultData1>(message3);
                         error = message3;

@@ -179,7 +179,7 @@ namespace ClientServerApi.SSF
 		public IHttpActionResult Get(string patientid)
 		{
             var claim_system = "SSF";
-            var api_url = "https://openimis.ssf.gov.np/";
+            var api_url = ConfigSettings.Current.ssf_api_url;
             var api_url_ = "api/api_fhir_r4/";
             var request_header_key = "remote-user";
             var request_header_value = "example-user";

@@ -334,7 +334,7 @@ namespace ClientServerApi.SSF
         public async Task<IHttpActionResult> Get123(string patientid)
         {
             string claim_system = "SSF";
-            string api_url = "https://openimis.ssf.gov.np/";
+            string api_url = belmedor.api.Belmedor.ConfigSettings.Current.ssf_api_url;
             string api_url_ = "api/api_fhir_r4/";
             string request_header_key = "remote-user";
             string request_header_value = "YOUR_REMOTE_USER";

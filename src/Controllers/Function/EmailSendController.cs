@@ -19,6 +19,7 @@ namespace belmedor.api.Belmedor.Controllers.Function
             string emailaddress = ConfigurationManager.AppSettings["emailaddress"];
             string emailFromDispaly = ConfigurationManager.AppSettings["emailFromDispaly"];
             string emailpassword = ConfigurationManager.AppSettings["emailpassword"];
+            string emailsmtp = ConfigurationManager.AppSettings["emailsmtp"];
 
             try
             {
@@ -29,9 +30,9 @@ namespace belmedor.api.Belmedor.Controllers.Function
 
                 var smtp = new SmtpClient
                 {
-                    Host = "smtp.gmail.com",
-                    Port = 587,
-                    EnableSsl = true,
+                    Host = emailsmtp,
+                    Port = int.Parse(ConfigurationManager.AppSettings["emailPort"]),
+                    EnableSsl = Convert.ToBoolean(ConfigurationManager.AppSettings["emailEnableSsl"]),
                     DeliveryMethod = SmtpDeliveryMethod.Network,
                     Credentials = new NetworkCredential(FromEmailAddress.Address, fromEmailpassword)
                 };
@@ -58,7 +59,7 @@ namespace belmedor.api.Belmedor.Controllers.Function
         public void email_send()
         {
             MailMessage mail = new MailMessage();
-            SmtpClient SmtpServer = new SmtpClient("smtp.gmail.com");
+            SmtpClient SmtpServer = new SmtpClient(ConfigurationManager.AppSettings["emailsmtp"]);
 
             mail.From = new MailAddress("sender@mail.example");
             mail.To.Add("support@mail.example");

@@ -30,7 +30,7 @@ namespace belmedor.api.Belmedor.Controllers.Function
                 data["to"] = to;
                 data["text"] = text;
 
-                byte[] response = webClient.UploadValues("http://api.sparrowsms.com/v2/sms/", "Post", data);
+                byte[] response = webClient.UploadValues(System.Configuration.ConfigurationManager.AppSettings["SMS_API_URL"], "Post", data);
 
   
 

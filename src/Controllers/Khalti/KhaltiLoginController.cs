@@ -12,7 +12,7 @@ namespace belmedor.api.Belmedor.Controllers.Khalti
         [Route("api/KhaltiLogin")]
         public IHttpActionResult Post()
         {
-            var url1 = "https://khalti.com";
+            var url1 = System.Configuration.ConfigurationManager.AppSettings["KHALTI_URL"];
 
             login_dt input = new login_dt();
             input.id = "9800000000";

@@ -62,7 +62,7 @@ namespace belmedor.api.Belmedor.Controllers.Zooms {
                 var dataString = new StringContent (output, Encoding.UTF8, "application/json");
                 client.DefaultRequestHeaders.Accept.Clear ();
                 client.DefaultRequestHeaders.Accept.Add (new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue ("application/json"));
-                var response = client.PostAsync ("https://api.zoom.us/v2/users/" + zoom_user + "/meetings", dataString).Result;
+                var response = client.PostAsync (System.Configuration.ConfigurationManager.AppSettings["ZOOM_API_URL"] + "v2/users/" + zoom_user + "/meetings", dataString).Result;
 
                 Task<string> reply = response.Content.ReadAsStringAsync ();
                 var readString = reply.Result;

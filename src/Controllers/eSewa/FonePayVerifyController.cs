@@ -39,7 +39,7 @@ namespace belmedor.api.Belmedor.Controllers.eSewa
             using(var client = new HttpClient())
             {
                 string url;
-                url = "https://clientapi.fonepay.com/api/merchantRequest/verificationMerchant?PRN=" + PRN
+                url = System.Configuration.ConfigurationManager.AppSettings["FONEPAY_CLIENT_URL"] + "api/merchantRequest/verificationMerchant?PRN=" + PRN
                                                     + "&PID=" + PID + "&BID=" + BID + "&AMT=" + AMT + "&UID=" + UID + "&DV=" + DV;
                 var result = client.GetAsync(url).Result;
                 var json = result.Content.ReadAsStringAsync().Result;
@@ -93,7 +93,7 @@ namespace belmedor.api.Belmedor.Controllers.eSewa
         {
             using (var client = new HttpClient())
             {
-                var url = "https://clientapi.fonepay.com/api/merchantRequest/verificationMerchant?PRN=Belmedor-14"+
+                var url = System.Configuration.ConfigurationManager.AppSettings["FONEPAY_CLIENT_URL"] + "api/merchantRequest/verificationMerchant?PRN=Belmedor-14"+
                     "&PID=MERCHANT_CODE&BID=BANK_ID&AMT=1.0&UID=UNIQUE_ID" +
                     "&DV=VERIFICATION_HASH";
                 var result = client.GetAsync(url).Result;

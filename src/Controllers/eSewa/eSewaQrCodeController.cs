@@ -74,7 +74,7 @@ namespace belmedor.api.Belmedor.Controllers.eSewa
         public string _username = "";
         public string _password = "";
         public string _merchant_code = "";
-        public string _strUrl = "https://merchantapi.fonepay.com/api/merchant/merchantDetailsForThirdParty/thirdPartyDynamicQrDownload";
+        public string _strUrl = ConfigurationManager.AppSettings["FONEPAY_MERCHANT_URL"] + "api/merchant/merchantDetailsForThirdParty/thirdPartyDynamicQrDownload";
         private string QRCodeGenerate(string qrcode)
         {
             var barcodeWriter = new ZXing.BarcodeWriter();
@@ -247,13 +247,13 @@ namespace belmedor.api.Belmedor.Controllers.eSewa
                 _post_date = data.FirstOrDefault().postdate.ToString();
                 if (mode == "LIVE")
                 {
-                    _strUrl = "https://merchantapi.fonepay.com/api/merchant/merchantDetailsForThirdParty/thirdPartyDynamicQrDownload";
+                    _strUrl = ConfigurationManager.AppSettings["FONEPAY_MERCHANT_URL"] + "api/merchant/merchantDetailsForThirdParty/thirdPartyDynamicQrDownload";
 
                 }
                 else
                 {
                     //dev url for API calling
-                    _strUrl = "https://dev-merchantapi.fonepay.com/convergent-merchant-web/api/merchant/merchantDetailsForThirdParty/thirdPartyDynamicQrDownload";
+                    _strUrl = ConfigurationManager.AppSettings["FONEPAY_DEV_MERCHANT_URL"] + "convergent-merchant-web/api/merchant/merchantDetailsForThirdParty/thirdPartyDynamicQrDownload";
                 }
             }
             catch (Exception ex)
@@ -315,13 +315,13 @@ namespace belmedor.api.Belmedor.Controllers.eSewa
                 _post_date = data.FirstOrDefault().postdate.ToString();
                 if (mode == "LIVE")
                 {
-                    _strUrl = "https://merchantapi.fonepay.com/api/merchant/merchantDetailsForThirdParty/thirdPartyDynamicQrDownload";
+                    _strUrl = ConfigurationManager.AppSettings["FONEPAY_MERCHANT_URL"] + "api/merchant/merchantDetailsForThirdParty/thirdPartyDynamicQrDownload";
 
                 }
                 else
                 {
                     //dev url for API calling
-                    _strUrl = "https://dev-merchantapi.fonepay.com/convergent-merchant-web/api/merchant/merchantDetailsForThirdParty/thirdPartyDynamicQrDownload";
+                    _strUrl = ConfigurationManager.AppSettings["FONEPAY_DEV_MERCHANT_URL"] + "convergent-merchant-web/api/merchant/merchantDetailsForThirdParty/thirdPartyDynamicQrDownload";
                 }
             }
             catch (Exception ex)
@@ -408,11 +408,11 @@ namespace belmedor.api.Belmedor.Controllers.eSewa
                 string mode = ConfigurationManager.AppSettings["MODE"];
                 if (mode == "LIVE")
                 {
-                    strUrl = "https://merchantapi.fonepay.com/api/merchant/merchantDetailsForThirdParty/thirdPartyDynamicQrGetStatus";
+                    strUrl = ConfigurationManager.AppSettings["FONEPAY_MERCHANT_URL"] + "api/merchant/merchantDetailsForThirdParty/thirdPartyDynamicQrGetStatus";
                 }
                 else
                 {
-                    strUrl = "https://dev-merchantapi.fonepay.com/convergent-merchant-web/api/merchant/merchantDetailsForThirdParty/thirdPartyDynamicQrGetStatus";
+                    strUrl = ConfigurationManager.AppSettings["FONEPAY_DEV_MERCHANT_URL"] + "convergent-merchant-web/api/merchant/merchantDetailsForThirdParty/thirdPartyDynamicQrGetStatus";
                 }
                 WebRequest request = WebRequest.Create(strUrl);
                 request.Method = "POST";

@@ -242,7 +242,7 @@ namespace ClientServerApi.Controllers.SSF
      
         public IHttpActionResult Get(string patientid) {
             string claimsystems = "SSF";
-            string urlke = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url : "https://openimis.ssf.gov.np/";
+            string urlke = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url : ConfigSettings.Current.ssf_api_url;
             string urlAddress = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url_ : "api/api_fhir_r4/";
             string headerkey = claimsystems == "HIB" ? ConfigSettings.Current.hib_request_header_key : "remote-user";
             string headervalue = claimsystems == "HIB" ? ConfigSettings.Current.hib_request_header_value : "YOUR_SSF_REMOTE_USER";
