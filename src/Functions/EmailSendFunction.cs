@@ -97,7 +97,7 @@ namespace belmedor.api.Belmedor.Functions
             MailAddress fromAddress = new MailAddress(senderEmailAddress);
 
             smtpClient.Host = senderEmailSmtpServer;
-            smtpClient.UseDefaultCredentials = true;
+            smtpClient.UseDefaultCredentials = System.Convert.ToBoolean(UseDefaultCredentials);
             smtpClient.Timeout = 300000;
             smtpClient.Port = int.Parse(senderEmailPort);
             smtpClient.EnableSsl = System.Convert.ToBoolean(senderEmailEnableSsl);

@@ -303,6 +303,7 @@ namespace belmedor.api.Belmedor.Controllers.eSewa
                     _username = ESEWA_DEV_USERNAME;
                     _password = ESEWA_DEV_PASSWORD;
                     _merchant_code = _merchant_code_dev;
+                    _prn = data.FirstOrDefault().prn;
                 }
                 _remarks1 = data.FirstOrDefault().remarks1;
                 _remarks2 = data.FirstOrDefault().remarks2;
@@ -429,6 +430,7 @@ namespace belmedor.api.Belmedor.Controllers.eSewa
                     _username = ESEWA_DEV_USERNAME;
                     _password = ESEWA_DEV_PASSWORD;
                     _merchant_code = _merchant_code_dev;
+                    _prn = data.FirstOrDefault().prn;
                 }
                 String prn = _prn;
                 String merchantCode = _merchant_code;
