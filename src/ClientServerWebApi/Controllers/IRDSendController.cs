@@ -9,11 +9,8 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using belmedor.api.Belmedor.Controllers;
 using System.Net.Mail;
-using belmedor.api.Belmedor.DB.Interfaces.IRD;
 using System.Data.SqlClient;
 
-using belmedor.api.Belmedor.DB;
-using belmedor.api.Belmedor.DB.Interfaces;
 using belmedor.api.Belmedor.Helpers;
 namespace ClientServerWebApi.Controllers
 {
@@ -138,7 +135,7 @@ namespace ClientServerWebApi.Controllers
                 {
                     client.DefaultRequestHeaders.Accept.Clear();
                     client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("form-data"));
+                    client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("multipart/form-data"));
                 BillViewModel bill = new BillViewModel()
                 {
                     username = username,
