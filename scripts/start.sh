@@ -10,7 +10,7 @@ run=$root/.run
 HTTP_PORT=${HTTP_PORT:-8080}; FCGI_PORT=${FCGI_PORT:-9000}; SQL_PORT=${SQL_PORT:-14330}
 OUTSIDE_PORT=${OUTSIDE_PORT:-18080}; SMTP_PORT=${SMTP_PORT:-2525}
 ports() { sed -e "s/127\.0\.0\.1,14330/127.0.0.1,$SQL_PORT/g" -e "s/127\.0\.0\.1:18080/127.0.0.1:$OUTSIDE_PORT/g" \
-  -e "s/key=\"emailPort\" value=\"2525\"/key=\"emailPort\" value=\"$SMTP_PORT\"/" "$@"; }
+  -e "s/127\.0\.0\.1:8080\//127.0.0.1:$HTTP_PORT\//g" -e "s/key=\"emailPort\" value=\"2525\"/key=\"emailPort\" value=\"$SMTP_PORT\"/" "$@"; }
 
 bash "$root/scripts/stop.sh" >/dev/null 2>&1 || true
 rm -rf "$run"; mkdir -p "$run/site" "$run/nginx/logs" "$run/rows"
@@ -37,7 +37,7 @@ nohup /usr/bin/python3 -u -m aiosmtpd -n -c aiosmtpd.handlers.Debugging -l 127.0
 echo $! > "$run/smtp.pid"
 
 nohup fastcgi-mono-server4 /applications=/:"$run/site" /socket=tcp:127.0.0.1:"$FCGI_PORT" \
-  > "$run/fastcgi.log" 2>&1 &
+  < /dev/null > "$run/fastcgi.log" 2>&1 &
 echo $! > "$run/fastcgi.pid"
 
 cat > "$run/nginx/nginx.conf" <<CONF

@@ -37,6 +37,12 @@ public class P9WebTests
     }
 
     [Fact]
+    public void TestPageIsServedThroughTheMvcRoute()
+    {
+        Assert.Contains("<h2>Index</h2>", Api.Get("test/Index").Content.ReadAsStringAsync().Result);
+    }
+
+    [Fact]
     public void InstallingTheWebTablesSendsTheirProcedures()
     {
         var log = SqlLog.Start();
