@@ -1,7 +1,5 @@
-using belmedor.api.Belmedor.Helper;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models;
-using belmedor.api.Belmedor.Models.hms;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

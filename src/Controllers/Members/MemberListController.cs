@@ -4,7 +4,7 @@ using System.Web;
 using System.Web.Http;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models;
-using belmedor.api.Belmedor.Models.Member;
+using belmedor.api.Belmedor.Models.NewModels.GarsaTec;
 using Newtonsoft.Json;
 
 namespace Belmedor.Api.Belmedor.Controllers.Members
@@ -16,7 +16,7 @@ namespace Belmedor.Api.Belmedor.Controllers.Members
         [Route("api/MemberList/{hospid}")]
         public IHttpActionResult Get(int hospid)
         {
-            var result = DapperHelper.QueryStoredProcedure<MemberList>("sp_memberselect", new { hospid = hospid });
+            var result = DapperHelper.QueryStoredProcedure<Member_dt>("sp_memberselect", new { hospid = hospid });
             return Ok(result);
         }
 
@@ -25,7 +25,7 @@ namespace Belmedor.Api.Belmedor.Controllers.Members
         [Route("api/MemberList")]
         public IHttpActionResult Get()
         {
-            var result = DapperHelper.QueryStoredProcedure<MemberList>("sp_memberselect", new { hospid = 0 });
+            var result = DapperHelper.QueryStoredProcedure<Member_dt>("sp_memberselect", new { hospid = 0 });
             return Ok(result);
         }
 

@@ -3,7 +3,6 @@ using System.Security.Claims;
 using System.Web.Http;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models;
-using belmedor.api.Belmedor.Models.eSewa;
 using belmedor.api.Belmedor.Models.opd;
 
 namespace belmedor.api.Belmedor.Controllers.Opd {

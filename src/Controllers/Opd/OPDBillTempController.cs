@@ -34,6 +34,7 @@ namespace Belmedor.Api.Belmedor.Controllers.Opd
     }
 
     [HttpPost]
+    [Route("api/OPDBillTemp")]
     public IHttpActionResult Post([FromBody] temp_opdbillselect model)
     {
             DapperHelper

@@ -43,7 +43,9 @@ namespace belmedor.api.Belmedor.Controllers.Opd
                 return ResponseMessage(Request.CreateResponse(HttpStatusCode.InternalServerError, new { success = false, result = message }));
             }
         }
-        [HttpGet, Route("Ebook/GetBookForHRM/{format}")]
+        // Ebook/GetBookForHRM/{format} is served by Ebook1Controller's action of the same name and
+        // text: two attribute routes for one path make Web API refuse the path.
+        [HttpGet]
         public HttpResponseMessage GetBookForHRM(string format)
         {
 

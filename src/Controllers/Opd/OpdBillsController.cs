@@ -2,6 +2,7 @@ using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.opd;
 using System;
 using System.Linq;
+using System.Net.Http;
 using System.Web.Http;
 
 namespace belmedor.api.Belmedor.Controllers.Opd
@@ -14,7 +15,7 @@ namespace belmedor.api.Belmedor.Controllers.Opd
         {
             try
             {
-                var item = DapperHelper.QueryStoredProcedure<OpdBill>("sp_OpdbillById", new { id }).FirstOrDefault();
+                var item = DapperHelper.QueryStoredProcedure<OpdbillByIdController.OpdBill_dt>("sp_OpdbillById", new { id }).FirstOrDefault();
                 return Ok(item);
             }
             catch (Exception ex)

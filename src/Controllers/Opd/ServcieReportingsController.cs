@@ -3,7 +3,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Web.Http;
 using belmedor.api.Belmedor.Helpers;
-using belmedor.api.Belmedor.Services;
 using belmedor.api.Belmedor.Functions;
 
 namespace belmedor.api.Belmedor.Controllers.Opd

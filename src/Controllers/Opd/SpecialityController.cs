@@ -3,7 +3,7 @@ using System.Net.Http;
 using System.Web;
 using System.Web.Http;
 using belmedor.api.Belmedor.Helpers;
-using belmedor.api.Belmedor.Models.opd;
+using belmedor.api.Belmedor.Models.NewModels.BillingDocs.Catalogue.RefererPaySetup;
 
 namespace belmedor.api.Belmedor.Controllers.Opd
 {
@@ -12,7 +12,7 @@ namespace belmedor.api.Belmedor.Controllers.Opd
         [HttpGet]
         public IHttpActionResult Get()
         {
-            var Queryresults = DapperHelper.QueryStoredProcedure<Speciality>(@"sp_specialitySelect").ToList();
+            var Queryresults = DapperHelper.QueryStoredProcedure<SpecialitySelect_dt>(@"sp_specialitySelect").ToList();
 
             return Ok(Queryresults);
         }

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.Http;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.opd;
-using belmedor.api.Model;
 
 namespace belmedor.api.Belmedor.Controllers.Opd
 {

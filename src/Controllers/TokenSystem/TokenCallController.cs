@@ -1,7 +1,6 @@
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models;
 using belmedor.api.Belmedor.Models.opd;
-using belmedor.api.Belmedor.Models.Sys;
 using belmedor.api.Belmedor.Models.TokenSystem;
 using System.Linq;
 using System.Web.Http;

@@ -1,5 +1,4 @@
 using belmedor.api.Belmedor.Helpers;
-using belmedor.api.Belmedor.handler;
 using System;
 using System.Linq;
 using System.Net;

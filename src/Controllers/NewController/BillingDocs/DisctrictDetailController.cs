@@ -1,5 +1,4 @@
 using belmedor.api.Belmedor.Helpers;
-using belmedor.api.Belmedor.handler;
 using belmedor.api.Belmedor.Models.NewModels.BillingDocs;
 using System;
 using System.Linq;

@@ -4,6 +4,7 @@ using belmedor.api.Belmedor.Models.NewModels.BillingDocs.IPDSection;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
 using System.Web.Http;
 
 namespace belmedor.api.Belmedor.Controllers.NewController.BillingDocs.IpdSection

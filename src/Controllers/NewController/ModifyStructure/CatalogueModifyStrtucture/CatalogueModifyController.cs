@@ -1,6 +1,4 @@
 using belmedor.api.Belmedor.Controllers.NewController;
-using belmedor.api.Belmedor.Models.Model;
-using belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.AccountModifyStructure;
 using belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.ConsultantRefererPaySetup;
 using belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.OrganizationMemberMaster;
 using belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.PatientInformationEdit;

@@ -1,7 +1,5 @@
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models;
-using belmedor.api.Belmedor.Models.MeroShareModels;
-using belmedor.api.Belmedor.Models.NewModels.AdvanceReceiptRepo;
 using System;
 using System.Net;
 using System.Net.Http;

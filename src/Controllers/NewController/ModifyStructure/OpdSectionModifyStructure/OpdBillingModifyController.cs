@@ -1,4 +1,3 @@
-using belmedor.api.Belmedor.Models.OpdSection.ModifyStructure.OperationDataModify;
 using System;
 using System.Net;
 using System.Net.Http;

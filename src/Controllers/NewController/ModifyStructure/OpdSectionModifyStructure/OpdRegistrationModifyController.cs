@@ -1,7 +1,5 @@
 using belmedor.api.Belmedor.Models;
 using belmedor.api.Belmedor.Helpers;
-using belmedor.api.Belmedor.Models.NewModels.ModifyStructure;
-using belmedor.api.Belmedor.Models.NewModels.ModifyStructure.OpdSectionModifyStructure;
 using belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure;
 using System;
 using System.Net;

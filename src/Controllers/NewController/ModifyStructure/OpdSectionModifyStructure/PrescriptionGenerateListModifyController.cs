@@ -1,5 +1,4 @@
 using belmedor.api.Belmedor.Models;
-using belmedor.api.Belmedor.Models.NewModels.ModifyStructure.OpdSectionModifyStructure;
 using System;
 using System.Net;
 using System.Net.Http;

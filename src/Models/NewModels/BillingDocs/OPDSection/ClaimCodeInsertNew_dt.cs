@@ -1,7 +1,6 @@
 using System;
 using Belmedor;
 using System.Web.Http;
-using belmedor.api.Belmedor.Models.NewModels.AllComponents;
 using System.Data.SqlClient;
 using Dapper;
 

@@ -1,6 +1,5 @@
 using Belmedor;
 using System.Web.Http;
-using belmedor.api.Belmedor.Models.NewModels.AllComponents;
 using System.Data.SqlClient;
 using Dapper;
 

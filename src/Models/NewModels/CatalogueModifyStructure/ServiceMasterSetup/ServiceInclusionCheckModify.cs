@@ -4,7 +4,6 @@ using Dapper;
 using System;
 using System.Linq;
 using System.Text;
-using belmedor.api.Belmedor.Models.NewModels.SharedStructure;
 
 namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.ServiceMasterSetup
 {

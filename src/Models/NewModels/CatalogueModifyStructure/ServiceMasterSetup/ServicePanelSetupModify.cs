@@ -8,7 +8,6 @@ using belmedor.api.Belmedor.Models.Belmedor;
 using System.Net.Http;
 using System.Data.SqlClient;
 
-using static belmedor.api.Belmedor.Helpers.ValidationHelper;
 using belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure;
 
 namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.ServiceMasterSetup

@@ -4,7 +4,6 @@ using System.Web;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure;
 using Newtonsoft.Json.Linq;
-using static belmedor.api.Belmedor.Models.CommonRequest;
 
 namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.ServiceMasterSetup
 {
