@@ -133,13 +133,30 @@ public class P4AppointmentTests
         {
             Assert.Contains(batches, b => Creates(b, procedure));
         }
+        // each creation is recorded in modifyStructureHistory under its menu form
+        Assert.Contains(batches, b => b.Contains("values ('sp_AdvanceClearReportSelect', 1, getdate(), 'Success','',127 )"));
         // the registration's receipt procedure is dropped and created again by the registration install
         Assert.Equal(2, batches.Count(b => b.Contains("CREATE procedure sp_Receipt_Insert(")));
     }
 
     [Theory]
     [InlineData("api/ModifyStructure/Catalogue/All", "sp_SpecialitySearch")]
+    [InlineData("api/ModifyStructure/Catalogue/WardBedNoSetup/HospitalWardSetup", "sp_wardSelectByWardName")]
     [InlineData("api/ModifyStructure/Challan", "sp_ChallanInsert")]
+    [InlineData("api/ModifyStructure/AdvanceClearModify", "sp_AdvanceClearUpdate")]
+    [InlineData("api/ModifyStructure/AdvanceClearReportModify", "sp_AdvanceClearReportSelect")]
+    [InlineData("api/ModifyStructure/AdvanceReceiptModify", "sp_AdvanceOldMemberInsert")]
+    [InlineData("api/ModifyStructure/AdvanceReceiptPrintModify", "sp_AdvanceReceiptPrintSelect")]
+    [InlineData("api/ModifyStructure/AdvanceRegisterReportModify", "sp_AdvanceRegSelect")]
+    [InlineData("api/ModifyStructure/ChangeClearModify", "sp_ChangeClearPatientList")]
+    [InlineData("api/ModifyStructure/CurrentChangeReportModify", "sp_CurrentChangeReportSelect")]
+    [InlineData("api/ModifyStructure/InsuranceRegistration", "sp_InsuranceClaimCodeSelect")]
+    [InlineData("api/ModifyStructure/OpdBillingModify", "sp_tmpOpdRecInsert")]
+    [InlineData("api/ModifyStructure/OpdRegistrationModify", "sp_RegistrationInsert")]
+    [InlineData("api/ModifyStructure/PeriodicChangeRegisterModify", "sp_PeriodicChangeRegisterSelect")]
+    [InlineData("api/ModifyStructure/PrescriptionGenerateListModify", "sp_OPDBillForPrescriptionSelect")]
+    [InlineData("api/ModifyStructure/PrescriptionGenerateModify", "sp_PrescriptionInsert")]
+    [InlineData("api/ModifyStructure/PrintBillCopyModify", "sp_CopyPanelRecSelect")]
     [InlineData("api/ModifyStructure/PrintReceiptModify", "sp_PrintReceiptServiceSelect")]
     public void InstallRouteCreatesItsProcedures(string path, string procedure)
     {
