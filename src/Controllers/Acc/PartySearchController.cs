@@ -13,7 +13,7 @@ namespace belmedor.api.Belmedor.Controllers.Acc
         [Route("api/PartySearch/")]
         public IHttpActionResult Post(PartySearch_dt dt)
         {
-            DapperHelper.QueryStoredProcedure<tempSupLedgerReport_dt>(
+            DapperHelper.QueryStoredProcedure<temp_SubLedgerReport_dto>(
                     "sp_temp_PartySearchInsert",
                         dt
                     );
@@ -27,7 +27,7 @@ namespace belmedor.api.Belmedor.Controllers.Acc
         [Route("api/PartySearch/Delete")]
         public IHttpActionResult Delete(PartySearch_dt dt)
         {
-            DapperHelper.QueryStoredProcedure<tempSupLedgerReport_dt>(
+            DapperHelper.QueryStoredProcedure<temp_SubLedgerReport_dto>(
                     "sp_temp_PartySearchDelete",
                         new {ac_code= dt.ac_code, userid= dt.userid, all= dt.all }
                         );

@@ -1,6 +1,7 @@
 using Dapper;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.Acc;
+using belmedor.api.Belmedor.Models.NewModels.AccountDocs;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
@@ -16,7 +17,7 @@ namespace belmedor.api.Belmedor.Controllers.Acc
         public IHttpActionResult Get()
         {
 
-            List<gr_code_dto> dt = DapperHelper.QueryStoredProcedure<gr_code_dto>(
+            List<Grcode1_dt> dt = DapperHelper.QueryStoredProcedure<Grcode1_dt>(
                     "sp_GrCodeSelect",
                         new
                         {
@@ -31,7 +32,7 @@ namespace belmedor.api.Belmedor.Controllers.Acc
         public IHttpActionResult Search(string search)
         {
 
-            List<gr_code_dto> dt = DapperHelper.QueryStoredProcedure<gr_code_dto>(
+            List<Grcode1_dt> dt = DapperHelper.QueryStoredProcedure<Grcode1_dt>(
                     "sp_GrCodeSelect",
                         new
                         {

@@ -1,6 +1,7 @@
 using Dapper;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.Acc;
+using belmedor.api.Belmedor.Models.NewModels.AccountDocs;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,7 +35,7 @@ namespace belmedor.api.Belmedor.Controllers.Acc
         {
             try
             {
-                var batchList = DapperHelper.QueryStoredProcedure<sbcodeSelectdt>("sp_SbCodeSelect", 
+                var batchList = DapperHelper.QueryStoredProcedure<sbcode>("sp_SbCodeSelect", 
                     new { search = search })
                     .ToList();
 
@@ -53,7 +54,7 @@ namespace belmedor.api.Belmedor.Controllers.Acc
         {
             try
             {
-                var list = DapperHelper.QueryStoredProcedure<sbcodeSelectdt>("sp_sbcodeselectById",
+                var list = DapperHelper.QueryStoredProcedure<sbcode>("sp_sbcodeselectById",
                     new { sb_code = sb_code })
                     .ToList();
 
@@ -68,7 +69,7 @@ namespace belmedor.api.Belmedor.Controllers.Acc
 
         [HttpPost]
         [Route("api/sbcode")]
-        public IHttpActionResult Post(sbcodedt model)
+        public IHttpActionResult Post(sbcode1_dt model)
         {
             try
             {

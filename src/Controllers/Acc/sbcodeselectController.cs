@@ -18,7 +18,7 @@ namespace belmedor.api.Belmedor.Controllers.Acc
         public IHttpActionResult Get()
         {
           
-            List<sbcode_dto> dt = DapperHelper.QueryStoredProcedure<sbcode_dto>("sp_SbCodeSelect", new { search = "" }).ToList();
+            List<sbcode> dt = DapperHelper.QueryStoredProcedure<sbcode>("sp_SbCodeSelect", new { search = "" }).ToList();
             
             return Ok(dt);
         }
@@ -28,7 +28,7 @@ namespace belmedor.api.Belmedor.Controllers.Acc
         public IHttpActionResult Search(string search)
         {
 
-            List<sbcode_dto> dt = DapperHelper.QueryStoredProcedure<sbcode_dto>("sp_SbCodeSelect", new { search = search }).ToList();
+            List<sbcode> dt = DapperHelper.QueryStoredProcedure<sbcode>("sp_SbCodeSelect", new { search = search }).ToList();
 
             return Ok(dt);
         }

@@ -1,6 +1,6 @@
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.SeriesDocs;
-using belmedor.api.Model;
+using belmedor.api.Belmedor.Models.Acc;
 using System;
 using System.Linq;
 using System.Net;
@@ -17,7 +17,7 @@ namespace belmedor.api.Belmedor.Controllers.SeriesDocs
         {
             try
             {
-             var query = DapperHelper.QueryStoredProcedure<JbookSelect_dt>("sp_JbookSelect", new { sn = sn }).ToList();
+             var query = DapperHelper.QueryStoredProcedure<JbookAll_dt>("sp_JbookSelect", new { sn = sn }).ToList();
                 return Ok(query);
             }catch(Exception ex)
             {

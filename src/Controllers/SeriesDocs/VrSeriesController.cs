@@ -1,6 +1,5 @@
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.SeriesDocs;
-using belmedor.api.Model;
 using System;
 using System.Linq;
 using System.Net;

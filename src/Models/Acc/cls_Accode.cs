@@ -143,6 +143,17 @@ namespace belmedor.api.Belmedor.Models.Acc
     }
 
 
+    /// <summary>
+    /// The party a supplier ledger search adds (sp_temp_PartySearchInsert) or removes
+    /// (sp_temp_PartySearchDelete, all of the user's parties when all is set) for the user.
+    /// </summary>
+    public class PartySearch_dt
+    {
+        public int ac_code { get; set; }
+        public int userid { get; set; }
+        public bool all { get; set; }
+    }
+
     public class accode
     {
         public int sb_code { get; set; }

@@ -65,7 +65,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.AccountDocs
         {
             try
             {
-                var result = DapperHelper.QueryStoredProcedure<sbcode1Select_dt>("sp_SB_CODESelect", new { gr_code }).ToList();
+                var result = DapperHelper.QueryStoredProcedure<sbcodeSelect_dt>("sp_SB_CODESelect", new { gr_code }).ToList();
                 return Ok(result);
             }
             catch (Exception ex)

@@ -2,6 +2,7 @@ using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.NewModels.GarsaTec;
 using System;
 using System.Linq;
+using System.Net.Http;
 using System.Web.Http;
 
 namespace belmedor.api.Belmedor.Controllers.NewController.GarsaTec.AccountDepartment
@@ -14,7 +15,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.GarsaTec.AccountDepart
         {
             try
             {
-                var users = DapperHelper.QueryStoredProcedure<RbookById_dt>("sp_RbookById", new
+                var users = DapperHelper.QueryStoredProcedure<CashReceiptEditUpdate_dt>("sp_RbookById", new
                 {
                     r_no = r_no
                 }).ToList();

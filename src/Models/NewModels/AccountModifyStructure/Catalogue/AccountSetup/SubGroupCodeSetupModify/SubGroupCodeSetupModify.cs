@@ -2,15 +2,12 @@ using System;
 using System.Linq;
 using System.Net.Http;
 using System.Web;
-using belmedor.api.Belmedor.Models.NewModels.PropertiesStructure.Catalogue.SetUp;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure;
 using System.Text;
 using belmedor.api.Belmedor.Controllers;
-using Service.Identity.OAuth2;
 using System.Web.Http;
 using System.Web.Http.Controllers;
-using belmedor.api.Belmedor.Models.Extras.CommonModel;
 
 namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogue.AccountSetup.SubGroupCodeSetupModify
 {
