@@ -1,0 +1,144 @@
+using System.Net;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.Json.Nodes;
+using Xunit;
+
+namespace Backend.Tests;
+
+/// <summary>
+/// User accounts (api/accounts/*). The users, roles and reset codes they read are the rows of
+/// stubs/SqlServer/rows/P1.json: user 3 (RAM, ram@localhost, password same-pass, roles 1 and 2,
+/// reset code code-valid), an expired reset code code-old, and 7 as the highest user id.
+/// </summary>
+public class P1AccountsTests
+{
+    private static string Hash(string password) =>
+        Convert.ToBase64String(SHA256.HashData(Encoding.UTF8.GetBytes(password + "belmedor-local-salt")));
+
+    private static JsonObject Batch(SqlLog log, string start) =>
+        log.Calls().Single(c => ((string)c["batch"] ?? "").StartsWith(start))["params"].AsObject();
+
+    [Fact]
+    public void CreateUserAddsTheUserAndItsRolesUnderTheNextUserIdInOneTransaction()
+    {
+        var log = SqlLog.Start();
+        // The answer itself is an error under Mono: its System.Transactions rolls the committed
+        // scope back on disposal (see the report); what reaches the database is the job.
+        Api.Post("api/accounts/createuser", new
+        {
+            Username = "sita", Password = "pw1", Firstname = "Sita", Lastname = "Rai",
+            MobileNumber = "9800000000", EmailAddress = "sita@localhost", refid = 4, UserRoles = new[] { 1, 3 },
+        }, signedIn: true);
+        var user = Batch(log, "INSERT INTO USERLIST");
+        Assert.Equal(8, (int)user["UserId"]);
+        Assert.Equal("SITA", (string)user["Username"]);
+        Assert.Equal("SITA", (string)user["LoginId"]);
+        Assert.Equal(Hash("pw1"), (string)user["HashPassword"]);
+        var roles = log.Calls().Where(c => ((string)c["batch"] ?? "").StartsWith("INSERT INTO USERROLES")).Select(c => c["params"]).ToList();
+        Assert.Equal(new[] { 1, 3 }, roles.Select(r => (int)r["RoleId"]));
+        Assert.All(roles, r => Assert.Equal(8, (int)r["UserId"]));
+        var steps = log.Calls().Select(c => (string)c["transaction"]).Where(t => t != null);
+        Assert.Equal(new[] { "begin", "commit" }, steps);
+    }
+
+    [Fact]
+    public void CreateUserNeedsTheAdminRole()
+    {
+        var log = SqlLog.Start();
+        Assert.Equal(HttpStatusCode.Unauthorized, Api.Post("api/accounts/createuser", new { Username = "x", Password = "y", UserRoles = new[] { 1 } }).StatusCode);
+        Assert.Empty(log.Calls());
+    }
+
+    [Fact]
+    public void GetUserAnswersTheUserWithItsRoleIdsButNotItsSecrets()
+    {
+        var json = Api.Get("api/accounts/users/3").Json();
+        Assert.Equal("RAM", (string)json["User"]["Username"]);
+        Assert.Equal("ram@localhost", (string)json["User"]["Email"]);
+        Assert.Null(json["User"]["hashpassword"]);
+        Assert.Null(json["User"]["ResetPasswordCode"]);
+        Assert.Equal(new[] { 1, 2 }, json["Roles"].AsArray().Select(r => (int)r));
+        Assert.Equal(HttpStatusCode.NotFound, Api.Get("api/accounts/users/99").StatusCode);
+    }
+
+    [Fact]
+    public void ResetCodeIsStoredForTheUserAndMailedAsALink()
+    {
+        var log = SqlLog.Start();
+        var mails = SmtpLog().Length;
+        Assert.Equal(HttpStatusCode.OK, Api.Post("api/accounts/generateresetpasswordcode", new { Email = "ram@localhost" }).StatusCode);
+        var update = Batch(log, "UPDATE USERLIST SET RESETPASSWORDCODE");
+        Assert.Equal(3, (int)update["UserId"]);
+        string code = (string)update["ResetPasswordCode"];
+        Assert.Matches("^[0-9a-f-]{36}$", code);
+        string mail = SmtpLog().Substring(mails);
+        Assert.Contains("<ram@localhost>", mail);
+        Assert.Contains("Subject: Password Reset", mail);
+        Assert.Contains("href=\"http://127.0.0.1:8080/changepassword" + code + "\"", mail);
+    }
+
+    [Fact]
+    public void ResetCodeForAnUnknownAddressIsNotFound()
+    {
+        var log = SqlLog.Start();
+        Assert.Equal(HttpStatusCode.NotFound, Api.Post("api/accounts/generateresetpasswordcode", new { Email = "nobody@localhost" }).StatusCode);
+        Assert.DoesNotContain(log.Batches(), b => b.StartsWith("UPDATE"));
+    }
+
+    [Theory]
+    [InlineData(0, "new-pass", "UserId must be present")]
+    [InlineData(3, "same-pass", "New password cannot be same as current.")]
+    public void ChangePasswordRefusesAMissingUserOrTheSamePassword(int userId, string password, string message)
+    {
+        var log = SqlLog.Start();
+        var response = Api.Post("api/accounts/changepassword", new { UserId = userId, Password = password }, signedIn: true);
+        Assert.Equal(HttpStatusCode.BadRequest, response.StatusCode);
+        Assert.Equal(message, (string)response.Json()["Message"]);
+        Assert.DoesNotContain(log.Batches(), b => b.StartsWith("UPDATE"));
+    }
+
+    [Fact]
+    public void ChangePasswordStoresTheNewHash()
+    {
+        var log = SqlLog.Start();
+        Assert.Equal(HttpStatusCode.OK, Api.Post("api/accounts/changepassword", new { UserId = 3, Password = "new-pass" }, signedIn: true).StatusCode);
+        var update = Batch(log, "UPDATE USERLIST SET HASHPASSWORD");
+        Assert.Equal(Hash("new-pass"), (string)update["HashPassword"]);
+        Assert.Equal(3, (int)update["UserId"]);
+        Assert.Equal(HttpStatusCode.Unauthorized, Api.Post("api/accounts/changepassword", new { UserId = 3, Password = "x" }).StatusCode);
+    }
+
+    [Theory]
+    [InlineData(null, "code-valid", HttpStatusCode.BadRequest, "Password is missing")]
+    [InlineData("new-pass", null, HttpStatusCode.BadRequest, "Reset code is missing")]
+    [InlineData("new-pass", "code-unknown", HttpStatusCode.NotFound, null)]
+    [InlineData("new-pass", "code-old", HttpStatusCode.BadRequest, "Reset password code has expired.")]
+    [InlineData("same-pass", "code-valid", HttpStatusCode.BadRequest, "New password cannot be same as current.")]
+    public void ResetWithCodeRefusesWhatItCannotUse(string password, string code, HttpStatusCode status, string message)
+    {
+        var log = SqlLog.Start();
+        var response = Api.Post("api/accounts/resetcodechangepassword", new { Password = password, ResetPasswordCode = code });
+        Assert.Equal(status, response.StatusCode);
+        if (message != null) Assert.Equal(message, (string)response.Json()["Message"]);
+        Assert.DoesNotContain(log.Batches(), b => b.StartsWith("UPDATE"));
+    }
+
+    [Fact]
+    public void ResetWithCodeStoresTheNewHashAndClearsTheCode()
+    {
+        var log = SqlLog.Start();
+        Assert.Equal(HttpStatusCode.OK, Api.Post("api/accounts/resetcodechangepassword", new { Password = "new-pass", ResetPasswordCode = "code-valid" }).StatusCode);
+        var update = log.Calls().Single(c => ((string)c["batch"] ?? "").Contains("resetpasswordcode = NULL"))["params"];
+        Assert.Equal(Hash("new-pass"), (string)update["HashPassword"]);
+        Assert.Equal(3, (int)update["UserId"]);
+    }
+
+    private static string SmtpLog()
+    {
+        Thread.Sleep(300);
+        string path = Environment.GetEnvironmentVariable("SMTP_LOG") ?? Path.Combine(AppContext.BaseDirectory, "../../../../.run/smtp.log");
+        using var stream = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite);
+        return new StreamReader(stream).ReadToEnd();
+    }
+}
