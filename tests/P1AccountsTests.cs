@@ -63,6 +63,19 @@ public class P1AccountsTests
     }
 
     [Fact]
+    public void UpdateUserAddsTheNewRolesAndRemovesTheUnselectedOnes()
+    {
+        var log = SqlLog.Start();
+        // an error answer under Mono, as for CreateUser
+        Api.Post("api/accounts/users/3", new { Username = "ram", Password = "pw2", Firstname = "Ram", Lastname = "Thapa", EmailAddress = "ram@localhost", UserRoles = new[] { 2, 5 } });
+        Assert.Equal(Hash("pw2"), (string)Batch(log, "UPDATE USERLIST")["Password"]);
+        Assert.Equal(5, (int)Batch(log, "INSERT INTO USERROLES")["RoleId"]);
+        var removed = Batch(log, "DELETE FROM USERROLES");
+        Assert.Equal(1, (int)removed["RoleId"]);
+        Assert.Equal(3, (int)removed["UserId"]);
+    }
+
+    [Fact]
     public void ResetCodeIsStoredForTheUserAndMailedAsALink()
     {
         var log = SqlLog.Start();
