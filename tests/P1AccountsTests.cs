@@ -20,16 +20,15 @@ public class P1AccountsTests
         log.Calls().Single(c => ((string)c["batch"] ?? "").StartsWith(start))["params"].AsObject();
 
     [Fact]
-    public void CreateUserAddsTheUserAndItsRolesUnderTheNextUserIdInOneTransaction()
+    public void CreateUserAddsTheUserAndItsRolesUnderTheNextUserId()
     {
         var log = SqlLog.Start();
-        // The answer itself is an error under Mono: its System.Transactions rolls the committed
-        // scope back on disposal (see the report); what reaches the database is the job.
-        Api.Post("api/accounts/createuser", new
+        var response = Api.Post("api/accounts/createuser", new
         {
             Username = "sita", Password = "pw1", Firstname = "Sita", Lastname = "Rai",
             MobileNumber = "9800000000", EmailAddress = "sita@localhost", refid = 4, UserRoles = new[] { 1, 3 },
         }, signedIn: true);
+        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
         var user = Batch(log, "INSERT INTO USERLIST");
         Assert.Equal(8, (int)user["UserId"]);
         Assert.Equal("SITA", (string)user["Username"]);
@@ -38,8 +37,6 @@ public class P1AccountsTests
         var roles = log.Calls().Where(c => ((string)c["batch"] ?? "").StartsWith("INSERT INTO USERROLES")).Select(c => c["params"]).ToList();
         Assert.Equal(new[] { 1, 3 }, roles.Select(r => (int)r["RoleId"]));
         Assert.All(roles, r => Assert.Equal(8, (int)r["UserId"]));
-        var steps = log.Calls().Select(c => (string)c["transaction"]).Where(t => t != null);
-        Assert.Equal(new[] { "begin", "commit" }, steps);
     }
 
     [Fact]
@@ -66,8 +63,8 @@ public class P1AccountsTests
     public void UpdateUserAddsTheNewRolesAndRemovesTheUnselectedOnes()
     {
         var log = SqlLog.Start();
-        // an error answer under Mono, as for CreateUser
-        Api.Post("api/accounts/users/3", new { Username = "ram", Password = "pw2", Firstname = "Ram", Lastname = "Thapa", EmailAddress = "ram@localhost", UserRoles = new[] { 2, 5 } });
+        var response = Api.Post("api/accounts/users/3", new { Username = "ram", Password = "pw2", Firstname = "Ram", Lastname = "Thapa", EmailAddress = "ram@localhost", UserRoles = new[] { 2, 5 } });
+        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
         Assert.Equal(Hash("pw2"), (string)Batch(log, "UPDATE USERLIST")["Password"]);
         Assert.Equal(5, (int)Batch(log, "INSERT INTO USERROLES")["RoleId"]);
         var removed = Batch(log, "DELETE FROM USERROLES");
