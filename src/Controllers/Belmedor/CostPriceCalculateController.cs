@@ -1,4 +1,3 @@
-using Belmedor.Controllers.Belmedor.Helpers;
 using belmedor.api.Belmedor.Helpers;
 using System.Linq;
 using System.Net.Http;

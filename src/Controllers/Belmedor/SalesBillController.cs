@@ -1,4 +1,3 @@
-using Belmedor.Helpers;
 using belmedor.api.Belmedor.Helpers;
 using System.Net.Http;
 using System.Web.Http;
@@ -15,7 +14,7 @@ namespace belmedor.api.Belmedor.Controllers.Belmedor
         [Route("api/SalesBill")]
         public IHttpActionResult Get(string inv_no, string original)
         {
-            var result = DapperHelper.QueryStoredProcedure<SalesBill>(other_database+"sp_SalesBillById", new { inv_no, original }).ToList();
+            var result = DapperHelper.QueryStoredProcedure<SalesBillDetail>(other_database+"sp_SalesBillById", new { inv_no, original }).ToList();
             var SalesBill = result.FirstOrDefault();
             var details = result.Select(o => new { sn=o.sn, md_code = o.md_code, batch = o.batch , qty = o.qty, free = o.free, rate = o.rate, cc = o.cc,  prodname = o.prodname, exp_date= o.exp_date, unit = o.unit, lens=o.lens, drugcat = o.drugcat, vattype = o.vattype, rackno =o.rackno });
 

@@ -1,6 +1,7 @@
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.NewModels.GarsaTec;
 using System;
+using System.Net.Http;
 using System.Web.Http;
 
 namespace belmedor.api.Belmedor.Controllers.NewController.GarsaTec.Catalogue

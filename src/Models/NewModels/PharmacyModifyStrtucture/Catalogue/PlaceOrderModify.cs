@@ -325,7 +325,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + ex.Message);
                 SharedModify.PostModifyLog("sp_PlaceOrderDeleteEach", 0,
-                LogInformationValue: ex.Message, ModifyTypeValue: "api/PlaceOrderDeleteEach", NewModelIdValue: 1039);
+                ex.Message, "api/PlaceOrderDeleteEach", 1039);
             }
         }
     }

@@ -105,14 +105,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
                 SharedModify.PostModifyLog("sp_product_division_Select", 1, "Success",
-                ModifyTypeValue: "api/ProductDivision", NewModelIdValue: 1015);
+                "api/ProductDivision", 1015);
 
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
                 SharedModify.PostModifyLog("sp_product_division_Select", 0, ex.Message,
-                ModifyTypeValue: "api/ProductDivision", NewModelIdValue: 1015);
+                "api/ProductDivision", 1015);
             }
         }
 
@@ -159,14 +159,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
                 SharedModify.PostModifyLog("sp_product_division_Update", 1, "Success",
-                ModifyTypeValue: "api/ProductDivision/Update", NewModelIdValue: 1015);
+                "api/ProductDivision/Update", 1015);
 
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
                 SharedModify.PostModifyLog("sp_product_division_Update", 0, ex.Message,
-                ModifyTypeValue: "api/ProductDivision/Update", NewModelIdValue: 1015);
+                "api/ProductDivision/Update", 1015);
             }
         }
 
@@ -218,14 +218,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
                 SharedModify.PostModifyLog("sp_product_division_Insert", 1, "Success",
-                ModifyTypeValue: "api/ProductDivision", NewModelIdValue: 1015);
+                "api/ProductDivision", 1015);
 
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
                 SharedModify.PostModifyLog("sp_product_division_Insert", 0, ex.Message,
-                ModifyTypeValue: "api/ProductDivision", NewModelIdValue: 1015);
+                "api/ProductDivision", 1015);
             }
         }
 

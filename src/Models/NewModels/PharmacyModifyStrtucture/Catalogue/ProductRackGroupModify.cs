@@ -93,13 +93,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
                 SharedModify.PostModifyLog("sp_drugrackselect", 1, "Success",
-                 ModifyTypeValue: "api/DrugRack/Select", NewModelIdValue: 1016);
+                 "api/DrugRack/Select", 1016);
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
                 SharedModify.PostModifyLog("sp_drugrackselect", 0, ex.Message,
-                ModifyTypeValue: "api/DrugRack/Select", NewModelIdValue: 1016);
+                "api/DrugRack/Select", 1016);
             }
         }
 
@@ -138,14 +138,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
                 SharedModify.PostModifyLog("sp_drugrackgroupinsert", 1, "Success",
-                ModifyTypeValue: "api/DrugRackGroup/Update", NewModelIdValue: 1016);
+                "api/DrugRackGroup/Update", 1016);
 
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
                 SharedModify.PostModifyLog("sp_drugrackgroupinsert", 0, ex.Message,
-                ModifyTypeValue: "api/DrugRackGroup/Update", NewModelIdValue: 1016);
+                "api/DrugRackGroup/Update", 1016);
             }
         }
 
@@ -159,14 +159,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
                 SharedModify.PostModifyLog("sp_drugrackgroupselect", 1, "Success",
-                ModifyTypeValue: "api/DrugRackGroup", NewModelIdValue: 1016);
+                "api/DrugRackGroup", 1016);
 
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
                 SharedModify.PostModifyLog("sp_drugrackgroupselect", 0, ex.Message,
-                ModifyTypeValue: "api/DrugRackGroup", NewModelIdValue: 1016);
+                "api/DrugRackGroup", 1016);
             }
         }
 
@@ -204,14 +204,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 DapperHelper.ExecuteSqlStatement(sqlStatement.ToString());
                 SharedModify.PostModifyLog("sp_drugrackinsert", 1, "Success",
-                ModifyTypeValue: "api/DrugRack/Update", NewModelIdValue: 1016);
+                "api/DrugRack/Update", 1016);
 
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
                 SharedModify.PostModifyLog("sp_drugrackinsert", 0, ex.Message,
-                ModifyTypeValue: "api/DrugRack/Update", NewModelIdValue: 1016);
+                "api/DrugRack/Update", 1016);
             }
         }
     }

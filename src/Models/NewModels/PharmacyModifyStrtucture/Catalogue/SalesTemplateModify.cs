@@ -1,6 +1,5 @@
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure;
-using belmedor.api.Belmedor.Models.ViewModels.OrderModule;
 using System;
 using System.Linq;
 using System.Text;
