@@ -174,14 +174,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 DapperHelper.ExecuteSqlStatement(Qry.ToString());
                 // Logged as service type 741, separate from the summary procedures.
                 SharedModify.PostModifyLog("sp_OrganizationStatementSelect", 1, "Success", "api/OrganizationStatementSelect",
-                    serviceType: 741);
+                    741);
 
             }
             catch (Exception e)
             {
                 Console.Write("Error info:" + e.Message);
                 SharedModify.PostModifyLog("sp_OrganizationStatementSelect", 0, e.Message, "api/OrganizationStatementSelect",
-                    serviceType: 741);
+                    741);
             }
 
         }

@@ -96,7 +96,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 DapperHelper.ExecuteSqlStatement(Qry.ToString());
                 // Both summary procedures log under service type 742.
                 SharedModify.PostModifyLog("sp_OrganizationStatementSummary", 1, "Success", "api/OrganizationStatementSummary", 
-                    serviceType: 742);
+                    742);
 
 
             }
@@ -104,7 +104,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             {
                 Console.Write("Error info:" + e.Message);
                 SharedModify.PostModifyLog("sp_OrganizationStatementSummary", 0, e.Message, "api/OrganizationStatementSummary",
-                    serviceType: 742);
+                    742);
             }
         }
 
@@ -148,7 +148,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             {
                 DapperHelper.ExecuteSqlStatement(Qry.ToString());
                 SharedModify.PostModifyLog("sp_OrganizationStatementSum", 1, "Success", "api/OrganizationStatementSum", 
-                    serviceType: 742);
+                    742);
 
 
             }
@@ -156,7 +156,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             {
                 Console.Write("Error info:" + e.Message);
                 SharedModify.PostModifyLog("sp_OrganizationStatementSum", 0, e.Message, "api/OrganizationStatementSum",
-                    serviceType: 742);
+                    742);
             }
         }
     }

@@ -1,7 +1,5 @@
-using belmedor.api.Belmedor.DatabaseContext;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.NewModels.GarsaTec;
-using belmedor.api.Belmedor.Models.OldModels.pharma;
 using System;
 using System.Data.SqlClient;
 using System.Linq;

@@ -1,8 +1,6 @@
-using belmedor.api.Belmedor.DatabaseContext;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.NewModels.DrugDocs;
 using belmedor.api.Belmedor.Models.NewModels.GarsaTec;
-using belmedor.api.Belmedor.Models.OldModels.pharma;
 using System;
 using System.Data.SqlClient;
 using System.Linq;

@@ -1,8 +1,5 @@
-using belmedor.api.Belmedor.DatabaseContext;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.NewModels.GarsaTec;
-using belmedor.api.Belmedor.Models.OldModels.pharma;
-using belmedor.api.Belmedor.Security.Common;
 using System;
 using System.Data.SqlClient;
 using System.Linq;

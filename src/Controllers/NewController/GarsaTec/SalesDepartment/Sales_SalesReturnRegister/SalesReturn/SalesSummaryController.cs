@@ -6,7 +6,6 @@ using System.Net.Http;
 using System.Web.Http;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.NewModels.GarsaTec;
-using belmedor.api.Belmedor.Models.NewModels.Authentication;
 
 namespace belmedor.api.Belmedor.Controllers.NewController.GarsaTec.SalesDepartment.Sales_SalesReturnRegister.SalesReturn
 {

@@ -30,7 +30,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             {
                 // Failures are only written to the console and never rethrown, so the caller
                 // cannot tell whether the drop happened.
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString());
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString());
             }
             catch (Exception ex)
             {
@@ -49,7 +49,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
 
             try
             {
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString());
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString());
             }
             catch (Exception ex)
             {
@@ -333,7 +333,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
 
             try
             {
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString());
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString());
                 // The log records the procedure name, 1 or 0 for success or failure, the message,
                 // the API route and a numeric id. The success entry is written only if the create
                 // did not throw.
@@ -360,7 +360,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
 
             try
             {
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString());
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString());
                 SharedModify.PostModifyLog("sp_NetSalesCreditCashPartyLedgerselect", 1, "Success", "api/NetSalesCreditCashPartyLedgerselect", 717);
             }
             catch (Exception ex)

@@ -26,7 +26,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
 
             try
             {
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString());
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString());
             }
             catch (Exception ex)
             {
@@ -63,7 +63,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
 
             try
             {
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString());
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString());
                 SharedModify.PostModifyLog("sp_PartyWiseSalesSummary", 1, "Success", "api/PartyWiseSalesSummary", 709);
 
             }

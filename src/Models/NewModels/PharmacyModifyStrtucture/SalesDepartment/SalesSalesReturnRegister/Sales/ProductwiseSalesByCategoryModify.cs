@@ -26,7 +26,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
 
             try
             {
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString());
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString());
             }
             catch (Exception ex)
             {
@@ -97,7 +97,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
 
             try
             {
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString());
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(sb.ToString());
                 SharedModify.PostModifyLog("sp_SalesReportByDrugCategory", 1, "Success", "api/SalesReportByDrugCategory", 710);
 
             }

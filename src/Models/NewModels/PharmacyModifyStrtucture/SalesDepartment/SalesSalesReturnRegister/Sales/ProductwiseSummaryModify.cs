@@ -25,7 +25,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             vSQl.Append(" end ");
             try
             {
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(vSQl.ToString());
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(vSQl.ToString());
             }
             catch (Exception vEx)
             {
@@ -41,7 +41,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             vSQl.Append(" end ");
             try
             {
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(vSQl.ToString());
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(vSQl.ToString());
             }
             catch (Exception vEx)
             {
@@ -124,15 +124,15 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             vSQl.Append("  end ");
             try
             {
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(vSQl.ToString());
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(vSQl.ToString());
 // The change log records status 1 with "Success" on creation, or status 0 with the error message
 // on failure.
-Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_ProductwiseSummary", 1, "Success", "api/ProductwiseSummary", 717);
+global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_ProductwiseSummary", 1, "Success", "api/ProductwiseSummary", 717);
             }
             catch (Exception vEx)
             {
                 System.Console.Write("Error info:" + vEx.Message);
-Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_ProductwiseSummary", 0, vEx.Message, "api/ProductwiseSummary", 717);
+global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_ProductwiseSummary", 0, vEx.Message, "api/ProductwiseSummary", 717);
             }
         }
 
@@ -157,13 +157,13 @@ Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_P
             vSQl.Append("  end ");
             try
             {
-                Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(vSQl.ToString());
-Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_ProductwiseSummaryDivision", 1, "Success", "api/ProductwiseSummaryDivision", 717);
+                global::belmedor.api.Belmedor.Helpers.DapperHelper.ExecuteSqlStatement(vSQl.ToString());
+global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_ProductwiseSummaryDivision", 1, "Success", "api/ProductwiseSummaryDivision", 717);
             }
             catch (Exception vEx)
             {
                 System.Console.Write("Error info:" + vEx.Message);
-Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_ProductwiseSummaryDivision", 0, vEx.Message, "api/ProductwiseSummaryDivision", 717);
+global::belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure.SharedModify.PostModifyLog("sp_ProductwiseSummaryDivision", 0, vEx.Message, "api/ProductwiseSummaryDivision", 717);
             }
         }
     }
