@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.Http;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.OnlineCart;
-using belmedor.api.Belmedor.Services;
 
 namespace belmedor.api.Belmedor.Controllers.OnlineCart
 {

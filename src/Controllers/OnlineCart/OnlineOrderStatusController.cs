@@ -1,6 +1,5 @@
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.OnlineCart;
-using belmedor.api.Belmedor.Services;
 using System.Net.Http;
 using System.Web.Http;
 
