@@ -1,6 +1,6 @@
-using belmedor.api.Belmedor.Data;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using belmedor.api.Belmedor.Models.Belmedor;
 
 namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
 {
@@ -9,6 +9,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
         /// <summary>
         /// Wrapper holding companies under the name Cmplist.
         /// </summary>
-        public List<CmpListix_dt> Cmplist { get; set; }
+        public List<CmplistOutPut> Cmplist { get; set; }
     }
 }

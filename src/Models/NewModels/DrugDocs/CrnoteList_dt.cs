@@ -1,6 +1,6 @@
-using belmedor.api.Belmedor.Data;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using belmedor.api.Belmedor.Models.BelmedorDataImportExport;
 
 namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
 {
@@ -9,6 +9,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
         /// <summary>
         /// Wrapper holding credit notes under the name Crnote.
         /// </summary>
-        public List<Crnote_dt> Crnote { get; set; }
+        public List<crnote_dt> Crnote { get; set; }
     }
 }

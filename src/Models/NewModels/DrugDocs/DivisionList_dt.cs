@@ -1,4 +1,3 @@
-using belmedor.api.Belmedor.Data;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Web;
-using static belmedor.api.Belmedor.Models.NewModels.DrugDocs.drg_doc;
+using belmedor.api.Belmedor.Models.BelmedorDataImportExport;
 
 namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
 {
@@ -20,7 +20,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
         /// <summary>
         /// Binds as null, not as an empty list, when the request has no AdjBook field.
         /// </summary>
-        public List<AdjBook_dt> AdjBook { get; set; }
+        public List<adjbook_dt> AdjBook { get; set; }
     }
     #endregion
 
@@ -35,7 +35,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
         /// <summary>
         /// Binds as null when the request has no Adjrec field.
         /// </summary>
-        public List<Adjrec_dt> Adjrec { get; set; }
+        public List<adjrec_dt> Adjrec { get; set; }
     }
     #endregion
 

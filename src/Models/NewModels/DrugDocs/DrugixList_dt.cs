@@ -1,6 +1,6 @@
-using belmedor.api.Belmedor.Data;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using belmedor.api.Belmedor.Models.Belmedor;
 
 namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
 {
@@ -9,6 +9,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
         /// <summary>
         /// Wrapper holding the drug list under the name Drug.
         /// </summary>
-        public List<DrugixSelect_dt> Drug { get; set; }
+        public List<Drug> Drug { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using static belmedor.api.Belmedor.Controllers.Opd.OpdbillByIdController;
 
 namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
 {

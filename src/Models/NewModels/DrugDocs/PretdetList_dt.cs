@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using belmedor.api.Belmedor.Models.BelmedorDataImportExport;
 
 namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
 {
@@ -7,7 +8,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
         /// <summary>
         /// No initializer, so a missing array leaves this null, not empty.
         /// </summary>
-        public List<Pretdet_dt> Pretdet { get; set; }
+        public List<pretdet_dt> Pretdet { get; set; }
     }
 
     public class PretdetDelete_dt

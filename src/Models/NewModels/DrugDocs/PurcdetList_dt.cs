@@ -1,10 +1,11 @@
 using System.Collections.Generic;
+using belmedor.api.Belmedor.Models.BelmedorDataImportExport;
 
 namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
 {
     public class PurcdetList_dt
     {
-        public List<Purcdet_dt> Purcdet { get; set; }
+        public List<purcdet_dt> Purcdet { get; set; }
     }
 
     public class PurcdetDelete_dt

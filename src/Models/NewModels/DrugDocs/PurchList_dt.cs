@@ -1,10 +1,11 @@
 using System.Collections.Generic;
+using belmedor.api.Belmedor.Models.BelmedorDataImportExport;
 
 namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
 {
     public class PurchList_dt
     {
-        public List<Purch_dt> Purch { get; set; }
+        public List<purch_dt> Purch { get; set; }
     }
 
     public class PurchDelete_dt

@@ -1,10 +1,11 @@
 using System.Collections.Generic;
+using belmedor.api.Belmedor.Models.BelmedorDataImportExport;
 
 namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
 {
     public class PurretuList_dt
     {
-        public List<Purretu_dt> Purretu { get; set; }
+        public List<purretu_dt> Purretu { get; set; }
     }
 
     public class PurretuDelete_dt

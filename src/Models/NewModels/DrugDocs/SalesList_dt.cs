@@ -1,10 +1,11 @@
 using System.Collections.Generic;
+using belmedor.api.Belmedor.Models.BelmedorDataImportExport;
 
 namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
 {
     public class SalesList_dt
     {
-        public List<Sales_dt> Sales { get; set; }
+        public List<sales_dt> Sales { get; set; }
     }
 
     public class SalesDelete_dt

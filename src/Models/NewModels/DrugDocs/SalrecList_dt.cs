@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using belmedor.api.Belmedor.Models.BelmedorDataImportExport;
 
 namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
 {
@@ -7,7 +8,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
         /// <summary>
         /// Left null when absent, since the property has no initializer.
         /// </summary>
-        public List<Salrec_dt> Salrec { get; set; }
+        public List<salrec_dt> Salrec { get; set; }
     }
 
     public class SalrecDelete_dt

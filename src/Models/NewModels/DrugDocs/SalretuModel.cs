@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Web;
+using belmedor.api.Belmedor.Models.BelmedorDataImportExport;
 
 namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
 {
@@ -8,7 +9,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
     /// </summary>
     public class SalretuList_dt
     {
-        public List<Salretu_dt> Salretu { get; set; }
+        public List<salretu_dt> Salretu { get; set; }
     }
 
     /// <summary>

@@ -10,4 +10,11 @@ namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
     {
         public List<Servegroup_dt> Servegroup { get; set; }
     }
+
+    /// <summary>
+    /// A service group of the list. No code reads or sets its columns, so it names none.
+    /// </summary>
+    public class Servegroup_dt
+    {
+    }
 }

@@ -10,4 +10,11 @@ namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
     {
         public List<Service_dt> Service { get; set; }
     }
+
+    /// <summary>
+    /// A service of the list. No code reads or sets its columns, so it names none.
+    /// </summary>
+    public class Service_dt
+    {
+    }
 }

@@ -18,4 +18,11 @@ namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
     {
         public int sn { get; set; }
     }
+
+    /// <summary>
+    /// A stock balance row of the list. No code reads or sets its columns, so it names none.
+    /// </summary>
+    public class Stbal_dt
+    {
+    }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Web;
+using belmedor.api.Belmedor.Models.BelmedorDataImportExport;
 
 namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
 {
@@ -8,7 +9,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
     /// </summary>
     public class StopenList_dt
     {
-        public List<Stopen_dt> Stopen { get; set; }
+        public List<stopen_dt> Stopen { get; set; }
     }
 
     /// <summary>

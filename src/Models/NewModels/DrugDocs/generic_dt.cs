@@ -1,6 +1,6 @@
-using belmedor.api.Belmedor.Data;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using belmedor.api.Belmedor.Models.Belmedor;
 
 namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
 {
@@ -10,6 +10,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
         /// Stays null if the request omits the list, so callers should check for null before
         /// iterating.
         /// </summary>
-        public List<GenixSelect_dt> Generic { get; set; }
+        public List<generic> Generic { get; set; }
     } 
 }

@@ -14,4 +14,11 @@ namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
         /// </summary>
         public int sn { get; set; }
     }
+
+    /// <summary>
+    /// An OPD bill line of the list. No code reads or sets its columns, so it names none.
+    /// </summary>
+    public class opdrec_dt
+    {
+    }
 }

@@ -14,4 +14,11 @@ namespace belmedor.api.Belmedor.Models.NewModels.DrugDocs
     {
         public int r_no { get; set; }
     }
+
+    /// <summary>
+    /// A receipt of the list. No code reads or sets its columns, so it names none.
+    /// </summary>
+    public class receipt_dt
+    {
+    }
 }

@@ -10,4 +10,11 @@ namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
     {
         public List<AdjVouch_dt> Adjvouch { get; set; }
     }
+
+    /// <summary>
+    /// An adjustment voucher of the list. No code reads or sets its columns, so it names none.
+    /// </summary>
+    public class AdjVouch_dt
+    {
+    }
 }

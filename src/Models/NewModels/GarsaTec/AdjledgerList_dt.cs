@@ -11,4 +11,11 @@ namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
     {
         public List<AdjLedger_dt> Adjledger { get; set; }
     }
+
+    /// <summary>
+    /// An adjustment ledger row of the list. No code reads or sets its columns, so it names none.
+    /// </summary>
+    public class AdjLedger_dt
+    {
+    }
 }

@@ -11,4 +11,11 @@ namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
     {
         public List<AdjrecPurch_dt> Adjrecpurch { get; set; }
     }
+
+    /// <summary>
+    /// A purchase adjustment line of the list. No code reads or sets its columns, so it names none.
+    /// </summary>
+    public class AdjrecPurch_dt
+    {
+    }
 }

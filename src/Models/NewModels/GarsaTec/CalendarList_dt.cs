@@ -10,4 +10,11 @@ namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
     {
         public List<Calendar_dt> Calendar { get; set; }
     }
+
+    /// <summary>
+    /// A calendar day of the list. No code reads or sets its columns, so it names none.
+    /// </summary>
+    public class Calendar_dt
+    {
+    }
 }

@@ -13,6 +13,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
         /// Stays null until a caller assigns it. An empty list and a missing list serialize
         /// differently.
         /// </summary>
-        public List<CmplistVsSupSelect_dt> CompanyVsSupplier { get; set; }
+        public List<CompanyVsSupplier_dt> CompanyVsSupplier { get; set; }
     }
 }

@@ -7,4 +7,11 @@ namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
     {
         public List<CreditNote_dt> Creditnote { get; set; }
     }
+
+    /// <summary>
+    /// A credit note of the list. No code reads or sets its columns, so it names none.
+    /// </summary>
+    public class CreditNote_dt
+    {
+    }
 }

@@ -5,6 +5,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
 {
     public class CsPartyList_dt
     {
-        public List<CsPartySelect_dt> Csparty { get; set; }
+        public List<CashPartyEntry_dt> Csparty { get; set; }
     }
 }

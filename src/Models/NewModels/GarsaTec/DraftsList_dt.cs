@@ -7,4 +7,11 @@ namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
     {
         public List<Drafts_dt> Drafts { get; set; }
     }
+
+    /// <summary>
+    /// A draft of the list. No code reads or sets its columns, so it names none.
+    /// </summary>
+    public class Drafts_dt
+    {
+    }
 }

@@ -7,4 +7,11 @@ namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
     {
         public List<DrugGenixSelect_dt> Druggeneric { get; set; }
     }
+
+    /// <summary>
+    /// A drug generic of the list. No code reads or sets its columns, so it names none.
+    /// </summary>
+    public class DrugGenixSelect_dt
+    {
+    }
 }

@@ -5,6 +5,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
 {
     public class DrugRackList_dt
     {
-        public List<DrugRackSelect_dt> Drugrack { get; set; }
+        public List<DrugrackSelect_dt> Drugrack { get; set; }
     }
 }
