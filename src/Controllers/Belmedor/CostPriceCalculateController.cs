@@ -109,6 +109,7 @@ namespace belmedor.api.Belmedor.Controllers.Belmedor
                     {
                         cc1 = 0;
                     }
+                }
                     if (gVersion != "SUPER" || gVersion != "SUPER" || GSTOCKISTVERSION == true || gVersion == "SUPER" & GSTOCKISTVERSION==false & cc_charge == 1)
                     {
                         
@@ -239,7 +240,6 @@ namespace belmedor.api.Belmedor.Controllers.Belmedor
                             }
                         }
                     }
-                }
             }
             return Ok(new { unit_trade_price, s_price });
         }
