@@ -1,6 +1,7 @@
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure;
 using System;
+using System.Text;
 
 namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure
 {
@@ -56,16 +57,31 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure
         /// <summary>Creates a procedure and records the outcome in modifyStructureHistory under the form's id.</summary>
         public static void Create(string procedure, string sql, int formid)
         {
+            Create(procedure, new StringBuilder(sql), "", formid);
+        }
+
+        /// <summary>
+        /// Creates a procedure and records the outcome in modifyStructureHistory under the route
+        /// that calls it and the form's id.
+        /// </summary>
+        public static void Create(string procedure, StringBuilder sql, string api, int formid)
+        {
             try
             {
-                DapperHelper.ExecuteSqlStatement(sql, null);
-                SharedModify.PostModifyLog(procedure, 1, "Success", "", formid);
+                DapperHelper.ExecuteSqlStatement(sql.ToString(), null);
+                SharedModify.PostModifyLog(procedure, 1, "Success", api, formid);
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
-                SharedModify.PostModifyLog(procedure, 0, ex.Message, "", formid);
+                SharedModify.PostModifyLog(procedure, 0, ex.Message, api, formid);
             }
+        }
+
+        /// <summary>Creates a work table when it does not exist yet; an existing table keeps its rows.</summary>
+        public static void CreateTable(string table, string columns)
+        {
+            Execute(" if not exists (select table_name from information_schema.tables where table_name = '" + table + "') create table " + table + " ( " + columns + " ) ");
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -10,7 +11,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
     {
         public void DropProc()
         {
-            ProcInstall.Drop("sp_BedBookedClearInsert");
+            InstallProcedures.Drop("sp_BedBookedClearInsert");
         }
 
         /// <summary>
@@ -24,7 +25,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" as begin ");
             sb.Append(" update bedrack set ipdno=null, admitdate=null, booked=0 where bedno=@bedno and booked=1 ");
             sb.Append(" end ");
-            ProcInstall.Create("sp_BedBookedClearInsert", sb, "api/BedBookedClear/Insert", 170);
+            InstallProcedures.Create("sp_BedBookedClearInsert", sb, "api/BedBookedClear/Insert", 170);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -10,7 +11,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
     {
         public void DropProc()
         {
-            ProcInstall.Drop("sp_BedBookingInsert");
+            InstallProcedures.Drop("sp_BedBookingInsert");
         }
 
         /// <summary>
@@ -24,10 +25,10 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             StringBuilder sb = new StringBuilder();
             sb.Append(" create procedure sp_BedBookingInsert (@ipdno int, @bedno varchar(20), @ddate datetime, @billtime varchar(15)) ");
             sb.Append(" as begin ");
-            sb.Append(ProcInstall.InTransaction(@" update bedrack set ipdno=@ipdno, admitdate=@ddate, booked=1 where bedno=@bedno 
+            sb.Append(InstallProcedures.InTransaction(@" update bedrack set ipdno=@ipdno, admitdate=@ddate, booked=1 where bedno=@bedno 
  insert into bedrec (ipdno, ddate, bedno, billtime, booked) values (@ipdno, @ddate, @bedno, @billtime, 1) "));
             sb.Append(" end ");
-            ProcInstall.Create("sp_BedBookingInsert", sb, "api/BedBooking/Insert", 169);
+            InstallProcedures.Create("sp_BedBookingInsert", sb, "api/BedBooking/Insert", 169);
         }
     }
 }

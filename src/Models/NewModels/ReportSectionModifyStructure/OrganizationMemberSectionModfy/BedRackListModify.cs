@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -10,7 +11,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
     {
         public void DropProc()
         {
-            ProcInstall.Drop("sp_BedRackSelect");
+            InstallProcedures.Drop("sp_BedRackSelect");
         }
 
         /// <summary>
@@ -31,7 +32,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
   where a.bedno like '%'+@search+'%' or b.particular like '%'+@search+'%' 
   order by b.wardno, a.bedno 
  end ");
-            ProcInstall.Create("sp_BedRackSelect", sb, "api/BedRackList/Select", 172);
+            InstallProcedures.Create("sp_BedRackSelect", sb, "api/BedRackList/Select", 172);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -12,7 +13,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ProcInstall.Drop("sp_BedTransInPatientSelect", "sp_BedTransactionReport");
+            InstallProcedures.Drop("sp_BedTransInPatientSelect", "sp_BedTransactionReport");
         }
 
         /// <summary>
@@ -30,7 +31,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
   where b.pname like '%'+@search+'%' or a.ipdno like '%'+@search+'%' 
   order by a.ipdno desc 
  end ");
-            ProcInstall.Create("sp_BedTransInPatientSelect", sb, "api/BedTransactionReport/InPatientSelect", FormId);
+            InstallProcedures.Create("sp_BedTransInPatientSelect", sb, "api/BedTransactionReport/InPatientSelect", FormId);
         }
 
         /// <summary>
@@ -51,7 +52,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
   where a.ipdno=@ipdno 
   order by a.ddate, a.billtime 
  end ");
-            ProcInstall.Create("sp_BedTransactionReport", sb, "api/BedTransactionReport/Select", FormId);
+            InstallProcedures.Create("sp_BedTransactionReport", sb, "api/BedTransactionReport/Select", FormId);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -12,7 +13,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ProcInstall.Drop("sp_BedRackPartSelect", "sp_BedTransferInsert");
+            InstallProcedures.Drop("sp_BedRackPartSelect", "sp_BedTransferInsert");
         }
 
         /// <summary>
@@ -26,7 +27,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" as begin ");
             sb.Append(" select b.particular from bedrack a left join ward b on a.wardno=b.wardno where a.bedno=@bedno ");
             sb.Append(" end ");
-            ProcInstall.Create("sp_BedRackPartSelect", sb, "api/BedTransfer/SelectBedRackParticular", FormId);
+            InstallProcedures.Create("sp_BedRackPartSelect", sb, "api/BedTransfer/SelectBedRackParticular", FormId);
         }
 
         /// <summary>
@@ -40,13 +41,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" create procedure sp_BedTransferInsert (@ipdno int, @ddate datetime, @bedno varchar(20), @old_bed varchar(20), ");
             sb.Append(" @billtime varchar(15), @booked int, @inout varchar(1)) ");
             sb.Append(" as begin ");
-            sb.Append(ProcInstall.InTransaction(@" update bedrack set ipdno=null, admitdate=null, remarkstype='Vacant' where bedno=@old_bed and (booked is null or booked = 0) 
+            sb.Append(InstallProcedures.InTransaction(@" update bedrack set ipdno=null, admitdate=null, remarkstype='Vacant' where bedno=@old_bed and (booked is null or booked = 0) 
  update bedrack set ipdno=@ipdno, admitdate=@ddate, remarkstype='Occupied' where bedno=@bedno 
  update inpatient set bedno=@bedno where ipdno=@ipdno 
  insert into bedrec (ipdno, ddate, bedno, billtime, booked, inout, old_bed) 
  values (@ipdno, @ddate, @bedno, @billtime, @booked, @inout, @old_bed) "));
             sb.Append(" end ");
-            ProcInstall.Create("sp_BedTransferInsert", sb, "api/BedTransfer/Insert", FormId);
+            InstallProcedures.Create("sp_BedTransferInsert", sb, "api/BedTransfer/Insert", FormId);
         }
     }
 }

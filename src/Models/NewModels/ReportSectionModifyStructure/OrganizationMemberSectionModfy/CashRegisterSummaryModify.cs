@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -51,7 +52,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ProcInstall.Drop("sp_ReceiptRegGet", "sp_ReceiptRegGetSum", "sp_SummmaryReport", "sp_CashSummaryReport",
+            InstallProcedures.Drop("sp_ReceiptRegGet", "sp_ReceiptRegGetSum", "sp_SummmaryReport", "sp_CashSummaryReport",
                 "sp_CashSummarySumReport", "sp_DatewiseSummmaryReport", "sp_CashRegisterSummaryReport");
         }
 
@@ -69,7 +70,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(InRange + OfUser);
             sb.Append(" order by a.ddate, a.billtime, a.r_no ");
             sb.Append(" end ");
-            ProcInstall.Create("sp_ReceiptRegGet", sb, "api/CashRegisterSummary/ReceiptRegGet", FormId);
+            InstallProcedures.Create("sp_ReceiptRegGet", sb, "api/CashRegisterSummary/ReceiptRegGet", FormId);
         }
 
         /// <summary>
@@ -83,7 +84,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" select isnull(sum(a.amount),0) as amount, isnull(sum(a.rebate),0) as rebate from receipt a ");
             sb.Append(InRange + OfUser);
             sb.Append(" end ");
-            ProcInstall.Create("sp_ReceiptRegGetSum", sb, "api/CashRegisterSummary/ReceiptRegGetSum", FormId);
+            InstallProcedures.Create("sp_ReceiptRegGetSum", sb, "api/CashRegisterSummary/ReceiptRegGetSum", FormId);
         }
 
         /// <summary>
@@ -100,7 +101,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" group by isnull(a.ipd,0), b.username ");
             sb.Append(" order by b.username, isnull(a.ipd,0) ");
             sb.Append(" end ");
-            ProcInstall.Create("sp_SummmaryReport", sb, "api/CashRegisterSummary/SummmaryReport", FormId);
+            InstallProcedures.Create("sp_SummmaryReport", sb, "api/CashRegisterSummary/SummmaryReport", FormId);
         }
 
         /// <summary>
@@ -116,7 +117,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" group by a.kkey, b.username ");
             sb.Append(" order by b.username ");
             sb.Append(" end ");
-            ProcInstall.Create("sp_CashSummaryReport", sb, "api/CashRegisterSummary/CashSummaryReport", FormId);
+            InstallProcedures.Create("sp_CashSummaryReport", sb, "api/CashRegisterSummary/CashSummaryReport", FormId);
         }
 
         /// <summary>
@@ -134,7 +135,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" from opdbill a with (nolock) ");
             sb.Append(InRange);
             sb.Append(" end ");
-            ProcInstall.Create("sp_CashSummarySumReport", sb, "api/CashRegisterSummary/CashSummarySumReport", FormId);
+            InstallProcedures.Create("sp_CashSummarySumReport", sb, "api/CashRegisterSummary/CashSummarySumReport", FormId);
         }
 
         /// <summary>
@@ -150,7 +151,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" group by a.kkey, b.bs_date ");
             sb.Append(" order by a.kkey ");
             sb.Append(" end ");
-            ProcInstall.Create("sp_DatewiseSummmaryReport", sb, "api/CashRegisterSummary/DatewiseSummmaryReport", FormId);
+            InstallProcedures.Create("sp_DatewiseSummmaryReport", sb, "api/CashRegisterSummary/DatewiseSummmaryReport", FormId);
         }
 
         /// <summary>
@@ -166,7 +167,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" group by a.[user], b.username ");
             sb.Append(" order by b.username ");
             sb.Append(" end ");
-            ProcInstall.Create("sp_CashRegisterSummaryReport", sb, "api/CashRegisterSummary/CashRegisterSummaryReport", FormId);
+            InstallProcedures.Create("sp_CashRegisterSummaryReport", sb, "api/CashRegisterSummary/CashRegisterSummaryReport", FormId);
         }
     }
 }

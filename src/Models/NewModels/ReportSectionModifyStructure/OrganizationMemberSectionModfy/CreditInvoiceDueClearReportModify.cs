@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -18,7 +19,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ProcInstall.Drop("sp_CrtInvDueRpt", "sp_CrtInvDueRptSum");
+            InstallProcedures.Drop("sp_CrtInvDueRpt", "sp_CrtInvDueRptSum");
         }
 
         /// <summary>
@@ -38,7 +39,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(Filter);
             sb.Append(" order by a.ddate, a.r_no ");
             sb.Append(" end ");
-            ProcInstall.Create("sp_CrtInvDueRpt", sb, "api/CreditInvoiceDueClearReport/Select", FormId);
+            InstallProcedures.Create("sp_CrtInvDueRpt", sb, "api/CreditInvoiceDueClearReport/Select", FormId);
         }
 
         /// <summary>
@@ -52,7 +53,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" select isnull(sum(a.amount),0) as paid from receipt a inner join opdbill b on a.inv_no=b.inv_no ");
             sb.Append(Filter);
             sb.Append(" end ");
-            ProcInstall.Create("sp_CrtInvDueRptSum", sb, "api/CreditInvoiceDueClearReport/Total", FormId);
+            InstallProcedures.Create("sp_CrtInvDueRptSum", sb, "api/CreditInvoiceDueClearReport/Total", FormId);
         }
     }
 }

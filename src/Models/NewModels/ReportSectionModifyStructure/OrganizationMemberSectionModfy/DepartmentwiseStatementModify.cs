@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -10,7 +11,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
     {
         public void DropProc()
         {
-            ProcInstall.Drop("sp_DeptSelectByDate");
+            InstallProcedures.Drop("sp_DeptSelectByDate");
         }
 
         /// <summary>
@@ -36,7 +37,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
   and a.ddate between @init and @final 
   order by m.pname, a.ddate, a.inv_no 
  end ");
-            ProcInstall.Create("sp_DeptSelectByDate", sb, "api/DepartmentwiseStatement/SelectByDate", 289);
+            InstallProcedures.Create("sp_DeptSelectByDate", sb, "api/DepartmentwiseStatement/SelectByDate", 289);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -13,7 +14,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ProcInstall.Drop("sp_DepositGetTotal", "sp_DepositGet", "sp_DepositGetRefund", "sp_DepositGetReceipt",
+            InstallProcedures.Drop("sp_DepositGetTotal", "sp_DepositGet", "sp_DepositGetRefund", "sp_DepositGetReceipt",
                 "sp_DepositGetAdvance", "sp_DepositInsert", "sp_IPDBalance");
         }
 
@@ -62,7 +63,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" select isnull(sum(" + amount + "),0) as total from " + table + " with (nolock) ");
             sb.Append(" where ipdno=@ipdno and firm=@firm " + filter);
             sb.Append(" end ");
-            ProcInstall.Create(procname, sb, route, FormId);
+            InstallProcedures.Create(procname, sb, route, FormId);
         }
 
         /// <summary>
@@ -75,7 +76,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" create procedure sp_DepositGetAdvance @hospid int as begin ");
             sb.Append(" select isnull(sum(amount-isnull(paid,0)),0) as advamt from advance with (nolock) where hospid=@hospid ");
             sb.Append(" end ");
-            ProcInstall.Create("sp_DepositGetAdvance", sb, "api/Deposit/GetAdvance", FormId);
+            InstallProcedures.Create("sp_DepositGetAdvance", sb, "api/Deposit/GetAdvance", FormId);
         }
 
         /// <summary>
@@ -88,10 +89,10 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" create procedure sp_DepositInsert (@fy varchar(2), @inv_no varchar(11), @ipdno int, @amount numeric(16,2), @userid int, ");
             sb.Append(" @billtime varchar(15), @posted bit, @firm int, @ddate datetime, @p_type varchar(10)) ");
             sb.Append(" as begin ");
-            sb.Append(ProcInstall.InTransaction(@" insert into deposit (fy, inv_no, ipdno, amount, userid, billtime, posted, firm, ddate, p_type) 
+            sb.Append(InstallProcedures.InTransaction(@" insert into deposit (fy, inv_no, ipdno, amount, userid, billtime, posted, firm, ddate, p_type) 
  values (@fy, @inv_no, @ipdno, @amount, @userid, @billtime, @posted, @firm, @ddate, @p_type) "));
             sb.Append(" end ");
-            ProcInstall.Create("sp_DepositInsert", sb, "api/Deposit/Insert", FormId);
+            InstallProcedures.Create("sp_DepositInsert", sb, "api/Deposit/Insert", FormId);
         }
 
         /// <summary>
@@ -110,7 +111,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  set @totalexpenses = (select isnull(sum(amount-discount+vat- isnull(roundoff,0)),0) from opdbill with (nolock) where ipd=1 and ipdno=@ipdno and p_type='Credit') 
  select @depositamt - @refundamt - @totalexpenses as balance 
  end ");
-            ProcInstall.Create("sp_IPDBalance", sb, "api/IPDBalance", FormId);
+            InstallProcedures.Create("sp_IPDBalance", sb, "api/IPDBalance", FormId);
         }
     }
 }

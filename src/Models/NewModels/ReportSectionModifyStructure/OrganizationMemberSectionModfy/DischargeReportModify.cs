@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -19,7 +20,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ProcInstall.Drop("sp_DischargeReportSelectByDateRange", "sp_DischargeReportCountByDateRange");
+            InstallProcedures.Drop("sp_DischargeReportSelectByDateRange", "sp_DischargeReportCountByDateRange");
         }
 
         /// <summary>
@@ -40,7 +41,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(Filter);
             sb.Append(" order by a.ddate, a.dischargeno ");
             sb.Append(" end ");
-            ProcInstall.Create("sp_DischargeReportSelectByDateRange", sb, "api/DischargeReport/Select", FormId);
+            InstallProcedures.Create("sp_DischargeReportSelectByDateRange", sb, "api/DischargeReport/Select", FormId);
         }
 
         /// <summary>
@@ -53,7 +54,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" select count(*) as cnt from discharge a ");
             sb.Append(Filter);
             sb.Append(" end ");
-            ProcInstall.Create("sp_DischargeReportCountByDateRange", sb, "api/DischargeReport/Count", FormId);
+            InstallProcedures.Create("sp_DischargeReportCountByDateRange", sb, "api/DischargeReport/Count", FormId);
         }
     }
 }

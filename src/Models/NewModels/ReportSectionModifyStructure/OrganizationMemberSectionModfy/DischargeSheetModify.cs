@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -14,7 +15,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ProcInstall.Drop("sp_tMedicationOnDischargeSheetsDelete", "sp_SelectExistingInpatient",
+            InstallProcedures.Drop("sp_tMedicationOnDischargeSheetsDelete", "sp_SelectExistingInpatient",
                 "sp_DischargeSheetInpatientSelectByIpdno", "sp_DischargeSheetRefererSelect", "sp_DischargeSheetSelectByInvno",
                 "sp_DischargeSheetInsert", "sp_DischargeSheetGetPatient", "sp_DischargeSheetDetailsInsert",
                 "sp_DischargeSheetDetailsSelectByInvno", "sp_DischargeSheetTemplatesSelect", "sp_DischargeSheetTemplatesInsert",
@@ -30,7 +31,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
         /// </summary>
         public void DischargeSheetDetailsCreate()
         {
-            ProcInstall.Run(@" CREATE TABLE discharge_sheet_details ( 
+            InstallProcedures.Execute(@" CREATE TABLE discharge_sheet_details ( 
   sn int IDENTITY(1,1) NOT NULL, ddate datetime NULL, inv_no varchar(11) NULL, ipdno int NULL, title varchar(200) NULL, 
   result varchar(max) NULL, form_type varchar(50) NULL, form_group varchar(100) NULL, userid int NULL ) ");
         }
@@ -40,7 +41,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
         /// </summary>
         public void DischargeSheetTemplatesCreate()
         {
-            ProcInstall.Run(@" CREATE TABLE discharge_sheet_templates ( 
+            InstallProcedures.Execute(@" CREATE TABLE discharge_sheet_templates ( 
   sn int IDENTITY(1,1) NOT NULL, template_group_id int NULL, template_name varchar(max) NULL, field_name varchar(100) NULL ) ");
         }
 
@@ -49,7 +50,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
         /// </summary>
         public void DynamicTemplateNameCreate()
         {
-            ProcInstall.Run(@" CREATE TABLE dynamic_template_name ( 
+            InstallProcedures.Execute(@" CREATE TABLE dynamic_template_name ( 
   template_group_id int IDENTITY(1,1) NOT NULL, form_type varchar(50) NULL, temp_grp_name varchar(100) NULL ) ");
         }
 
@@ -58,25 +59,25 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
         // date they signed, and the operation date.
         public void DischargeSheetAlter()
         {
-            ProcInstall.Run(" alter table discharge_sheet add consid int ");
-            ProcInstall.Run(" alter table discharge_sheet add cons_date datetime ");
+            InstallProcedures.Execute(" alter table discharge_sheet add consid int ");
+            InstallProcedures.Execute(" alter table discharge_sheet add cons_date datetime ");
         }
 
         public void AlterDischargeSheet()
         {
-            ProcInstall.Run(" alter table discharge_sheet add mediid int ");
-            ProcInstall.Run(" alter table discharge_sheet add medi_date datetime ");
+            InstallProcedures.Execute(" alter table discharge_sheet add mediid int ");
+            InstallProcedures.Execute(" alter table discharge_sheet add medi_date datetime ");
         }
 
         public void DischargeSheetTableAlter()
         {
-            ProcInstall.Run(" alter table discharge_sheet add consid1 int ");
-            ProcInstall.Run(" alter table discharge_sheet add cons_date1 datetime ");
+            InstallProcedures.Execute(" alter table discharge_sheet add consid1 int ");
+            InstallProcedures.Execute(" alter table discharge_sheet add cons_date1 datetime ");
         }
 
         public void AlterTableDischargeSheet()
         {
-            ProcInstall.Run(" alter table discharge_sheet add operation_date datetime ");
+            InstallProcedures.Execute(" alter table discharge_sheet add operation_date datetime ");
         }
 
         /// <summary>
@@ -85,7 +86,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
         /// </summary>
         public void tMedicationOnDischargeSheetsCreate()
         {
-            ProcInstall.Run(@" CREATE TABLE tMedicationOnDischargeSheets ( 
+            InstallProcedures.Execute(@" CREATE TABLE tMedicationOnDischargeSheets ( 
   sn int IDENTITY(1,1) NOT NULL, md_code int NULL, frequency varchar(50) NULL, weeks real NULL, days int NULL, userid int NULL ) ");
         }
 
@@ -94,7 +95,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
         /// </summary>
         public void MedicationOnDischargeSheetsCreate()
         {
-            ProcInstall.Run(@" CREATE TABLE MedicationOnDischargeSheets ( 
+            InstallProcedures.Execute(@" CREATE TABLE MedicationOnDischargeSheets ( 
   sn int IDENTITY(1,1) NOT NULL, inv_no varchar(11) NULL, md_code int NULL, frequency varchar(50) NULL, weeks real NULL, days int NULL ) ");
         }
 
@@ -113,7 +114,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  begin 
  delete from tMedicationOnDischargeSheets where sn=@sn and userid=@userid 
  end ");
-            ProcInstall.Create("sp_tMedicationOnDischargeSheetsDelete", sb, "api/tMedicationOnDischargeSheetsDelete", FormId);
+            InstallProcedures.Create("sp_tMedicationOnDischargeSheetsDelete", sb, "api/tMedicationOnDischargeSheetsDelete", FormId);
         }
 
         /// <summary>
@@ -134,7 +135,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
   where b.pname like '%'+@search+'%' or a.ipdno like '%'+@search+'%' or a.hospid like '%'+@search+'%' 
   order by a.ipdno desc 
  end ");
-            ProcInstall.Create("sp_SelectExistingInpatient", sb, "api/DischargeSheet/SelectExistingInpatient", FormId);
+            InstallProcedures.Create("sp_SelectExistingInpatient", sb, "api/DischargeSheet/SelectExistingInpatient", FormId);
         }
 
         /// <summary>
@@ -156,7 +157,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
   left join ward g on f.wardno=g.wardno 
   where a.ipdno=@ipdno 
  end ");
-            ProcInstall.Create("sp_DischargeSheetInpatientSelectByIpdno", sb, "api/DischargeSheet/InpatientSelectByIpdno", FormId);
+            InstallProcedures.Create("sp_DischargeSheetInpatientSelectByIpdno", sb, "api/DischargeSheet/InpatientSelectByIpdno", FormId);
         }
 
         /// <summary>
@@ -173,7 +174,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
   where (a.referer like '%'+@search+'%' or a.regno like '%'+@search+'%') and a.status='Active' 
   order by a.referer 
  end ");
-            ProcInstall.Create("sp_DischargeSheetRefererSelect", sb, "api/DischargeSheet/RefererSelect", FormId);
+            InstallProcedures.Create("sp_DischargeSheetRefererSelect", sb, "api/DischargeSheet/RefererSelect", FormId);
         }
 
         /// <summary>
@@ -201,7 +202,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
   left join referer q on a.consid1=q.refid 
   where a.inv_no=@inv_no 
  end ");
-            ProcInstall.Create("sp_DischargeSheetSelectByInvno", sb, "api/DischargeSheet/Select", FormId);
+            InstallProcedures.Create("sp_DischargeSheetSelectByInvno", sb, "api/DischargeSheet/Select", FormId);
         }
 
         /// <summary>
@@ -215,13 +216,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" @firm int, @operation_date datetime, @consid int, @cons_date datetime, @mediid int, @medi_date datetime, ");
             sb.Append(" @consid1 int, @cons_date1 datetime) ");
             sb.Append(" as begin ");
-            sb.Append(ProcInstall.InTransaction(@" insert into discharge_sheet (inv_no, ddate, ipdno, refid, userid, firm, operation_date, consid, cons_date, mediid, medi_date, consid1, cons_date1) 
+            sb.Append(InstallProcedures.InTransaction(@" insert into discharge_sheet (inv_no, ddate, ipdno, refid, userid, firm, operation_date, consid, cons_date, mediid, medi_date, consid1, cons_date1) 
  values (@inv_no, @ddate, @ipdno, @refid, @userid, @firm, @operation_date, @consid, @cons_date, @mediid, @medi_date, @consid1, @cons_date1) 
  insert into MedicationOnDischargeSheets (inv_no, md_code, frequency, weeks, days) 
  select @inv_no, md_code, frequency, weeks, days from tMedicationOnDischargeSheets where userid=@userid 
  delete from tMedicationOnDischargeSheets where userid=@userid "));
             sb.Append(" end ");
-            ProcInstall.Create("sp_DischargeSheetInsert", sb, "api/DischargeSheet/Insert", FormId);
+            InstallProcedures.Create("sp_DischargeSheetInsert", sb, "api/DischargeSheet/Insert", FormId);
         }
 
         /// <summary>
@@ -235,7 +236,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  begin 
  select * from member where hospid=@hospid 
  end ");
-            ProcInstall.Create("sp_DischargeSheetGetPatient", sb, "api/DischargeSheet/GetPatient", FormId);
+            InstallProcedures.Create("sp_DischargeSheetGetPatient", sb, "api/DischargeSheet/GetPatient", FormId);
         }
 
         public void DischargeSheetDetailsInsert()
@@ -248,7 +249,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  insert into discharge_sheet_details (ddate, inv_no, ipdno, title, result, form_type, form_group, userid) 
  values (@ddate, @inv_no, @ipdno, @title, @result, @form_type, @form_group, @userid) 
  end ");
-            ProcInstall.Create("sp_DischargeSheetDetailsInsert", sb, "api/DischargeSheetDetails/Insert", FormId);
+            InstallProcedures.Create("sp_DischargeSheetDetailsInsert", sb, "api/DischargeSheetDetails/Insert", FormId);
         }
 
         public void DischargeSheetDetailsSelectByInvno()
@@ -260,7 +261,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  select sn, ddate, inv_no, ipdno, title, result, form_type, form_group, userid 
   from discharge_sheet_details where inv_no=@inv_no order by sn 
  end ");
-            ProcInstall.Create("sp_DischargeSheetDetailsSelectByInvno", sb, "api/DischargeSheetDetails/Select", FormId);
+            InstallProcedures.Create("sp_DischargeSheetDetailsSelectByInvno", sb, "api/DischargeSheetDetails/Select", FormId);
         }
 
         /// <summary>
@@ -277,7 +278,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
   where a.template_group_id=@template_group_id and b.form_type=@form_type 
   order by a.sn 
  end ");
-            ProcInstall.Create("sp_DischargeSheetTemplatesSelect", sb, "api/DischargeSheetTemplatesSelect", FormId);
+            InstallProcedures.Create("sp_DischargeSheetTemplatesSelect", sb, "api/DischargeSheetTemplatesSelect", FormId);
         }
 
         public void DischargeSheetTemplatesInsert()
@@ -289,7 +290,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  insert into discharge_sheet_templates (template_group_id, template_name, field_name) 
  values (@template_group_id, @template_name, @field_name) 
  end ");
-            ProcInstall.Create("sp_DischargeSheetTemplatesInsert", sb, "api/DischargeSheetTemplatesInsert", FormId);
+            InstallProcedures.Create("sp_DischargeSheetTemplatesInsert", sb, "api/DischargeSheetTemplatesInsert", FormId);
         }
 
         public void DischargeSheetTemplatesUpdate()
@@ -300,7 +301,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  begin 
  update discharge_sheet_templates set template_name=@template_name where sn=@sn 
  end ");
-            ProcInstall.Create("sp_DischargeSheetTemplatesUpdate", sb, "api/DischargeSheetTemplatesUpdate", FormId);
+            InstallProcedures.Create("sp_DischargeSheetTemplatesUpdate", sb, "api/DischargeSheetTemplatesUpdate", FormId);
         }
 
         public void DynamicTemplateNameInsert()
@@ -311,7 +312,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  begin 
  insert into dynamic_template_name (form_type, temp_grp_name) values (@form_type, @temp_grp_name) 
  end ");
-            ProcInstall.Create("sp_DynamicTemplateNameInsert", sb, "api/DynamicTemplateNameInsert", FormId);
+            InstallProcedures.Create("sp_DynamicTemplateNameInsert", sb, "api/DynamicTemplateNameInsert", FormId);
         }
 
         public void DynamicTemplateNameUpdate()
@@ -322,7 +323,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  begin 
  update dynamic_template_name set temp_grp_name=@temp_grp_name where template_group_id=@template_group_id 
  end ");
-            ProcInstall.Create("sp_DynamicTemplateNameUpdate", sb, "api/DynamicTemplateNameUpdate", FormId);
+            InstallProcedures.Create("sp_DynamicTemplateNameUpdate", sb, "api/DynamicTemplateNameUpdate", FormId);
         }
 
         public void DynamicTemplateNameSelect()
@@ -334,7 +335,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  select form_type, temp_grp_name, template_group_id from dynamic_template_name where form_type=@form_type 
   order by temp_grp_name 
  end ");
-            ProcInstall.Create("sp_DynamicTemplateNameSelect", sb, "api/DynamicTemplateNameSelect", FormId);
+            InstallProcedures.Create("sp_DynamicTemplateNameSelect", sb, "api/DynamicTemplateNameSelect", FormId);
         }
 
         public void tMedicationOnDischargeSheetsInsert()
@@ -345,7 +346,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  begin 
  insert into tMedicationOnDischargeSheets (md_code, frequency, weeks, days, userid) values (@md_code, @frequency, @weeks, @days, @userid) 
  end ");
-            ProcInstall.Create("sp_tMedicationOnDischargeSheetsInsert", sb, "api/tMedicationOnDischargeSheetsInsert", FormId);
+            InstallProcedures.Create("sp_tMedicationOnDischargeSheetsInsert", sb, "api/tMedicationOnDischargeSheetsInsert", FormId);
         }
 
         /// <summary>
@@ -362,7 +363,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
   left join generic c on b.genid=c.genid 
   where a.inv_no=@inv_no order by a.sn 
  end ");
-            ProcInstall.Create("sp_MedicationOnDischargeSheetsSelect", sb, "api/MedicationOnDischargeSheetsSelect", FormId);
+            InstallProcedures.Create("sp_MedicationOnDischargeSheetsSelect", sb, "api/MedicationOnDischargeSheetsSelect", FormId);
         }
 
         /// <summary>
@@ -379,7 +380,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
   left join generic c on b.genid=c.genid 
   where a.userid=@userid order by a.sn 
  end ");
-            ProcInstall.Create("sp_tMedicationOnDischargeSheetsSelect", sb, "api/tMedicationOnDischargeSheetsSelect", FormId);
+            InstallProcedures.Create("sp_tMedicationOnDischargeSheetsSelect", sb, "api/tMedicationOnDischargeSheetsSelect", FormId);
         }
 
         #endregion

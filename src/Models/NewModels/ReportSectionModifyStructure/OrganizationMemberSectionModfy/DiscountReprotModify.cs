@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -18,7 +19,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ProcInstall.Drop("sp_DiscountGet", "sp_DiscountRptMemberGet", "sp_OpdDiscountRptGet", "sp_OpdDiscountRptSumGet",
+            InstallProcedures.Drop("sp_DiscountGet", "sp_DiscountRptMemberGet", "sp_OpdDiscountRptGet", "sp_OpdDiscountRptSumGet",
                 "sp_DiscoutReportDblClick");
         }
 
@@ -32,7 +33,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" select isnull(sum(a.discount),0) as discount from opdbill a with (nolock) ");
             sb.Append(Bills);
             sb.Append(" end ");
-            ProcInstall.Create("sp_DiscountGet", sb, "api/DiscountReport/DiscountGet", FormId);
+            InstallProcedures.Create("sp_DiscountGet", sb, "api/DiscountReport/DiscountGet", FormId);
         }
 
         /// <summary>
@@ -51,7 +52,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" and isnull(b.discount_id,0)>0 and a.discount>0 ");
             sb.Append(" order by d.discount_name, a.ddate, a.inv_no ");
             sb.Append(" end ");
-            ProcInstall.Create("sp_DiscountRptMemberGet", sb, "api/DiscountReport/MemberGet", FormId);
+            InstallProcedures.Create("sp_DiscountRptMemberGet", sb, "api/DiscountReport/MemberGet", FormId);
         }
 
         /// <summary>
@@ -68,7 +69,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(Bills + OpdDiscounted);
             sb.Append(" order by a.ddate, a.inv_no ");
             sb.Append(" end ");
-            ProcInstall.Create("sp_OpdDiscountRptGet", sb, "api/DiscountReport/OpdDiscountGet", FormId);
+            InstallProcedures.Create("sp_OpdDiscountRptGet", sb, "api/DiscountReport/OpdDiscountGet", FormId);
         }
 
         /// <summary>
@@ -82,7 +83,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" select isnull(sum(a.amount),0) as amount, isnull(sum(a.discount),0) as discount from opdbill a with (nolock) ");
             sb.Append(Bills + OpdDiscounted);
             sb.Append(" end ");
-            ProcInstall.Create("sp_OpdDiscountRptSumGet", sb, "api/DiscountReport/OpdDiscountSumGet", FormId);
+            InstallProcedures.Create("sp_OpdDiscountRptSumGet", sb, "api/DiscountReport/OpdDiscountSumGet", FormId);
         }
 
         /// <summary>
@@ -94,7 +95,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" create procedure sp_DiscoutReportDblClick @inv_no varchar(11) as begin ");
             sb.Append(" select a.* from opdrec a where a.inv_no=@inv_no order by a.sn ");
             sb.Append(" end ");
-            ProcInstall.Create("sp_DiscoutReportDblClick", sb, "api/DiscountReport/DblClick", FormId);
+            InstallProcedures.Create("sp_DiscoutReportDblClick", sb, "api/DiscountReport/DblClick", FormId);
         }
     }
 }

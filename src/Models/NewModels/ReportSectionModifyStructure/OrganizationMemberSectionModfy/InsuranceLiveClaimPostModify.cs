@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -12,7 +13,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
     {
         public void DropProc()
         {
-            ProcInstall.Drop("sp_SSFPatientSalesList1");
+            InstallProcedures.Drop("sp_SSFPatientSalesList1");
         }
 
         /// <summary>
@@ -28,7 +29,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" create procedure sp_SSFPatientSalesList1 (@init datetime, @final datetime, @policyid varchar(30), @ipd bit, @ssf bit, ");
             sb.Append(" @posted bit, @claim_code varchar(30), @search varchar(50), @userid int) ");
             sb.Append(" as begin ");
-            sb.Append(ProcInstall.InTransaction(@" if not exists (select TABLE_NAME from INFORMATION_SCHEMA.TABLES where TABLE_NAME = 'temp_insurance_claim') 
+            sb.Append(InstallProcedures.InTransaction(@" if not exists (select TABLE_NAME from INFORMATION_SCHEMA.TABLES where TABLE_NAME = 'temp_insurance_claim') 
  create table temp_insurance_claim ( 
   claim_code bigint, hospid int, pname varchar(50), address varchar(50), policyid varchar(30), ipdno int, ssf bit, 
   ddate datetime, min_date datetime, max_date datetime, service_bill int, pharmacy_bill int, net numeric(16,2), 
@@ -55,7 +56,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
   and cast(c.claim_code as varchar(30)) = case when @claim_code='' then cast(c.claim_code as varchar(30)) else @claim_code end 
   and (m.pname like '%'+@search+'%' or m.policyid like '%'+@search+'%') "));
             sb.Append(" end ");
-            ProcInstall.Create("sp_SSFPatientSalesList1", sb, "api/InsuranceClaimCode/TEMP_INSURANCE_CLAIM_POST", 262);
+            InstallProcedures.Create("sp_SSFPatientSalesList1", sb, "api/InsuranceClaimCode/TEMP_INSURANCE_CLAIM_POST", 262);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -23,7 +24,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ProcInstall.Drop("sp_IpdRegistrationRegisterSelectByDateRange", "sp_IpdRegistrationRegisterCountSelectByDateRange",
+            InstallProcedures.Drop("sp_IpdRegistrationRegisterSelectByDateRange", "sp_IpdRegistrationRegisterCountSelectByDateRange",
                 "sp_IpdRegistrationRegisterDbClick");
         }
 
@@ -39,7 +40,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" where a.ddate>=@init and a.ddate<=@final and a.firm=@firm ");
             sb.Append(" order by a.ddate, a.ipdno ");
             sb.Append(" end ");
-            ProcInstall.Create("sp_IpdRegistrationRegisterSelectByDateRange", sb, "api/IpdRegistrationRegister/Select", FormId);
+            InstallProcedures.Create("sp_IpdRegistrationRegisterSelectByDateRange", sb, "api/IpdRegistrationRegister/Select", FormId);
         }
 
         /// <summary>
@@ -52,7 +53,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" create procedure sp_IpdRegistrationRegisterCountSelectByDateRange (@init datetime, @final datetime, @firm int) as begin ");
             sb.Append(" select count(*) as cnt from inpatient a where a.ddate>=@init and a.ddate<=@final and a.firm=@firm ");
             sb.Append(" end ");
-            ProcInstall.Create("sp_IpdRegistrationRegisterCountSelectByDateRange", sb, "api/IpdRegistrationRegister/Count", FormId);
+            InstallProcedures.Create("sp_IpdRegistrationRegisterCountSelectByDateRange", sb, "api/IpdRegistrationRegister/Count", FormId);
         }
 
         /// <summary>
@@ -66,7 +67,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(AdmissionRows);
             sb.Append(" where a.ipdno=@ipdno ");
             sb.Append(" end ");
-            ProcInstall.Create("sp_IpdRegistrationRegisterDbClick", sb, "api/IpdRegistrationRegister/DbClickReport", FormId);
+            InstallProcedures.Create("sp_IpdRegistrationRegisterDbClick", sb, "api/IpdRegistrationRegister/DbClickReport", FormId);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -10,7 +11,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
     {
         public void DropProc()
         {
-            ProcInstall.Drop("sp_IpdSaveBillCancel");
+            InstallProcedures.Drop("sp_IpdSaveBillCancel");
         }
 
         /// <summary>
@@ -25,7 +26,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" as begin ");
             sb.Append(" update opdbill set canceled=1 where inv_no=@inv_no and ipd=1 ");
             sb.Append(" end ");
-            ProcInstall.Create("sp_IpdSaveBillCancel", sb, "api/IpdSaveBillCancel", 204);
+            InstallProcedures.Create("sp_IpdSaveBillCancel", sb, "api/IpdSaveBillCancel", 204);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -14,7 +15,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_MemSalesRegSelect", "sp_MemSalesRegSum");
+            InstallProcedures.Drop("sp_MemSalesRegSelect", "sp_MemSalesRegSum");
         }
 
         /// <summary>One row per member bill with the patient's organisation and the pay type.</summary>
@@ -28,7 +29,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  where a.member=1 and a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  and isnull(b.orgid,0) = case when @orgid=0 then isnull(b.orgid,0) else @orgid end
  order by a.ddate, a.inv_no end ");
-            ReportProcInstall.CreateProc("sp_MemSalesRegSelect", sb, "api/MemSalesRegSelect", FormId);
+            InstallProcedures.Create("sp_MemSalesRegSelect", sb, "api/MemSalesRegSelect", FormId);
         }
 
         /// <summary>The totals of the rows of sp_MemSalesRegSelect.</summary>
@@ -40,7 +41,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  p_type varchar(10), amount float, discount float, vat float, net float)
  insert into #memberbills exec sp_MemSalesRegSelect @init, @final, @firm, @orgid
  select count(inv_no) as nob, sum(amount) as amount, sum(discount) as discount, sum(vat) as vat, sum(net) as net from #memberbills end ");
-            ReportProcInstall.CreateProc("sp_MemSalesRegSum", sb, "api/MemSalesRegSum", FormId);
+            InstallProcedures.Create("sp_MemSalesRegSum", sb, "api/MemSalesRegSum", FormId);
         }
     }
 }

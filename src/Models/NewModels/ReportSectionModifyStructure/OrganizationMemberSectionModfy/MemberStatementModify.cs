@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -15,7 +16,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_GetMember", "sp_dob2year");
+            InstallProcedures.Drop("sp_GetMember", "sp_dob2year");
         }
 
         /// <summary>One member with its organisation and department.</summary>
@@ -25,7 +26,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(@" create procedure sp_GetMember @hospid int as begin
  select a.hospid, a.pname, a.address, a.sex, a.telephone, a.dob, a.policyid, a.orgid, b.orgname, a.dptid, c.department
  from member a left join organiz b on a.orgid=b.orgid left join empdept c on a.dptid=c.dptid where a.hospid=@hospid end ");
-            ReportProcInstall.CreateProc("sp_GetMember", sb, "api/GetMember", FormId);
+            InstallProcedures.Create("sp_GetMember", sb, "api/GetMember", FormId);
         }
 
         /// <summary>
@@ -42,7 +43,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  set @months = datediff(month, dateadd(year, @years, @dob), @today)
  if dateadd(month, @months, dateadd(year, @years, @dob)) > @today set @months = @months - 1
  select @years as [year], @months as [month], datediff(day, dateadd(month, @months, dateadd(year, @years, @dob)), @today) as [day] end ");
-            ReportProcInstall.CreateProc("sp_dob2year", sb, "api/DOB2Year", FormId);
+            InstallProcedures.Create("sp_dob2year", sb, "api/DOB2Year", FormId);
         }
     }
 }

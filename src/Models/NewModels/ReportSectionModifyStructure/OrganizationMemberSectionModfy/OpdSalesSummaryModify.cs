@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -14,7 +15,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_OpdSalesGet", "sp_OpdSalesGetTotal");
+            InstallProcedures.Drop("sp_OpdSalesGet", "sp_OpdSalesGetTotal");
         }
 
         /// <summary>One row per service group: quantity, amount, line discount, VAT and net.</summary>
@@ -28,7 +29,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  where a.ddate between @init and @final and d.firm = case when @firm=0 then d.firm else @firm end
  and d.ipd = case when @ipd=2 then d.ipd else @ipd end
  group by c.grpid, c.groupname order by c.groupname end ");
-            ReportProcInstall.CreateProc("sp_OpdSalesGet", sb, "api/OpdSalesGet", FormId);
+            InstallProcedures.Create("sp_OpdSalesGet", sb, "api/OpdSalesGet", FormId);
         }
 
         /// <summary>The totals of the rows of sp_OpdSalesGet.</summary>
@@ -39,7 +40,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  create table #groups (grpid int, groupname varchar(200), qty int, amount float, discount float, vat float, net float)
  insert into #groups exec sp_OpdSalesGet @init, @final, @firm, @ipd
  select isnull(sum(qty),0) as qty, sum(amount) as amount, sum(discount) as discount, sum(vat) as vat, sum(net) as net from #groups end ");
-            ReportProcInstall.CreateProc("sp_OpdSalesGetTotal", sb, "api/OpdSalesGetTotal", FormId);
+            InstallProcedures.Create("sp_OpdSalesGetTotal", sb, "api/OpdSalesGetTotal", FormId);
         }
     }
 }

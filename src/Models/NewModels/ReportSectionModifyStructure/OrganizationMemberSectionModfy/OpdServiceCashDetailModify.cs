@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -15,7 +16,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_OpdrecCashDetailPost", "sp_OpdrecCashDetailSelect", "sp_OpdrecCashDetailSumSelect",
+            InstallProcedures.Drop("sp_OpdrecCashDetailPost", "sp_OpdrecCashDetailSelect", "sp_OpdrecCashDetailSumSelect",
                 "sp_OpdServDiscSum");
         }
 
@@ -38,7 +39,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  from opdrec a join opdbill d on a.inv_no=d.inv_no left join service b on a.servid=b.servid left join servgroup c on b.grpid=c.grpid
  where d.ipd=0 and a.ddate between @init and @final and d.firm = case when @firm=0 then d.firm else @firm end
  group by a.servid, b.servname, b.grpid, c.groupname end ");
-            ReportProcInstall.CreateProc("sp_OpdrecCashDetailPost", sb, "api/OpdrecCashDetailPost", FormId);
+            InstallProcedures.Create("sp_OpdrecCashDetailPost", sb, "api/OpdrecCashDetailPost", FormId);
         }
 
         /// <summary>The user's rows, by group and service.</summary>
@@ -48,7 +49,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(@" create procedure sp_OpdrecCashDetailSelect @userid int as begin
  select servid, servname, grpid, groupname, qty, amount, disc_amt, vatamt, net, paid, dueamt from tOpdrecCashDetail
  where userid=@userid order by groupname, servname end ");
-            ReportProcInstall.CreateProc("sp_OpdrecCashDetailSelect", sb, "api/OpdrecCashDetailSelect", FormId);
+            InstallProcedures.Create("sp_OpdrecCashDetailSelect", sb, "api/OpdrecCashDetailSelect", FormId);
         }
 
         /// <summary>The totals of the user's rows.</summary>
@@ -58,7 +59,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(@" create procedure sp_OpdrecCashDetailSumSelect @userid int as begin
  select isnull(sum(qty),0) as qty, sum(amount) as amount, sum(disc_amt) as disc_amt, sum(vatamt) as vatamt, sum(net) as net,
  sum(paid) as paid, sum(dueamt) as dueamt from tOpdrecCashDetail where userid=@userid end ");
-            ReportProcInstall.CreateProc("sp_OpdrecCashDetailSumSelect", sb, "api/OpdrecCashDetailSumSelect", FormId);
+            InstallProcedures.Create("sp_OpdrecCashDetailSumSelect", sb, "api/OpdrecCashDetailSumSelect", FormId);
         }
 
         /// <summary>
@@ -74,7 +75,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  where a.ipd=0 and a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end) as discount,
  (select isnull(sum(a.amount-a.discount+a.vat-isnull(a.roundoff,0)),0) from opdbill a
  where a.ipd=0 and a.amount<0 and a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end) as salesreverse end ");
-            ReportProcInstall.CreateProc("sp_OpdServDiscSum", sb, "api/OpdServDiscSum", FormId);
+            InstallProcedures.Create("sp_OpdServDiscSum", sb, "api/OpdServDiscSum", FormId);
         }
     }
 }

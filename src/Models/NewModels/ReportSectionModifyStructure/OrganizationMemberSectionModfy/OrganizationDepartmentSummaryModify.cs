@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -15,7 +16,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_DeptSelect", "sp_OrgDeptSmrySelect", "sp_OrgDeptSmrySumSelect");
+            InstallProcedures.Drop("sp_DeptSelect", "sp_OrgDeptSmrySelect", "sp_OrgDeptSmrySumSelect");
         }
 
         /// <summary>The departments of an organisation.</summary>
@@ -24,7 +25,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             StringBuilder sb = new StringBuilder();
             sb.Append(@" create procedure sp_DeptSelect @orgid int as begin
  select dptid, department, orgid from empdept where orgid=@orgid order by department end ");
-            ReportProcInstall.CreateProc("sp_DeptSelect", sb, "api/DeptSelect", FormId);
+            InstallProcedures.Create("sp_DeptSelect", sb, "api/DeptSelect", FormId);
         }
 
         /// <summary>One row per service group of the department members' credit lines.</summary>
@@ -38,7 +39,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  left join service s on r.servid=s.servid left join servgroup g on s.grpid=g.grpid
  where m.orgid=@orgid and m.dptid=@dptid and d.p_type='Credit' and r.ddate between @init and @final
  group by g.grpid, g.groupname order by g.groupname end ");
-            ReportProcInstall.CreateProc("sp_OrgDeptSmrySelect", sb, "api/OrgDeptSmrySelect", FormId);
+            InstallProcedures.Create("sp_OrgDeptSmrySelect", sb, "api/OrgDeptSmrySelect", FormId);
         }
 
         /// <summary>The totals of the rows of sp_OrgDeptSmrySelect.</summary>
@@ -49,7 +50,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  create table #deptgroups (grpid int, groupname varchar(200), amount float, discount float, vat float, net float)
  insert into #deptgroups exec sp_OrgDeptSmrySelect @init, @final, @orgid, @dptid
  select sum(amount) as amount, sum(discount) as discount, sum(vat) as vat, sum(net) as net from #deptgroups end ");
-            ReportProcInstall.CreateProc("sp_OrgDeptSmrySumSelect", sb, "api/OrgDeptSmrySumSelect", FormId);
+            InstallProcedures.Create("sp_OrgDeptSmrySumSelect", sb, "api/OrgDeptSmrySumSelect", FormId);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -15,7 +16,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_OrgMemStmtGet", "sp_OrgMemStmtSumGet");
+            InstallProcedures.Drop("sp_OrgMemStmtGet", "sp_OrgMemStmtSumGet");
         }
 
         /// <summary>One row per member: amount, discount, VAT and net of the credit bills.</summary>
@@ -27,7 +28,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  sum(a.amount-a.discount+a.vat) as net from member z join opdbill a on z.hospid=a.hospid
  where z.member=1 and z.orgid=@orgid and a.p_type='Credit' and a.ddate between @init and @final
  group by z.hospid, z.pname, z.policyid order by z.pname end ");
-            ReportProcInstall.CreateProc("sp_OrgMemStmtGet", sb, "api/OrgMemStmtGet", FormId);
+            InstallProcedures.Create("sp_OrgMemStmtGet", sb, "api/OrgMemStmtGet", FormId);
         }
 
         /// <summary>The totals of the rows of sp_OrgMemStmtGet.</summary>
@@ -38,7 +39,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  create table #members (hospid int, pname varchar(50), policyid varchar(200), amount float, discount float, vat float, net float)
  insert into #members exec sp_OrgMemStmtGet @init, @final, @orgid
  select sum(amount) as amount, sum(discount) as discount, sum(vat) as vat, sum(net) as net from #members end ");
-            ReportProcInstall.CreateProc("sp_OrgMemStmtSumGet", sb, "api/OrgMemStmtSumGet", FormId);
+            InstallProcedures.Create("sp_OrgMemStmtSumGet", sb, "api/OrgMemStmtSumGet", FormId);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -15,7 +16,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_OrganizeSelect", "sp_OrgStmtMemSelect", "sp_OrgStmtSelect", "sp_OrganizSelectByType");
+            InstallProcedures.Drop("sp_OrganizeSelect", "sp_OrgStmtMemSelect", "sp_OrgStmtSelect", "sp_OrganizSelectByType");
         }
 
         /// <summary>Every organisation, by name.</summary>
@@ -24,7 +25,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             StringBuilder sb = new StringBuilder();
             sb.Append(@" create procedure sp_OrganizeSelect as begin
  select orgid, orgname, org_type from organiz order by orgname end ");
-            ReportProcInstall.CreateProc("sp_OrganizeSelect", sb, "api/OrganizeSelect", FormId);
+            InstallProcedures.Create("sp_OrganizeSelect", sb, "api/OrganizeSelect", FormId);
         }
 
         /// <summary>The organisation's members (member = 1) with a credit OPD bill in the range.</summary>
@@ -34,7 +35,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(@" create procedure sp_OrgStmtMemSelect @init datetime, @final datetime, @orgid int as begin
  select m.hospid, m.pname, m.policyid from member m where m.orgid=@orgid and m.member=1
  and m.hospid in (select hospid from opdbill where p_type='Credit' and ddate between @init and @final) order by m.pname end ");
-            ReportProcInstall.CreateProc("sp_OrgStmtMemSelect", sb, "api/OrgStmtMemSelect", FormId);
+            InstallProcedures.Create("sp_OrgStmtMemSelect", sb, "api/OrgStmtMemSelect", FormId);
         }
 
         /// <summary>
@@ -51,7 +52,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  left join calendar b on a.ddate=b.ad_date left join service c on a.servid=c.servid
  where e.orgid=@orgid and e.member=1 and d.p_type='Credit' and a.ddate between @init and @final
  and a.hospid = case when @hospid=0 then a.hospid else @hospid end order by a.ddate, a.inv_no end ");
-            ReportProcInstall.CreateProc("sp_OrgStmtSelect", sb, "api/OrgStmtSelect", FormId);
+            InstallProcedures.Create("sp_OrgStmtSelect", sb, "api/OrgStmtSelect", FormId);
         }
 
         /// <summary>The organisations of one organisation type (organiz.org_type).</summary>
@@ -60,7 +61,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             StringBuilder sb = new StringBuilder();
             sb.Append(@" create procedure sp_OrganizSelectByType @org_type varchar(20) as begin
  select orgid, orgname, org_type from organiz where org_type=@org_type order by orgname end ");
-            ReportProcInstall.CreateProc("sp_OrganizSelectByType", sb, "api/OrganizSelectByType", FormId);
+            InstallProcedures.Create("sp_OrganizSelectByType", sb, "api/OrganizSelectByType", FormId);
         }
     }
 }

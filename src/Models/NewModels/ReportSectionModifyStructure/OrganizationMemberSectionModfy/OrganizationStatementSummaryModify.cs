@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -16,7 +17,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_OrgSmrySelect", "sp_OrgSmrySumSelect");
+            InstallProcedures.Drop("sp_OrgSmrySelect", "sp_OrgSmrySumSelect");
         }
 
         /// <summary>One row per service group: amount, discount, VAT and net of the lines.</summary>
@@ -29,7 +30,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  left join service b on a.servid=b.servid left join servgroup c on b.grpid=c.grpid
  where d.p_type='Credit' and a.ddate between @init and @final and a.hospid in (select hospid from member where orgid=@orgid)
  group by c.grpid, c.groupname order by c.groupname end ");
-            ReportProcInstall.CreateProc("sp_OrgSmrySelect", sb, "api/OrgSmrySelect", FormId);
+            InstallProcedures.Create("sp_OrgSmrySelect", sb, "api/OrgSmrySelect", FormId);
         }
 
         /// <summary>The totals of the rows of sp_OrgSmrySelect.</summary>
@@ -40,7 +41,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  create table #orggroups (grpid int, groupname varchar(200), amount float, discount float, vat float, net float)
  insert into #orggroups exec sp_OrgSmrySelect @init, @final, @orgid
  select sum(amount) as amount, sum(discount) as discount, sum(vat) as vat, sum(net) as net from #orggroups end ");
-            ReportProcInstall.CreateProc("sp_OrgSmrySumSelect", sb, "api/OrgSmrySumSelect", FormId);
+            InstallProcedures.Create("sp_OrgSmrySumSelect", sb, "api/OrgSmrySumSelect", FormId);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -14,7 +15,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_PatientHisHospidGet", "sp_PatientHisGet", "sp_PatientHisDis", "sp_PatientHisSum");
+            InstallProcedures.Drop("sp_PatientHisHospidGet", "sp_PatientHisGet", "sp_PatientHisDis", "sp_PatientHisSum");
         }
 
         /// <summary>The patients whose name or hospid contains the search text.</summary>
@@ -24,7 +25,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(@" create procedure sp_PatientHisHospidGet @search varchar(50) as begin
  select hospid, pname, address, sex, telephone, dob from member
  where pname like '%'+@search+'%' or hospid like '%'+@search+'%' order by hospid end ");
-            ReportProcInstall.CreateProc("sp_PatientHisHospidGet", sb, "api/PatientHisHospidGet", FormId);
+            InstallProcedures.Create("sp_PatientHisHospidGet", sb, "api/PatientHisHospidGet", FormId);
         }
 
         /// <summary>
@@ -39,7 +40,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  a.disc_amt, a.vatamt, a.qty*a.rate-a.disc_amt+a.vatamt as net
  from opdrec a join opdbill d on a.inv_no=d.inv_no left join service b on a.servid=b.servid left join calendar c on a.ddate=c.ad_date
  where d.hospid=@hospid order by a.ddate, a.inv_no end ");
-            ReportProcInstall.CreateProc("sp_PatientHisGet", sb, "api/PatientHisGet", FormId);
+            InstallProcedures.Create("sp_PatientHisGet", sb, "api/PatientHisGet", FormId);
         }
 
         /// <summary>
@@ -51,7 +52,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             StringBuilder sb = new StringBuilder();
             sb.Append(@" create procedure sp_PatientHisDis @hospid int as begin
  select isnull(sum(b.discount),0) as discount from opdbill a join invoicediscount b on a.inv_no=b.inv_no where a.hospid=@hospid end ");
-            ReportProcInstall.CreateProc("sp_PatientHisDis", sb, "api/PatientHisDis", FormId);
+            InstallProcedures.Create("sp_PatientHisDis", sb, "api/PatientHisDis", FormId);
         }
 
         /// <summary>The totals of the rows of sp_PatientHisGet.</summary>
@@ -63,7 +64,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  servname varchar(200), qty int, rate float, amount float, disc_amt float, vatamt float, net float)
  insert into #history exec sp_PatientHisGet @hospid
  select sum(amount) as amount, sum(disc_amt) as disc_amt, sum(vatamt) as vatamt, sum(net) as net from #history end ");
-            ReportProcInstall.CreateProc("sp_PatientHisSum", sb, "api/PatientHisSum", FormId);
+            InstallProcedures.Create("sp_PatientHisSum", sb, "api/PatientHisSum", FormId);
         }
     }
 }

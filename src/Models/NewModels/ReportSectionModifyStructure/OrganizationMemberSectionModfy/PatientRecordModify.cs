@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -13,7 +14,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_PatientRecMemGet");
+            InstallProcedures.Drop("sp_PatientRecMemGet");
         }
 
         /// <summary>
@@ -28,7 +29,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  from member a left join organiz b on a.orgid=b.orgid left join calendar c on a.ddate=c.ad_date
  where a.ddate between @init and @final
  and (a.pname like '%'+@search+'%' or a.hospid like '%'+@search+'%' or a.telephone like '%'+@search+'%') order by a.hospid end ");
-            ReportProcInstall.CreateProc("sp_PatientRecMemGet", sb, "api/PatientRecMemGet", FormId);
+            InstallProcedures.Create("sp_PatientRecMemGet", sb, "api/PatientRecMemGet", FormId);
         }
     }
 }

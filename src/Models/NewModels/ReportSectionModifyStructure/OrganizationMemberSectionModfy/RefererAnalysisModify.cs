@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -15,7 +16,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_RefererAnaGet", "sp_RefererAnaGetSum", "sp_RefererAnalysisReport",
+            InstallProcedures.Drop("sp_RefererAnaGet", "sp_RefererAnaGetSum", "sp_RefererAnalysisReport",
                 "sp_RefererAnalysisDBClickReport", "sp_RefererAnalaysisSummarySelect", "sp_RefererAnalysisExport",
                 "sp_ReferwisePagesReport");
         }
@@ -23,7 +24,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
         /// <summary>The user's copied lines, with the referer of their bill.</summary>
         public void Tempopdrec()
         {
-            ReportProcInstall.CreateTable("tempopdrec",
+            InstallProcedures.CreateTable("tempopdrec",
                 " inv_no varchar(11), ddate datetime, servid int, grpid int, qty int, rate float, amount float, disc_amt float, " +
                 " vatamt float, net float, refid int, userid int ");
         }
@@ -31,7 +32,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
         /// <summary>The user's copied bills, with the referer or consultant chosen for the analysis.</summary>
         public void Tempopdbill()
         {
-            ReportProcInstall.CreateTable("tempopdbill",
+            InstallProcedures.CreateTable("tempopdbill",
                 " inv_no varchar(11), ddate datetime, bs_date varchar(10), hospid int, pname varchar(50), refid int, " +
                 " amount float, discount float, vat float, net float, userid int ");
         }
@@ -62,7 +63,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  from tempopdbill t join opdrec d on t.inv_no=d.inv_no left join service s on d.servid=s.servid where t.userid=@userid
  select a.refid, e.referer, count(a.inv_no) as nob, sum(a.amount) as amount, sum(a.discount) as discount, sum(a.vat) as vat, sum(a.net) as net
  from tempopdbill a left join referer e on a.refid=e.refid where a.userid=@userid group by a.refid, e.referer order by e.referer end ");
-            ReportProcInstall.CreateProc("sp_RefererAnaGet", sb, "api/RefererAnaGet", FormId);
+            InstallProcedures.Create("sp_RefererAnaGet", sb, "api/RefererAnaGet", FormId);
         }
 
         /// <summary>The totals of the user's bills.</summary>
@@ -72,7 +73,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(@" create procedure sp_RefererAnaGetSum @userid int as begin
  select count(inv_no) as nob, sum(amount) as amount, sum(discount) as discount, sum(vat) as vat, sum(net) as net
  from tempopdbill where userid=@userid end ");
-            ReportProcInstall.CreateProc("sp_RefererAnaGetSum", sb, "api/RefererAnaGetSum", FormId);
+            InstallProcedures.Create("sp_RefererAnaGetSum", sb, "api/RefererAnaGetSum", FormId);
         }
 
         /// <summary>The printed report: one row per referer and service of the user's lines.</summary>
@@ -84,7 +85,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  sum(a.vatamt) as vatamt, sum(a.net) as net
  from tempopdrec a left join referer e on a.refid=e.refid left join service s on a.servid=s.servid where a.userid=@userid
  group by a.refid, e.referer, a.servid, s.servname order by e.referer, s.servname end ");
-            ReportProcInstall.CreateProc("sp_RefererAnalysisReport", sb, "api/RefererAnalysisReport", FormId);
+            InstallProcedures.Create("sp_RefererAnalysisReport", sb, "api/RefererAnalysisReport", FormId);
         }
 
         /// <summary>The user's bills of one referer (a double click on its row).</summary>
@@ -94,7 +95,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(@" create procedure sp_RefererAnalysisDBClickReport @userid int, @refid int as begin
  select ddate, bs_date, inv_no, hospid, pname, amount, discount, vat, net from tempopdbill
  where userid=@userid and isnull(refid,0)=@refid order by ddate, inv_no end ");
-            ReportProcInstall.CreateProc("sp_RefererAnalysisDBClickReport", sb, "api/RefererAnalysisDBClickReport", FormId);
+            InstallProcedures.Create("sp_RefererAnalysisDBClickReport", sb, "api/RefererAnalysisDBClickReport", FormId);
         }
 
         /// <summary>One row per service group of the user's lines, over all referers.</summary>
@@ -106,7 +107,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  sum(a.disc_amt) as disc_amt, sum(a.vatamt) as vatamt, sum(a.net) as net
  from tempopdrec a left join servgroup g on a.grpid=g.grpid where a.userid=@userid
  group by a.grpid, g.groupname order by g.groupname end ");
-            ReportProcInstall.CreateProc("sp_RefererAnalaysisSummarySelect", sb, "api/RefererAnalaysisSummarySelect", FormId);
+            InstallProcedures.Create("sp_RefererAnalaysisSummarySelect", sb, "api/RefererAnalaysisSummarySelect", FormId);
         }
 
         /// <summary>Every line of the user's bills with its referer, patient and service, for export.</summary>
@@ -119,7 +120,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  from tempopdrec a join tempopdbill b on a.inv_no=b.inv_no and a.userid=b.userid left join referer e on a.refid=e.refid
  left join service s on a.servid=s.servid left join servgroup g on a.grpid=g.grpid
  where a.userid=@userid order by e.referer, b.ddate, b.inv_no end ");
-            ReportProcInstall.CreateProc("sp_RefererAnalysisExport", sb, "api/RefererAnalysisExport", FormId);
+            InstallProcedures.Create("sp_RefererAnalysisExport", sb, "api/RefererAnalysisExport", FormId);
         }
 
         /// <summary>
@@ -133,7 +134,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  select a.refid, e.referer, a.grpid, g.groupname, count(distinct a.inv_no) as nob, sum(a.net) as namt
  from tempopdrec a left join referer e on a.refid=e.refid left join servgroup g on a.grpid=g.grpid where a.userid=@userid
  group by a.refid, e.referer, a.grpid, g.groupname order by e.referer, g.groupname end ");
-            ReportProcInstall.CreateProc("sp_ReferwisePagesReport", sb, "api/ReferwisePagesReport", FormId);
+            InstallProcedures.Create("sp_ReferwisePagesReport", sb, "api/ReferwisePagesReport", FormId);
         }
     }
 }

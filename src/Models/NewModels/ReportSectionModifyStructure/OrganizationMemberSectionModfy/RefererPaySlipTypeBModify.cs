@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -16,7 +17,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_TempRefererTemplateInsert", "sp_RefererPaySlipGetTemplate", "sp_TempRefererTemplateDelete",
+            InstallProcedures.Drop("sp_TempRefererTemplateInsert", "sp_RefererPaySlipGetTemplate", "sp_TempRefererTemplateDelete",
                 "sp_RefererPaySlipSelect", "sp_RefPaySlipTotal");
         }
 
@@ -32,7 +33,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  insert into tempreferertemplate (servid, sn, pc, amount, tds, gross, discount, userid)
  select servid, sn, pc, amount, tds, gross, discount, @userid from referer_analysis_template_service_detail
  where sn = (select templateid from referer where refid=@refid) end ");
-            ReportProcInstall.CreateProc("sp_TempRefererTemplateInsert", sb, "api/TempRefererTemplateInsert", FormId);
+            InstallProcedures.Create("sp_TempRefererTemplateInsert", sb, "api/TempRefererTemplateInsert", FormId);
         }
 
         /// <summary>The user's template rows with the service names.</summary>
@@ -42,7 +43,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(@" create procedure sp_RefererPaySlipGetTemplate @userid int as begin
  select a.servid, b.servname, a.sn, a.pc, a.amount, a.tds, a.gross, a.discount
  from tempreferertemplate a left join service b on a.servid=b.servid where a.userid=@userid order by b.servname end ");
-            ReportProcInstall.CreateProc("sp_RefererPaySlipGetTemplate", sb, "api/RefererPaySlipGetTemplate", FormId);
+            InstallProcedures.Create("sp_RefererPaySlipGetTemplate", sb, "api/RefererPaySlipGetTemplate", FormId);
         }
 
         /// <summary>Removes the user's template rows.</summary>
@@ -51,7 +52,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             StringBuilder sb = new StringBuilder();
             sb.Append(@" create procedure sp_TempRefererTemplateDelete @userid int as begin
  delete from tempreferertemplate where userid=@userid end ");
-            ReportProcInstall.CreateProc("sp_TempRefererTemplateDelete", sb, "api/TempRefererTemplateDelete", FormId);
+            InstallProcedures.Create("sp_TempRefererTemplateDelete", sb, "api/TempRefererTemplateDelete", FormId);
         }
 
         /// <summary>
@@ -72,7 +73,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  left join service b on a.servid=b.servid left join member m on d.hospid=m.hospid left join calendar c on a.ddate=c.ad_date
  where d.refid=@refid and a.ddate between @init and @final and d.firm = case when @firm=0 then d.firm else @firm end
  ) x order by x.ddate, x.inv_no end ");
-            ReportProcInstall.CreateProc("sp_RefererPaySlipSelect", sb, "api/RefererPaySlipSelect", FormId);
+            InstallProcedures.Create("sp_RefererPaySlipSelect", sb, "api/RefererPaySlipSelect", FormId);
         }
 
         /// <summary>The totals of the rows of sp_RefererPaySlipSelect.</summary>
@@ -84,7 +85,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  servname varchar(200), qty int, amount float, disc_amt float, pc float, tds_pc float, share float, tds float, payable float)
  insert into #payslip exec sp_RefererPaySlipSelect @init, @final, @firm, @refid, @userid
  select sum(amount) as amount, sum(disc_amt) as disc_amt, sum(share) as share, sum(tds) as tds, sum(payable) as payable from #payslip end ");
-            ReportProcInstall.CreateProc("sp_RefPaySlipTotal", sb, "api/RefPaySlipTotal", FormId);
+            InstallProcedures.Create("sp_RefPaySlipTotal", sb, "api/RefPaySlipTotal", FormId);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -15,7 +16,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_RefererSmryDetail", "sp_GrpwiseSelect", "sp_RefererSelectBySpid");
+            InstallProcedures.Drop("sp_RefererSmryDetail", "sp_GrpwiseSelect", "sp_RefererSelectBySpid");
         }
 
         /// <summary>One row per referer of the speciality: bills, amount, discount, VAT and net.</summary>
@@ -28,7 +29,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  where a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  and isnull(e.sp_id,0) = case when @sp_id=0 then isnull(e.sp_id,0) else @sp_id end
  group by a.refid, e.referer order by e.referer end ");
-            ReportProcInstall.CreateProc("sp_RefererSmryDetail", sb, "api/RefererSmryDetail", FormId);
+            InstallProcedures.Create("sp_RefererSmryDetail", sb, "api/RefererSmryDetail", FormId);
         }
 
         /// <summary>The lines of one referer's bills by service group.</summary>
@@ -41,7 +42,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  from opdrec a join opdbill d on a.inv_no=d.inv_no left join service b on a.servid=b.servid left join servgroup c on b.grpid=c.grpid
  where d.refid=@refid and a.ddate between @init and @final and d.firm = case when @firm=0 then d.firm else @firm end
  group by b.grpid, c.groupname order by c.groupname end ");
-            ReportProcInstall.CreateProc("sp_GrpwiseSelect", sb, "api/GrpwiseSelect", FormId);
+            InstallProcedures.Create("sp_GrpwiseSelect", sb, "api/GrpwiseSelect", FormId);
         }
 
         /// <summary>The referers of a speciality (RefererSelectBySpid_dt).</summary>
@@ -51,7 +52,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(@" create procedure sp_RefererSelectBySpid @sp_id int as begin
  select refid, sp_id, referer from referer where isnull(sp_id,0) = case when @sp_id=0 then isnull(sp_id,0) else @sp_id end
  order by referer end ");
-            ReportProcInstall.CreateProc("sp_RefererSelectBySpid", sb, "api/RefererSelectBySpid", FormId);
+            InstallProcedures.Create("sp_RefererSelectBySpid", sb, "api/RefererSelectBySpid", FormId);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -13,7 +14,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_RegReport", "sp_RegistraionSelectById", "sp_RegistraionSelectByIdWeb",
+            InstallProcedures.Drop("sp_RegReport", "sp_RegistraionSelectById", "sp_RegistraionSelectByIdWeb",
                 "sp_InsuranceRegistrationSelectById", "sp_InsuranceRegistrationSelectByIdWeb", "sp_RegistrationPatientSelectByInv");
         }
 
@@ -35,7 +36,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  where a.reg=1 and a.ddate between @init and @final
  and a.firm = case when @firm=0 then a.firm else @firm end
  order by a.ddate, a.inv_no end ");
-            ReportProcInstall.CreateProc("sp_RegReport", sb, "api/RegReport", FormId);
+            InstallProcedures.Create("sp_RegReport", sb, "api/RegReport", FormId);
         }
 
         /// <summary>
@@ -62,7 +63,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  left join InsuranceClaimCode k on a.inv_no=k.inv_no
  where a.inv_no=@inv_no
  order by b.sn end ");
-            ReportProcInstall.CreateProc("sp_RegistraionSelectById", sb, "api/RegistraionSlip", FormId);
+            InstallProcedures.Create("sp_RegistraionSelectById", sb, "api/RegistraionSlip", FormId);
         }
 
         /// <summary>The same rows as sp_RegistraionSelectById, for the web front end.</summary>
@@ -103,7 +104,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(" begin ");
             sb.Append(" exec " + baseproc + " @inv_no ");
             sb.Append(" end ");
-            ReportProcInstall.CreateProc(procname, sb, api, FormId);
+            InstallProcedures.Create(procname, sb, api, FormId);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -14,7 +15,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_SalesSummOpdBillGet", "sp_SalesDiscSumGet", "sp_SalesSummAmtGet",
+            InstallProcedures.Drop("sp_SalesSummOpdBillGet", "sp_SalesDiscSumGet", "sp_SalesSummAmtGet",
                 "sp_SalesSummaryTimeWiseReport");
         }
 
@@ -28,7 +29,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  from opdbill a left join calendar b on a.ddate=b.ad_date
  where a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  group by a.ddate, b.bs_date order by a.ddate end ");
-            ReportProcInstall.CreateProc("sp_SalesSummOpdBillGet", sb, "api/SalesSummOpdBillGet", FormId);
+            InstallProcedures.Create("sp_SalesSummOpdBillGet", sb, "api/SalesSummOpdBillGet", FormId);
         }
 
         /// <summary>
@@ -41,7 +42,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(@" create procedure sp_SalesDiscSumGet @init datetime, @final datetime, @firm int as begin
  select isnull(sum(b.discount),0) as discount from opdbill a join invoicediscount b on a.inv_no=b.inv_no
  where a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end end ");
-            ReportProcInstall.CreateProc("sp_SalesDiscSumGet", sb, "api/SalesDiscSumGet", FormId);
+            InstallProcedures.Create("sp_SalesDiscSumGet", sb, "api/SalesDiscSumGet", FormId);
         }
 
         /// <summary>The totals of the rows of sp_SalesSummOpdBillGet.</summary>
@@ -53,7 +54,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  insert into #days exec sp_SalesSummOpdBillGet @init, @final, @firm
  select isnull(sum(cnt),0) as cnt, sum(totalamount) as totalamount, sum(totaldiscount) as totaldiscount,
  sum(totalvat) as totalvat, sum(net) as net from #days end ");
-            ReportProcInstall.CreateProc("sp_SalesSummAmtGet", sb, "api/SalesSummAmtGet", FormId);
+            InstallProcedures.Create("sp_SalesSummAmtGet", sb, "api/SalesSummAmtGet", FormId);
         }
 
         /// <summary>
@@ -68,7 +69,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  sum(a.discount) as totaldiscount, sum(a.vat) as totalvat, sum(a.amount-a.discount+a.vat-isnull(a.roundoff,0)) as net
  from opdbill a where a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  group by left(a.billtime,2) order by left(a.billtime,2) end ");
-            ReportProcInstall.CreateProc("sp_SalesSummaryTimeWiseReport", sb, "api/SalesSummaryTimeWiseReport", FormId);
+            InstallProcedures.Create("sp_SalesSummaryTimeWiseReport", sb, "api/SalesSummaryTimeWiseReport", FormId);
         }
     }
 }

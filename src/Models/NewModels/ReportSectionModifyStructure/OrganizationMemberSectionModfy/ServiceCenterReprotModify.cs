@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -13,7 +14,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_ServCenterRptGet");
+            InstallProcedures.Drop("sp_ServCenterRptGet");
         }
 
         /// <summary>
@@ -29,7 +30,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  from opdrec r join opdbill d on r.inv_no=d.inv_no join service s on r.servid=s.servid join member m on r.hospid=m.hospid
  left join organiz o on m.orgid=o.orgid left join calendar c on r.ddate=c.ad_date
  where d.p_type='Credit' and s.grpid=@grpid and r.ddate between @init and @final order by r.ddate, r.inv_no end ");
-            ReportProcInstall.CreateProc("sp_ServCenterRptGet", sb, "api/ServCenterRptGet", FormId);
+            InstallProcedures.Create("sp_ServCenterRptGet", sb, "api/ServCenterRptGet", FormId);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -15,7 +16,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_ServDivSalesForLab", "sp_ServDivSalesForLabSum", "sp_ServiceDivisionwiseSalesForLabDbClick");
+            InstallProcedures.Drop("sp_ServDivSalesForLab", "sp_ServDivSalesForLabSum", "sp_ServiceDivisionwiseSalesForLabDbClick");
         }
 
         /// <summary>
@@ -24,7 +25,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
         /// </summary>
         public void tInvoiceDetailCreate()
         {
-            ReportProcInstall.CreateTable("tInvoiceDetail",
+            InstallProcedures.CreateTable("tInvoiceDetail",
                 " dp_id int, inv_no varchar(11), pname varchar(50), list varchar(max), sex varchar(10), age varchar(50), " +
                 " referer varchar(50), amount float, disc float, tax float, net float, received float, due float, process float, " +
                 " duepaid float, [type] varchar(10), labno varchar(50), userid int, login_id int, session_id int ");
@@ -55,7 +56,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  from tInvoiceDetail a left join division e on a.dp_id=e.dp_id
  where a.userid=@userid and a.login_id=@login_id and a.session_id=@session_id
  group by a.dp_id, e.groupname order by a.dp_id end ");
-            ReportProcInstall.CreateProc("sp_ServDivSalesForLab", sb, "api/ServDivSalesForLab", FormId);
+            InstallProcedures.Create("sp_ServDivSalesForLab", sb, "api/ServDivSalesForLab", FormId);
         }
 
         /// <summary>The totals of the session's rows.</summary>
@@ -66,7 +67,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  select count(inv_no) as nob, sum(amount) as amount, sum(disc) as disc, sum(tax) as tax, sum(net) as net, sum(received) as received,
  sum(due) as due, sum(process) as process, sum(duepaid) as duepaid
  from tInvoiceDetail where userid=@userid and login_id=@login_id and session_id=@session_id end ");
-            ReportProcInstall.CreateProc("sp_ServDivSalesForLabSum", sb, "api/ServDivSalesForLabSum", FormId);
+            InstallProcedures.Create("sp_ServDivSalesForLabSum", sb, "api/ServDivSalesForLabSum", FormId);
         }
 
         /// <summary>
@@ -80,7 +81,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  select inv_no, pname, list, sex, age, referer, amount, disc, tax, net, received, due, process, duepaid, [type] as type, labno,
  userid, login_id, session_id from tInvoiceDetail
  where dp_id=@dp_id and userid=@userid and login_id=@login_id and session_id=@session_id order by inv_no end ");
-            ReportProcInstall.CreateProc("sp_ServiceDivisionwiseSalesForLabDbClick", sb, "api/ServiceDivisionwiseSalesForLabDbClick", FormId);
+            InstallProcedures.Create("sp_ServiceDivisionwiseSalesForLabDbClick", sb, "api/ServiceDivisionwiseSalesForLabDbClick", FormId);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -14,7 +15,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_ServDivSalesGet", "sp_ServDivSalesGetSum", "sp_ServiceDivisionWiseDbClick",
+            InstallProcedures.Drop("sp_ServDivSalesGet", "sp_ServDivSalesGetSum", "sp_ServiceDivisionWiseDbClick",
                 "sp_ServiceDivisionWiseExportReport", "sp_ServmangeOpdrecCheck");
         }
 
@@ -33,7 +34,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  from opdrec a left join service b on a.servid=b.servid left join servgroup c on b.grpid=c.grpid left join division e on c.dp_id=e.dp_id
  where a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  group by c.dp_id, e.groupname order by c.dp_id end ");
-            ReportProcInstall.CreateProc("sp_ServDivSalesGet", sb, "api/ServDivSalesGet", FormId);
+            InstallProcedures.Create("sp_ServDivSalesGet", sb, "api/ServDivSalesGet", FormId);
         }
 
         /// <summary>The totals of the rows of sp_ServDivSalesGet.</summary>
@@ -45,7 +46,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  insert into #divisions exec sp_ServDivSalesGet @init, @final, @firm
  select isnull(sum(nob),0) as nob, sum(amount) as amount, sum(discount) as discount, sum(taxable) as taxable,
  sum(nontaxable) as nontaxable, sum(vatamt) as vatamt, sum(total) as total from #divisions end ");
-            ReportProcInstall.CreateProc("sp_ServDivSalesGetSum", sb, "api/ServDivSalesGetSum", FormId);
+            InstallProcedures.Create("sp_ServDivSalesGetSum", sb, "api/ServDivSalesGetSum", FormId);
         }
 
         /// <summary>The service groups of one division (a double click on its row).</summary>
@@ -58,7 +59,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  from opdrec a left join service b on a.servid=b.servid left join servgroup c on b.grpid=c.grpid
  where c.dp_id=@dp_id and a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  group by c.grpid, c.groupname order by c.groupname end ");
-            ReportProcInstall.CreateProc("sp_ServiceDivisionWiseDbClick", sb, "api/ServiceDivisionWiseDbClick", FormId);
+            InstallProcedures.Create("sp_ServiceDivisionWiseDbClick", sb, "api/ServiceDivisionWiseDbClick", FormId);
         }
 
         /// <summary>
@@ -70,7 +71,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             StringBuilder sb = new StringBuilder();
             sb.Append(@" create procedure sp_ServiceDivisionWiseExportReport @init datetime, @final datetime, @firm int as begin
  exec sp_ServDivSalesGet @init, @final, @firm end ");
-            ReportProcInstall.CreateProc("sp_ServiceDivisionWiseExportReport", sb, "api/ServiceDivisionWiseExportReport", FormId);
+            InstallProcedures.Create("sp_ServiceDivisionWiseExportReport", sb, "api/ServiceDivisionWiseExportReport", FormId);
         }
 
         /// <summary>
@@ -85,7 +86,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  from opdrec a left join service b on a.servid=b.servid left join servgroup c on b.grpid=c.grpid
  where isnull(c.dp_id,0)=0 and a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  order by a.ddate, a.inv_no end ");
-            ReportProcInstall.CreateProc("sp_ServmangeOpdrecCheck", sb, "api/ServmangeOpdrecCheck", FormId);
+            InstallProcedures.Create("sp_ServmangeOpdrecCheck", sb, "api/ServmangeOpdrecCheck", FormId);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -14,7 +15,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_ServiceGroupWiseSalesByDate", "sp_ServiceGroupWiseSalesSum", "sp_ServiceGroupWiseSalesDue",
+            InstallProcedures.Drop("sp_ServiceGroupWiseSalesByDate", "sp_ServiceGroupWiseSalesSum", "sp_ServiceGroupWiseSalesDue",
                 "sp_ServiceGroupwiseSalesSummaryReport", "sp_GroupwiseReferreReport", "sp_MonthlyGroupwiseRefering",
                 "sp_GroupwiseSummaryIncomePc", "sp_InsuranceServiceReport");
         }
@@ -28,7 +29,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  sum(a.qty*a.rate-a.disc_amt+a.vatamt) as net from opdrec a left join service b on a.servid=b.servid left join servgroup c on b.grpid=c.grpid
  where a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  group by b.grpid, c.groupname order by c.groupname end ");
-            ReportProcInstall.CreateProc("sp_ServiceGroupWiseSalesByDate", sb, "api/ServiceGroupWiseSalesByDate", FormId);
+            InstallProcedures.Create("sp_ServiceGroupWiseSalesByDate", sb, "api/ServiceGroupWiseSalesByDate", FormId);
         }
 
         /// <summary>The totals of the rows of sp_ServiceGroupWiseSalesByDate.</summary>
@@ -39,7 +40,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  create table #groupsales (grpid int, groupname varchar(200), qty int, amount float, discount float, vat float, net float)
  insert into #groupsales exec sp_ServiceGroupWiseSalesByDate @init, @final, @firm
  select isnull(sum(qty),0) as qty, sum(amount) as amount, sum(discount) as discount, sum(vat) as vat, sum(net) as net from #groupsales end ");
-            ReportProcInstall.CreateProc("sp_ServiceGroupWiseSalesSum", sb, "api/ServiceGroupWiseSalesSum", FormId);
+            InstallProcedures.Create("sp_ServiceGroupWiseSalesSum", sb, "api/ServiceGroupWiseSalesSum", FormId);
         }
 
         /// <summary>The due amounts paid on the lines of the range (ServiceGroupwiseSalesDue_dt).</summary>
@@ -49,7 +50,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
             sb.Append(@" create procedure sp_ServiceGroupWiseSalesDue @init datetime, @final datetime, @firm int as begin
  select isnull(sum(a.duepaid),0) as duepaid from opdrec a
  where a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end end ");
-            ReportProcInstall.CreateProc("sp_ServiceGroupWiseSalesDue", sb, "api/ServiceGroupWiseSalesDue", FormId);
+            InstallProcedures.Create("sp_ServiceGroupWiseSalesDue", sb, "api/ServiceGroupWiseSalesDue", FormId);
         }
 
         /// <summary>The printed summary: one row per group with its patients (nop) and bills (nob).</summary>
@@ -62,7 +63,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  from opdrec a left join service b on a.servid=b.servid left join servgroup c on b.grpid=c.grpid
  where a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  group by b.grpid, c.groupname order by c.groupname end ");
-            ReportProcInstall.CreateProc("sp_ServiceGroupwiseSalesSummaryReport", sb, "api/ServiceGroupwiseSalesSummaryReport", FormId);
+            InstallProcedures.Create("sp_ServiceGroupwiseSalesSummaryReport", sb, "api/ServiceGroupwiseSalesSummaryReport", FormId);
         }
 
         /// <summary>One row per group and referer of the bill (GroupwiseReferreReport_dt).</summary>
@@ -75,7 +76,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  left join referer e on d.refid=e.refid
  where a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  group by b.grpid, c.groupname, d.refid, e.referer order by c.groupname, e.referer end ");
-            ReportProcInstall.CreateProc("sp_GroupwiseReferreReport", sb, "api/GroupwiseReferreReport", FormId);
+            InstallProcedures.Create("sp_GroupwiseReferreReport", sb, "api/GroupwiseReferreReport", FormId);
         }
 
         /// <summary>
@@ -93,7 +94,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  where a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  group by substring(f.bs_date,1,7), b.grpid, c.groupname, d.refid, e.referer
  order by substring(f.bs_date,1,7), c.groupname, e.referer end ");
-            ReportProcInstall.CreateProc("sp_MonthlyGroupwiseRefering", sb, "api/MonthlyGroupwiseRefering", FormId);
+            InstallProcedures.Create("sp_MonthlyGroupwiseRefering", sb, "api/MonthlyGroupwiseRefering", FormId);
         }
 
         /// <summary>
@@ -114,7 +115,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  from opdrec a left join service b on a.servid=b.servid left join servgroup c on b.grpid=c.grpid
  where a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  group by b.grpid, c.groupname order by c.groupname end ");
-            ReportProcInstall.CreateProc("sp_GroupwiseSummaryIncomePc", sb, "api/GroupwiseSummaryIncomePc", FormId);
+            InstallProcedures.Create("sp_GroupwiseSummaryIncomePc", sb, "api/GroupwiseSummaryIncomePc", FormId);
         }
 
         /// <summary>
@@ -131,7 +132,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  from opdrec a join opdbill d on a.inv_no=d.inv_no left join service b on a.servid=b.servid
  where d.insurance=1 and a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  group by b.ref_code, b.servname, b.serial order by b.serial, b.servname end ");
-            ReportProcInstall.CreateProc("sp_InsuranceServiceReport", sb, "api/InsuranceServiceReport", FormId);
+            InstallProcedures.Create("sp_InsuranceServiceReport", sb, "api/InsuranceServiceReport", FormId);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -13,7 +14,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_ServwiseRptGet");
+            InstallProcedures.Drop("sp_ServwiseRptGet");
         }
 
         /// <summary>
@@ -29,7 +30,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  from opdrec r join opdbill d on r.inv_no=d.inv_no join member m on r.hospid=m.hospid left join service s on r.servid=s.servid
  where d.p_type='Credit' and m.member=1 and isnull(m.orgid,0) = case when @orgid=0 then isnull(m.orgid,0) else @orgid end
  and r.ddate between @init and @final group by r.servid, s.servname order by s.servname end ");
-            ReportProcInstall.CreateProc("sp_ServwiseRptGet", sb, "api/ServwiseRptGet", FormId);
+            InstallProcedures.Create("sp_ServwiseRptGet", sb, "api/ServwiseRptGet", FormId);
         }
     }
 }

@@ -1,3 +1,4 @@
+using belmedor.api.Belmedor.Controllers.NewController.ModifyStructure;
 using System.Text;
 
 namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.OrganizationMemberSectionModfy
@@ -14,7 +15,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
 
         public void DropProc()
         {
-            ReportProcInstall.DropProcs("sp_ServwiseSalesGet", "sp_ServwiseSalesGetSum", "sp_ServwiseSalesGetDue",
+            InstallProcedures.Drop("sp_ServwiseSalesGet", "sp_ServwiseSalesGetSum", "sp_ServwiseSalesGetDue",
                 "sp_ServicewiseSalesSummaryReport", "sp_ServicewiseDetailReport", "sp_ExportDetailsReport");
         }
 
@@ -29,7 +30,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  where a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  and isnull(b.grpid,0) = case when @grpid=0 then isnull(b.grpid,0) else @grpid end
  group by a.servid, b.servname, c.groupname order by c.groupname, b.servname end ");
-            ReportProcInstall.CreateProc("sp_ServwiseSalesGet", sb, "api/ServwiseSalesGet", FormId);
+            InstallProcedures.Create("sp_ServwiseSalesGet", sb, "api/ServwiseSalesGet", FormId);
         }
 
         /// <summary>The totals of the rows of sp_ServwiseSalesGet.</summary>
@@ -40,7 +41,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  create table #services (servid int, servname varchar(200), groupname varchar(200), qty int, amount float, discount float, vat float, net float)
  insert into #services exec sp_ServwiseSalesGet @init, @final, @firm, @grpid
  select isnull(sum(qty),0) as qty, sum(amount) as amount, sum(discount) as discount, sum(vat) as vat, sum(net) as net from #services end ");
-            ReportProcInstall.CreateProc("sp_ServwiseSalesGetSum", sb, "api/ServwiseSalesGetSum", FormId);
+            InstallProcedures.Create("sp_ServwiseSalesGetSum", sb, "api/ServwiseSalesGetSum", FormId);
         }
 
         /// <summary>
@@ -54,7 +55,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  select isnull(sum(a.duepaid),0) as duepaid from opdrec a left join service b on a.servid=b.servid
  where a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  and isnull(b.grpid,0) = case when @grpid=0 then isnull(b.grpid,0) else @grpid end end ");
-            ReportProcInstall.CreateProc("sp_ServwiseSalesGetDue", sb, "api/ServwiseSalesGetDue", FormId);
+            InstallProcedures.Create("sp_ServwiseSalesGetDue", sb, "api/ServwiseSalesGetDue", FormId);
         }
 
         /// <summary>
@@ -69,7 +70,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  from opdrec a left join service b on a.servid=b.servid left join servgroup c on b.grpid=c.grpid
  where a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  group by b.grpid, c.groupname, a.servid, b.servname order by c.groupname, b.servname end ");
-            ReportProcInstall.CreateProc("sp_ServicewiseSalesSummaryReport", sb, "api/ServicewiseSalesSummaryReport", FormId);
+            InstallProcedures.Create("sp_ServicewiseSalesSummaryReport", sb, "api/ServicewiseSalesSummaryReport", FormId);
         }
 
         /// <summary>The bill lines of one service, with the patient of each bill.</summary>
@@ -82,7 +83,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  from opdrec a join opdbill d on a.inv_no=d.inv_no left join member m on d.hospid=m.hospid left join calendar c on a.ddate=c.ad_date
  where a.servid=@servid and a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  order by a.ddate, a.inv_no end ");
-            ReportProcInstall.CreateProc("sp_ServicewiseDetailReport", sb, "api/ServicewiseDetailReport", FormId);
+            InstallProcedures.Create("sp_ServicewiseDetailReport", sb, "api/ServicewiseDetailReport", FormId);
         }
 
         /// <summary>Every bill line of the range with its group and service, for export.</summary>
@@ -96,7 +97,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure.Or
  left join service b on a.servid=b.servid left join servgroup c on b.grpid=c.grpid left join calendar e on a.ddate=e.ad_date
  where a.ddate between @init and @final and a.firm = case when @firm=0 then a.firm else @firm end
  order by a.ddate, a.inv_no end ");
-            ReportProcInstall.CreateProc("sp_ExportDetailsReport", sb, "api/ExportDetailsReport", FormId);
+            InstallProcedures.Create("sp_ExportDetailsReport", sb, "api/ExportDetailsReport", FormId);
         }
     }
 }
