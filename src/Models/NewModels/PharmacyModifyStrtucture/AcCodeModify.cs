@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using System.Text;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure;
-using belmedor.api.Belmedor.DBContext;
 using System.Diagnostics.Eventing.Reader;
 using static System.Collections.Specialized.BitVector32;
 

@@ -5,7 +5,6 @@ using System.Web;
 using Dapper;
 using JWT;
 using belmedor.api.Belmedor.Helpers;
-using belmedor.api.Belmedor.ModelHelpers;
 using belmedor.api.Belmedor.Models;
 using belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure;
 

@@ -2,6 +2,7 @@ using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.NewModels.GarsaTec;
 using System;
 using System.Linq;
+using System.Net.Http;
 using System.Web.Http;
 
 namespace belmedor.api.Belmedor.Controllers.NewController.GarsaTec.InpatientSection

@@ -70,7 +70,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.GarsaTec.ReportsInvent
         {
             try
             {
-                List<StockBalanaceAllWithTranIdExport1_dt> obj = DapperHelper.QueryStoredProcedure<StockBalanaceAllWithTranIdExport1_dt>("sp_StockBalanaceAllWithTranIdExport1", new { compcode, userid, login_id, session_id }).ToList();
+                List<StockBalanaceAllWithTranIdExport1_dt> obj = DapperHelper.QueryStoredProcedure<StockBalanaceAllWithTranIdExport1_dt>("sp_StockBalanaceAllWithTranIdExport1", new { compcode }).ToList();
                 return Ok(obj);
             }
             catch (Exception ex)

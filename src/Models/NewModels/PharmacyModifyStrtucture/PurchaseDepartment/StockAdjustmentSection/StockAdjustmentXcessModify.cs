@@ -1,5 +1,4 @@
 using belmedor.api.Belmedor.Helpers;
-using belmedor.api.Belmedor.Models.ComplexModels;
 using belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure;
 using System;
 using System.Linq;

@@ -1,7 +1,5 @@
 using belmedor.api.Belmedor.Helpers;
-using belmedor.api.Belmedor.Models.FormModel;
 using belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure;
-using belmedor.api.Belmedor.Models.ReportsModel;
 using System;
 using System.Data.SqlClient;
 using System.Linq;

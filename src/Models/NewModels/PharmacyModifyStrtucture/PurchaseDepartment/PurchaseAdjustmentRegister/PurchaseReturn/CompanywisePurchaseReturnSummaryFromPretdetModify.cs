@@ -2,12 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using belmedor.api.Belmedor.Helpers;
-using belmedor.api.Models;
 using belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure;
-using belmedor.api.Belmedor.Models.NewModels.PharmacyMasterModifyStructure.Drugs;
-using belmedor.api.Belmedor.Map;
-using belmedor.api.Belmedor.Models.NewModels.PharmacyStructure.AccountAndFinance.Chart.Queries;
-using belmedor.api.Belmedor.Models.NewModels.PharmacyStructure.Pharmacy.PurchaseDepartment.PurchaseAdjustmentRegister;
 
 namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.PurchaseDepartment.PurchaseAdjustmentRegister.PurchaseReturn
 {
