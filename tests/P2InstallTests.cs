@@ -9,7 +9,9 @@ public class P2InstallTests
 {
     // api/ModifyStructure/Pharmacy/* and api/ModifyStructure/Purchase* are served by
     // PharmacyModifyController, which also installs P1's and P3's procedures
-    [Fact(Skip = "PharmacyModifyController stays out of the build until P1's and P3's install classes are in (src/belmedor.api.csproj)")]
+    private const string Waiting = "PharmacyModifyController stays out of the build until P1's and P3's install classes are in (src/belmedor.api.csproj)";
+
+    [Fact(Skip = Waiting)]
     public void PurchaseReturnReportInstallDropsAndCreatesEachProcedureAndLogsIt()
     {
         var log = SqlLog.Start();
@@ -27,5 +29,18 @@ public class P2InstallTests
             Assert.Contains(batches, b => Regex.IsMatch(b, @"create\s+proc\s+" + procedure + @"\s", RegexOptions.IgnoreCase));
             Assert.Contains(batches, b => b.Contains("insert into modifyStructureHistory") && b.Contains("'" + procedure + "', 1,"));
         }
+    }
+
+    // each step's history row names a form of webmenusys (its foreign key), the stock register's too
+    [Fact(Skip = Waiting)]
+    public void PharmacyInstallLogsEachProcedureAsASuccessUnderItsForm()
+    {
+        var log = SqlLog.Start();
+        Assert.Equal(HttpStatusCode.OK, Api.Get("api/ModifyStructure/Pharmacy/All").StatusCode);
+        var history = log.Batches().Select(b => Regex.Match(b, @"modifyStructureHistory .* values \('(\w+)', (\d), .*,(\d+) \)"))
+            .Where(m => m.Success).Select(m => (procedure: m.Groups[1].Value, status: m.Groups[2].Value, form: int.Parse(m.Groups[3].Value))).ToList();
+        Assert.True(history.Count > 300);
+        Assert.All(history, h => Assert.Equal(("1", true), (h.status, h.form > 0)));
+        Assert.Equal(969, history.First(h => h.procedure == "sp_StockRegisterSum").form);
     }
 }

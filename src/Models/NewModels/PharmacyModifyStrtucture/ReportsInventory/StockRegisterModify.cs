@@ -510,13 +510,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
                 var result = DapperHelper.ExecuteSqlStatement(sb.ToString());
                 // Records whether creating the procedure succeeded. A failure is logged with the
                 // exception message instead.
-                SharedModify.PostModifyLog("sp_StockRegisterInsert", 1, "Success", "api/StockRegisterInsert");
+                SharedModify.PostModifyLog("sp_StockRegisterInsert", 1, "Success", "api/StockRegisterInsert", 969);
 
             }
             catch (Exception e)
             {
                 Console.Write("Error info:" + e.Message);
-                SharedModify.PostModifyLog("sp_StockRegisterInsert", 0, e.Message,  "api/StockRegisterInsert");
+                SharedModify.PostModifyLog("sp_StockRegisterInsert", 0, e.Message,  "api/StockRegisterInsert", 969);
 
             }
         }
@@ -536,13 +536,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             try
             {
                 var result = DapperHelper.ExecuteSqlStatement(builder.ToString());
-                SharedModify.PostModifyLog("sp_StockRegisterSummary", 1, "Success", "api/StockRegisterSummary");
+                SharedModify.PostModifyLog("sp_StockRegisterSummary", 1, "Success", "api/StockRegisterSummary", 969);
 
             }
             catch (Exception e)
             {
                 Console.Write("Error info:" + e.Message);
-                SharedModify.PostModifyLog("sp_StockRegisterSummary", 0, e.Message, "api/StockRegisterSummary");
+                SharedModify.PostModifyLog("sp_StockRegisterSummary", 0, e.Message, "api/StockRegisterSummary", 969);
 
             }
 
@@ -567,13 +567,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             try
             {
                 var result = DapperHelper.ExecuteSqlStatement(builder.ToString());
-                SharedModify.PostModifyLog("sp_StockRegisterSum", 1, "Success", "api/StockRegisterSum");
+                SharedModify.PostModifyLog("sp_StockRegisterSum", 1, "Success", "api/StockRegisterSum", 969);
 
             }
             catch (Exception e)
             {
                 Console.Write("Error info:" + e.Message);
-                SharedModify.PostModifyLog("sp_StockRegisterSum", 0, e.Message, "api/StockRegisterSum");
+                SharedModify.PostModifyLog("sp_StockRegisterSum", 0, e.Message, "api/StockRegisterSum", 969);
 
             }
         }
