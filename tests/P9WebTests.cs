@@ -56,4 +56,20 @@ public class P9WebTests
         Assert.Contains(batches, b => b.Contains("CREATE PROCEDURE sp_GetNewCode"));
         Assert.Contains(log.Calls(), c => ((string)c["batch"] ?? "").Contains("insert into modifyStructureHistory"));
     }
+
+    [Fact]
+    public void InstallingAllCreatesTheProceduresOfEveryPart()
+    {
+        var log = SqlLog.Start();
+        Assert.Equal(System.Net.HttpStatusCode.OK, Api.Get("api/ModifyStructure/All").StatusCode);
+        var creates = log.Batches().Where(b => b.Contains("create", StringComparison.OrdinalIgnoreCase)).ToList();
+        // shared, member setup, OPD billing, IPD report section, pharmacy purchase and sales,
+        // laboratory, HMIS, EMR, web menu
+        foreach (var procedure in new[] { "sp_GetNewCode", "sp_Member_Insert", "sp_opdbill_infoInsert", "sp_BedBookingInsert",
+            "sp_PurchaseReturnRegister", "sp_SalesReturnInsert", "sp_LabDetailUpdate", "sp_ChildHealthCardInsert",
+            "sp_EmrAnesthesiaInsert", "sp_MenuControlByModuleSelect" })
+        {
+            Assert.Contains(creates, b => b.Contains(procedure, StringComparison.OrdinalIgnoreCase));
+        }
+    }
 }
