@@ -85,7 +85,7 @@ public class P1AccountsTests
         string mail = SmtpLog().Substring(mails);
         Assert.Contains("<ram@localhost>", mail);
         Assert.Contains("Subject: Password Reset", mail);
-        Assert.Contains("href=\"http://127.0.0.1:8080/changepassword" + code + "\"", mail);
+        Assert.Contains("href=\"" + Api.Client.BaseAddress + "changepassword" + code + "\"", mail);
     }
 
     [Fact]
