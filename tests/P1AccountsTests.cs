@@ -76,13 +76,13 @@ public class P1AccountsTests
     public void ResetCodeIsStoredForTheUserAndMailedAsALink()
     {
         var log = SqlLog.Start();
-        var mails = SmtpLog().Length;
+        var mails = MailLog.Start();
         Assert.Equal(HttpStatusCode.OK, Api.Post("api/accounts/generateresetpasswordcode", new { Email = "ram@localhost" }).StatusCode);
         var update = Batch(log, "UPDATE USERLIST SET RESETPASSWORDCODE");
         Assert.Equal(3, (int)update["UserId"]);
         string code = (string)update["ResetPasswordCode"];
         Assert.Matches("^[0-9a-f-]{36}$", code);
-        string mail = SmtpLog().Substring(mails);
+        string mail = Assert.Single(mails.Mails());
         Assert.Contains("<ram@localhost>", mail);
         Assert.Contains("Subject: Password Reset", mail);
         Assert.Contains("href=\"" + Api.Client.BaseAddress + "changepassword" + code + "\"", mail);
@@ -142,13 +142,5 @@ public class P1AccountsTests
         var update = log.Calls().Single(c => ((string)c["batch"] ?? "").Contains("resetpasswordcode = NULL"))["params"];
         Assert.Equal(Hash("new-pass"), (string)update["HashPassword"]);
         Assert.Equal(3, (int)update["UserId"]);
-    }
-
-    private static string SmtpLog()
-    {
-        Thread.Sleep(300);
-        string path = Environment.GetEnvironmentVariable("SMTP_LOG") ?? Path.Combine(AppContext.BaseDirectory, "../../../../.run/smtp.log");
-        using var stream = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite);
-        return new StreamReader(stream).ReadToEnd();
     }
 }

@@ -8,29 +8,13 @@ namespace Backend.Tests;
 /// <summary>Appointments, referers and the install routes of the OPD, catalogue and challan (part P4).</summary>
 public class P4AppointmentTests
 {
-    private static readonly Lazy<string> KhaltiToken = new(() => (string)JsonNode.Parse(Api.Client.PostAsync("token", new FormUrlEncodedContent(new Dictionary<string, string>
-    {
-        ["grant_type"] = "password", ["username"] = "khalti", ["password"] = "khalti123",
-    })).Result.Content.ReadAsStringAsync().Result)["access_token"]);
-
-    /// <summary>A GET as the payment app's user (role khalti; stubs/SqlServer/rows/P4.json).</summary>
-    private static HttpResponseMessage KhaltiGet(string path)
-    {
-        var request = new HttpRequestMessage(HttpMethod.Get, path);
-        request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", KhaltiToken.Value);
-        return Api.Client.SendAsync(request).Result;
-    }
-
     private static bool Creates(string batch, string procedure) =>
         System.Text.RegularExpressions.Regex.IsMatch(batch, @"create\s+procedure\s+" + procedure + @"\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-
-    private static string SmtpLog() => File.ReadAllText(Environment.GetEnvironmentVariable("SMTP_LOG")
-        ?? Path.Combine(AppContext.BaseDirectory, "../../../../.run/smtp.log"));
 
     [Fact]
     public void AppointmentCalendarReturnsTheDaysOfTheDepartment()
     {
-        var day = Assert.Single(KhaltiGet("api/AppointmentCalendar/?grpid=2&hospital_code=1").Json()["inquiries"].AsArray());
+        var day = Assert.Single(Api.GetAs("api/AppointmentCalendar/?grpid=2&hospital_code=1", "khalti", "khalti123").Json()["inquiries"].AsArray());
         Assert.Equal("2080-09-29", (string)day["bs_date"]);
         Assert.Equal("2024-01-14T00:00:00", (string)day["ad_date"]);
     }
@@ -39,20 +23,20 @@ public class P4AppointmentTests
     public void AppointmentDepartmentsAreForThePaymentAppOnly()
     {
         Assert.Equal(HttpStatusCode.Unauthorized, Api.Get("api/AppointmentDepart/?hospital_code=1", signedIn: true).StatusCode);
-        var depart = Assert.Single(KhaltiGet("api/AppointmentDepart/?hospital_code=1").Json()["inquiries"].AsArray());
+        var depart = Assert.Single(Api.GetAs("api/AppointmentDepart/?hospital_code=1", "khalti", "khalti123").Json()["inquiries"].AsArray());
         Assert.Equal("MEDICINE", (string)depart["groupname"]);
     }
 
     [Fact]
     public void OnlineAppointmentRequestMailsTheDoctorAndTheOffice()
     {
-        int mailed = SmtpLog().Length;
+        var mails = MailLog.Start();
         var log = SqlLog.Start();
         var saved = Api.Post("api/OnlineAppointmentRequest", new { request_appointment_date = "2024-01-14", request_appointment_time = "10:30", userid = 3, refid = 4, fever = true, cough = true });
         Assert.Equal(31, (int)Assert.Single(saved.Json().AsArray())["sn"]);
         Assert.Equal(31, (int)Assert.Single(log.Rpc("sp_online_appointment_requestById"))["id"]);
         Thread.Sleep(300);
-        string mail = SmtpLog().Substring(mailed);
+        string mail = string.Concat(mails.Mails());
         Assert.Contains("To: \"DR. GITA\" <gita@clinic.local>", mail);
         Assert.Contains("To: \"DR. GITA\" <office@localhost>", mail);
         Assert.Contains("Subject: RAM BAHADUR: Telemedicine Request", mail);

@@ -30,7 +30,7 @@ public class P8MessageTests
     [Fact]
     public void EmailSendMailsTheSubjectAndBodyOfTheRequest()
     {
-        var mails = P8Mails.Start();
+        var mails = MailLog.Start();
         Assert.Equal(HttpStatusCode.OK, Api.Post("api/EmailSend", new { to = "pat@example.org", displayname = "Pat", subject = "Your report", body = "<b>ready</b>" }).StatusCode);
         var mail = Assert.Single(mails.Mails());
         Assert.Contains("To: \"Pat\" <pat@example.org>", mail);
@@ -44,7 +44,7 @@ public class P8MessageTests
     [InlineData("api/TestEmails")]
     public void PasswordResetMailsGoToTheGivenAddress(string route)
     {
-        var mails = P8Mails.Start();
+        var mails = MailLog.Start();
         Api.Post(route, new { Email = "reset@example.org" });
         var mail = Assert.Single(mails.Mails());
         Assert.Contains("To: \"Hospital\" <reset@example.org>", mail);
@@ -56,7 +56,7 @@ public class P8MessageTests
     [InlineData("api/SendMailWithAttachmentApi")]
     public void SendMailWithAttachmentMailsTheSitesFileToToAndCc(string route)
     {
-        var mails = P8Mails.Start();
+        var mails = MailLog.Start();
         Assert.Equal(HttpStatusCode.OK, Api.Post(route, new { to = "lab@example.org", cc = "office@example.org", subject = "Lab report", body = "attached", attachment = "~/Global.asax" }).StatusCode);
         var mail = Assert.Single(mails.Mails());
         Assert.Contains("To: lab@example.org", mail);

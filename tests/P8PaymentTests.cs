@@ -177,10 +177,10 @@ public class P8PaymentTests
     public void HospitalListAnswersTheHospitalsToAKhaltiUser()
     {
         var log = SqlLog.Start();
-        var hospitals = P8.GetAs("api/HospitalList", "khalti", "khalti123").Json()["data"].AsArray();
+        var hospitals = Api.GetAs("api/HospitalList", "khalti", "khalti123").Json()["data"].AsArray();
         Assert.Equal(new[] { 8801, 8802 }, hospitals.Select(h => (int)h["hospital_code"]));
         Assert.Single(log.Rpc("sp_hospitalListSelect"));
-        Assert.Equal("Pokhara", (string)P8.GetAs("api/HospitalList/8802", "khalti", "khalti123").Json()["data"]["hospital_address"]);
+        Assert.Equal("Pokhara", (string)Api.GetAs("api/HospitalList/8802", "khalti", "khalti123").Json()["data"]["hospital_address"]);
     }
 
     [Fact]

@@ -33,6 +33,18 @@ public static class Api
             Content = new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json"),
         }, signedIn);
 
+    /// <summary>A GET signed in as the given user.</summary>
+    public static HttpResponseMessage GetAs(string path, string user, string password)
+    {
+        var token = JsonNode.Parse(Api.Client.PostAsync("token", new FormUrlEncodedContent(new Dictionary<string, string>
+        {
+            ["grant_type"] = "password", ["username"] = user, ["password"] = password,
+        })).Result.Content.ReadAsStringAsync().Result)["access_token"].ToString();
+        var request = new HttpRequestMessage(HttpMethod.Get, path);
+        request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
+        return Api.Client.SendAsync(request).Result;
+    }
+
     private static HttpResponseMessage Send(HttpRequestMessage request, bool signedIn)
     {
         if (signedIn) request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", Token);
@@ -106,4 +118,30 @@ public class SqlLog
 
     /// <summary>The SQL texts of the batches since Start().</summary>
     public List<string> Batches() => Calls().Where(c => c["batch"] != null).Select(c => (string)c["batch"]).ToList();
+}
+
+/// <summary>The mails that reached the SMTP server (python3-aiosmtpd) since Start().</summary>
+public class MailLog
+{
+    private static readonly string Path = Environment.GetEnvironmentVariable("SMTP_LOG")
+        ?? System.IO.Path.Combine(AppContext.BaseDirectory, "../../../../.run/smtp.log");
+    private readonly int start;
+
+    private MailLog(int start) { this.start = start; }
+
+    public static MailLog Start() => new MailLog(Read().Length);
+
+    private static string Read()
+    {
+        using var stream = new FileStream(Path, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite);
+        return new StreamReader(stream).ReadToEnd();
+    }
+
+    /// <summary>Each new mail as the server printed it (headers, then the body).</summary>
+    public List<string> Mails()
+    {
+        Thread.Sleep(100);
+        return Read()[start..].Split("---------- MESSAGE FOLLOWS ----------", StringSplitOptions.RemoveEmptyEntries)
+            .Where(m => m.Contains("END MESSAGE")).ToList();
+    }
 }
