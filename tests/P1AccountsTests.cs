@@ -85,7 +85,7 @@ public class P1AccountsTests
         string mail = Assert.Single(mails.Mails());
         Assert.Contains("<ram@localhost>", mail);
         Assert.Contains("Subject: Password Reset", mail);
-        Assert.Contains("href=\"" + Api.Client.BaseAddress + "changepassword" + code + "\"", mail);
+        Assert.Contains("href=\"" + Api.Client.BaseAddress + "changepassword/" + code + "\"", mail);
     }
 
     [Fact]
