@@ -7,9 +7,6 @@ namespace Backend.Tests;
 /// <summary>Part P3, the online shop: the cart, orders, their items and status, reorders and the Veda product post.</summary>
 public class P3OnlineShopTests
 {
-    private static string Mail() =>
-        File.ReadAllText(Environment.GetEnvironmentVariable("SMTP_LOG") ?? Path.Combine(AppContext.BaseDirectory, "../../../../.run/smtp.log"));
-
     [Fact]
     public void TheCartKeepsTheUsersLinesAndSumsThem()
     {
@@ -30,14 +27,14 @@ public class P3OnlineShopTests
     public void AnOrderIsSavedReadBackAndMailedToTheOfficeAndTheCustomer()
     {
         var log = SqlLog.Start();
-        var mailBefore = Mail().Length;
+        var mails = MailLog.Start();
         var order = Api.Post("api/OnlineShoppingOrder", new { }).Json();
         Assert.Equal((41, "SITA SHARMA", 250.5m), ((int)order["orderid"], (string)order["fullname"], (decimal)order["amount"]));
         Assert.Single(log.Rpc("sp_onlineShoppingOrderInsert"));
         var select = Assert.Single(log.Rpc("sp_onlineShoppingOrderSelect"));
         Assert.Equal((0, 41), ((int)select["userid"], (int)select["orderid"]));
         Thread.Sleep(300);
-        var mail = Mail().Substring(mailBefore);
+        var mail = string.Concat(mails.Mails());
         Assert.Contains("office@localhost", mail);
         Assert.Contains("SITA: Online Shopping Request", mail);
         Assert.Contains("sita@example.com", mail);
