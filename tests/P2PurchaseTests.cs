@@ -23,7 +23,7 @@ public class P2PurchaseTests
             ((string)built["init"], (string)built["final"], (int)built["firm"], (bool)built["ic"], (bool)built["bulk"], (int)built["userid"], (int)built["session_id"]));
 
         var book = P2Route.Reaches("api/PurchaseBookSelect?userid=7&login_id=2&session_id=9&search=RAM", "sp_PurchaseBookSelect").AsArray();
-        Assert.Equal(new[] { ("PU-0101", 12995.0), ("PU-0108", 904.0) }, book.Select(r => ((string)r["inv_no"], (double)r["net"])));
+        Assert.Equal(new[] { ("PU-0101", 12995.0), ("PU-0108", 904.5) }, book.Select(r => ((string)r["inv_no"], (double)r["net"])));
 
         Assert.Equal(HttpStatusCode.OK, Api.Post("api/DeleteByUseridFromtPurchBook", session).StatusCode);
         var cleared = Assert.Single(log.Rpc("sp_DeleteByUseridFromtPurchBook"));

@@ -227,13 +227,13 @@ public class P8InsuranceTests
     }
 
     [Theory]
-    [InlineData("api/SSFClaimCheck?claimcode=C77", "ssf")]
-    [InlineData("api/HIBClaimCheck?claimcode=C77", "hib")]
-    public void ClaimCheckReadsTheClaimFromItsInsurer(string route, string server)
+    [InlineData("api/SSFClaimCheck", "ssf", "CLM-4455")]
+    [InlineData("api/HIBClaimCheck", "hib", "HIB-9911")]
+    public void ClaimCheckReadsTheGivenClaimFromItsInsurer(string route, string server, string claim)
     {
         var outside = OutsideLog.Start();
-        Assert.Equal(HttpStatusCode.OK, P8.Post(route).StatusCode);
-        Assert.Single(outside.Requests($"/{server}{Fhir}Claim/"));
+        Assert.Equal(claim, (string)P8.Post($"{route}?claimcode={claim}").Json()["id"]);
+        Assert.Equal($"/{server}{Fhir}Claim/{claim}", (string)Assert.Single(outside.Requests($"/{server}{Fhir}Claim/"))["path"]);
     }
 
     [Fact]

@@ -421,11 +421,12 @@ class TokenWriter
     }
 
     // COLMETADATA and ROW tokens for the given rows: a column's type follows its first
-    // non-null value (whole number: bigint, other number: float, true/false: bit, else nvarchar).
+    // non-null value (number: bigint, or float when any value has a fraction; true/false: bit, else nvarchar).
     public void Rows(List<JsonObject> rows, byte done)
     {
         var columns = rows.SelectMany(r => r.Select(c => c.Key)).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
-        var kinds = columns.Select(c => Kind(rows.Select(r => Value(r, c)).FirstOrDefault(v => v != null))).ToList();
+        var kinds = columns.Select(c => rows.Select(r => Value(r, c)).Where(v => v != null).Select(Kind)
+            .DefaultIfEmpty('s').Aggregate((first, next) => first == 'i' && next == 'f' ? 'f' : first)).ToList();
         Byte(0x81); UShort(columns.Count);
         for (int i = 0; i < columns.Count; i++)
         {

@@ -20,16 +20,14 @@ namespace ClientServerApi.Controllers.SSF
         [Route("api/SSFClaimCheck")]
         public IHttpActionResult SSFClaimCheck(string claimcode)
         {
-            Get1(claimcode, "SSF");
-            return Ok();
+            return Ok(Get1(claimcode, "SSF"));
         }
 
         [HttpPost]
         [Route("api/HIBClaimCheck")]
         public IHttpActionResult HIBClaimCheck(string claimcode)
         {
-            Get1(claimcode, "HIB");
-            return Ok();
+            return Ok(Get1(claimcode, "HIB"));
         }
 
         private void test()
@@ -38,7 +36,7 @@ namespace ClientServerApi.Controllers.SSF
         }
 
 
-        public void Get1(string claimcode, string claim_system)
+        public ClaimData Get1(string claimcode, string claim_system)
         {
             string API_BASE_URL = claim_system == "HIB" ? belmedor.api.Belmedor.ConfigSettings.Current.hib_api_url : belmedor.api.Belmedor.ConfigSettings.Current.ssf_api_url;
             string API_BASE_URL_ = claim_system == "HIB" ? belmedor.api.Belmedor.ConfigSettings.Current.hib_api_url_ : belmedor.api.Belmedor.ConfigSettings.Current.ssf_api_url_;
@@ -71,11 +69,12 @@ namespace ClientServerApi.Controllers.SSF
 
 
                 var content = new StringContent("", Encoding.UTF8, "application/json");
-                var response = httpClient.GetAsync(API_BASE_URL_ + "Claim/" + "9CBA89F0-D5C4-4E2E-B79A-C62A2317D4F0" ).Result;
+                var response = httpClient.GetAsync(API_BASE_URL_ + "Claim/" + claimcode ).Result;
 
                 string result = response.Content.ReadAsStringAsync().Result;
 
                 ClaimData root_dt = JsonConvert.DeserializeObject<ClaimData>(result);
+                return root_dt;
             }
         }
 
@@ -83,6 +82,7 @@ namespace ClientServerApi.Controllers.SSF
 
     public class ClaimData
     {
+        public string id { get; set; }
         public string resourceType { get; set; }
         public billablePeriod billablePeriod { get; set; }
         public DateTime created { get; set; }
