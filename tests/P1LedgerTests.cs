@@ -55,9 +55,10 @@ public class P1LedgerTests
         Assert.Equal(HttpStatusCode.OK, Api.Get("api/GeneralLedger/?ac_code=1201&init=2024-01-01&final=2024-03-31&userid=5&firm=1").StatusCode);
         Assert.Equal(new[] { "sp_GeneralLedgerReport", "sp_GeneralLedgerReportSelect" }, log.Calls().Select(c => (string)c["rpc"]));
         var report = log.Rpc("sp_GeneralLedgerReport")[0];
+        Assert.Equal(new[] { "ac_code", "final", "firm", "init", "userid" }, report.Select(p => p.Key).OrderBy(k => k));
         Assert.Equal(1201, (int)report["ac_code"]);
-        Assert.Equal("2024-01-01T00:00:00", (string)report["initialDate"]);
-        Assert.Equal("2024-03-31T00:00:00", (string)report["finalDate"]);
+        Assert.Equal("2024-01-01T00:00:00", (string)report["init"]);
+        Assert.Equal("2024-03-31T00:00:00", (string)report["final"]);
         Assert.Equal(5, (int)log.Rpc("sp_GeneralLedgerReportSelect")[0]["userid"]);
     }
 

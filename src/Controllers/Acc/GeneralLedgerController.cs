@@ -20,8 +20,8 @@ namespace belmedor.api.Belmedor.Controllers.Acc
                     new
                     {
                         ac_code = ac_code,
-                        initialDate = init,
-                        finalDate = final,
+                        init = init,
+                        final = final,
                         userid = userid,
                         firm = firm
                     });
