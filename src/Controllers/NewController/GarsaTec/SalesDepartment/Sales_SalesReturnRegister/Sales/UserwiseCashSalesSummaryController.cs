@@ -19,7 +19,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.GarsaTec.SalesDepartme
             {
                 var UserWiseCashSummaryList = DapperHelper.QueryStoredProcedure<UserWiseSalesSummary_dt>("sp_UserWiseSalesSummary", new
                 {
-                    isCash = ic,
+                    ic = ic,
                     userid = userid,
                     login_id = login_id,
                     session_id = session_id
@@ -45,7 +45,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.GarsaTec.SalesDepartme
             {
                 var UserWiseCashSummarySumList = DapperHelper.QueryStoredProcedure<UserWiseSalesSummarySum_dt>("sp_UserWiseSalesSummarySum", new
                 {
-                    isCash = ic,
+                    ic = ic,
                     userid = userid,
                     login_id = login_id,
                     session_id = session_id
