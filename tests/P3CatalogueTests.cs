@@ -9,7 +9,6 @@ public class P3CatalogueTests
 {
     [Theory]
     [InlineData("api/DrugProductInfo", "{\"md_code\":501,\"product_info\":\"for fever\"}", "sp_drugproductinfoupdate", "product_info", "for fever")]
-    [InlineData("api/Generic", "{\"genid\":\"8\",\"genericname\":\"PARACETAMOL\"}", "sp_genericInsert", "genericname", "PARACETAMOL")]
     [InlineData("api/Generic/Update", "{\"genid\":\"8\",\"genericname\":\"PARACETAMOL\",\"product_info\":\"fever\"}", "sp_genericUpdate", "product_info", "fever")]
     [InlineData("api/DrugCategory", "{\"category_name\":\"SYRUP\",\"narcotic\":true}", "sp_drugCategoryInsert", "category_name", "SYRUP")]
     [InlineData("api/CashPartyEntry", "{\"particular\":\"HARI STORES\",\"pan\":301234567,\"mobile\":\"9811111111\"}", "sp_CashPartyEntry", "particular", "HARI STORES")]
@@ -35,6 +34,19 @@ public class P3CatalogueTests
         Assert.Equal(new[] { "ac_link_code", "address", "code", "dda", "email", "mobile", "ncda", "pan", "particular", "ref_code", "reg_no", "status", "telephone", "userid" },
             call.Select(p => p.Key).OrderBy(k => k, StringComparer.Ordinal));
         Assert.Equal("PATAN", (string)call["address"]);
+    }
+
+    [Fact]
+    public void GenericInsertPassesEveryGenericField()
+    {
+        var log = SqlLog.Start();
+        Assert.Equal(HttpStatusCode.OK, Api.Post("api/Generic", new { genid = "8", genericname = "PARACETAMOL", grpid = 3, morning = true, times = "TDS", days = 5 }).StatusCode);
+        var call = Assert.Single(log.Rpc("sp_genericInsert"));
+        Assert.Equal(new[] { "after_meal", "afternoon", "before_meal", "days", "dose_Detail", "dosetype", "drugcat", "empty", "english", "evening", "genericname", "genid", "grpid",
+            "hib_code", "morning", "nepali", "night", "product_info", "remarks", "sleep", "ssf_code", "times" }, call.Select(p => p.Key).OrderBy(k => k, StringComparer.Ordinal));
+        Assert.Equal("PARACETAMOL", (string)call["genericname"]);
+        Assert.Equal(3, (int)call["grpid"]);
+        Assert.Equal("TDS", (string)call["times"]);
     }
 
     [Theory]

@@ -29,7 +29,7 @@ namespace belmedor.api.Belmedor.Controllers.Belmedor
         [Route("api/Generic")]
         public IHttpActionResult Post(generic Gen)
         {
-            DapperHelper.ExecuteStoredProcedure("sp_genericInsert", new { Gen.genid, Gen.genericname });
+            DapperHelper.ExecuteStoredProcedure("sp_genericInsert", Gen);
             return Ok();
         }
 

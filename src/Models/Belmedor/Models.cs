@@ -59,7 +59,26 @@ namespace belmedor.api.Belmedor.Models.Belmedor
         /// </summary>
         public string genid { get; set; }
         public string genericname { get; set; }
+        public int grpid { get; set; }
+        public int drugcat { get; set; }
+        public bool morning { get; set; }
+        public bool afternoon { get; set; }
+        public bool evening { get; set; }
+        public bool night { get; set; }
+        public bool empty { get; set; }
+        public bool after_meal { get; set; }
+        public bool before_meal { get; set; }
+        public bool sleep { get; set; }
+        public string times { get; set; }
+        public string english { get; set; }
+        public string nepali { get; set; }
+        public int days { get; set; }
+        public string remarks { get; set; }
+        public int dosetype { get; set; }
+        public int dose_Detail { get; set; }
         public string product_info { get; set; }
+        public string hib_code { get; set; }
+        public string ssf_code { get; set; }
     }
     public class genericlist_dt
     {
