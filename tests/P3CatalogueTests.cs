@@ -49,10 +49,17 @@ public class P3CatalogueTests
         Assert.Equal("TDS", (string)call["times"]);
     }
 
+    [Fact]
+    public void DrugGroupAsksForTheGroupByItsIdAlone()
+    {
+        var log = SqlLog.Start();
+        Assert.Equal("ANTIBIOTIC", Assert.Single(Api.Get("api/DrugGroup?grpid=3&search=ANTI").Json().AsArray())["groupname"].ToString());
+        Assert.Equal(new[] { "grpid" }, Assert.Single(log.Rpc("sp_druggroupselect")).Select(p => p.Key));
+    }
+
     [Theory]
     [InlineData("api/AcCodeSelect/RAM", "sp_accodeselect1", "particular", "RAM TRADERS")]
     [InlineData("api/cmplist?comp_code=12", "sp_cmplistselect", "compname", "EVEREST DRUGS")]
-    [InlineData("api/DrugGroup?grpid=3&search=ANTI", "sp_druggroupselect", "groupname", "ANTIBIOTIC")]
     [InlineData("api/DrugCategory/4", "sp_drug_categoryselect", "cnt", "12")]
     [InlineData("api/DrugRackSelect?md_code=501", "sp_drug2rackSelect", "rackno", "R-2")]
     [InlineData("api/FillTenderGetBalance?md_code=501", "sp_FillTenderGetBalance", "bal", "40")]

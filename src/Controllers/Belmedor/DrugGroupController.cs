@@ -11,7 +11,7 @@ namespace belmedor.api.Belmedor.Controllers.Belmedor
         [Route("api/DrugGroup")]
         public IHttpActionResult Get(int grpid, string search)
         {
-            var result = DapperHelper.QueryStoredProcedure<Druggroup>("sp_druggroupselect", new { grpid, search });
+            var result = DapperHelper.QueryStoredProcedure<Druggroup>("sp_druggroupselect", new { grpid });
             return Ok(result);
         }
     }
