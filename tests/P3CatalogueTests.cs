@@ -9,7 +9,6 @@ public class P3CatalogueTests
 {
     [Theory]
     [InlineData("api/DrugProductInfo", "{\"md_code\":501,\"product_info\":\"for fever\"}", "sp_drugproductinfoupdate", "product_info", "for fever")]
-    [InlineData("api/Generic", "{\"genid\":\"8\",\"genericname\":\"PARACETAMOL\"}", "sp_genericInsert", "genericname", "PARACETAMOL")]
     [InlineData("api/Generic/Update", "{\"genid\":\"8\",\"genericname\":\"PARACETAMOL\",\"product_info\":\"fever\"}", "sp_genericUpdate", "product_info", "fever")]
     [InlineData("api/DrugCategory", "{\"category_name\":\"SYRUP\",\"narcotic\":true}", "sp_drugCategoryInsert", "category_name", "SYRUP")]
     [InlineData("api/CashPartyEntry", "{\"particular\":\"HARI STORES\",\"pan\":301234567,\"mobile\":\"9811111111\"}", "sp_CashPartyEntry", "particular", "HARI STORES")]
@@ -37,10 +36,30 @@ public class P3CatalogueTests
         Assert.Equal("PATAN", (string)call["address"]);
     }
 
+    [Fact]
+    public void GenericInsertPassesEveryGenericField()
+    {
+        var log = SqlLog.Start();
+        Assert.Equal(HttpStatusCode.OK, Api.Post("api/Generic", new { genid = "8", genericname = "PARACETAMOL", grpid = 3, morning = true, times = "TDS", days = 5 }).StatusCode);
+        var call = Assert.Single(log.Rpc("sp_genericInsert"));
+        Assert.Equal(new[] { "after_meal", "afternoon", "before_meal", "days", "dose_Detail", "dosetype", "drugcat", "empty", "english", "evening", "genericname", "genid", "grpid",
+            "hib_code", "morning", "nepali", "night", "product_info", "remarks", "sleep", "ssf_code", "times" }, call.Select(p => p.Key).OrderBy(k => k, StringComparer.Ordinal));
+        Assert.Equal("PARACETAMOL", (string)call["genericname"]);
+        Assert.Equal(3, (int)call["grpid"]);
+        Assert.Equal("TDS", (string)call["times"]);
+    }
+
+    [Fact]
+    public void DrugGroupAsksForTheGroupByItsIdAlone()
+    {
+        var log = SqlLog.Start();
+        Assert.Equal("ANTIBIOTIC", Assert.Single(Api.Get("api/DrugGroup?grpid=3&search=ANTI").Json().AsArray())["groupname"].ToString());
+        Assert.Equal(new[] { "grpid" }, Assert.Single(log.Rpc("sp_druggroupselect")).Select(p => p.Key));
+    }
+
     [Theory]
     [InlineData("api/AcCodeSelect/RAM", "sp_accodeselect1", "particular", "RAM TRADERS")]
     [InlineData("api/cmplist?comp_code=12", "sp_cmplistselect", "compname", "EVEREST DRUGS")]
-    [InlineData("api/DrugGroup?grpid=3&search=ANTI", "sp_druggroupselect", "groupname", "ANTIBIOTIC")]
     [InlineData("api/DrugCategory/4", "sp_drug_categoryselect", "cnt", "12")]
     [InlineData("api/DrugRackSelect?md_code=501", "sp_drug2rackSelect", "rackno", "R-2")]
     [InlineData("api/FillTenderGetBalance?md_code=501", "sp_FillTenderGetBalance", "bal", "40")]
