@@ -63,6 +63,18 @@ public class P7EmrTests
     }
 
     [Fact]
+    public void EmergencyExaminationSheetReportListsTheRowsOfOneAdmission()
+    {
+        var log = SqlLog.Start();
+        var row = Assert.Single(Api.Get("api/EmrEmergencyExaminationSheetReport?admission_id=17").Json().AsArray());
+        var p = Assert.Single(log.Rpc("sp_EmrEmergencyExaminationSheetReport"));
+        Assert.Equal(new[] { "admission_id" }, p.Select(k => k.Key));
+        Assert.Equal(17, (int)p["admission_id"]);
+        Assert.Equal("gcs", (string)row["title"]);
+        Assert.Equal(42, (int)row["ipdno"]);
+    }
+
+    [Fact]
     public void EachEmrDetailTableRouteReachesItsOwnProcedures()
     {
         string[] tables =

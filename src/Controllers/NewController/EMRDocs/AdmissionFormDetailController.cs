@@ -535,11 +535,11 @@ namespace belmedor.api.Belmedor.Controllers.NewController.EMRDocs
 
         [Route("api/EmrEmergencyExaminationSheetReport")]
         [HttpGet]
-        public IHttpActionResult EmergencyExaminationReport(int hospid)
+        public IHttpActionResult EmergencyExaminationReport(int admission_id)
         {
             try
             {
-                List<EmrExaminationSheetReport_dt> data = DapperHelper.QueryStoredProcedure<EmrExaminationSheetReport_dt>("sp_EmrEmergencyExaminationSheetReport", new { hospid = hospid }).ToList();
+                List<EmrExaminationSheetReport_dt> data = DapperHelper.QueryStoredProcedure<EmrExaminationSheetReport_dt>("sp_EmrEmergencyExaminationSheetReport", new { admission_id = admission_id }).ToList();
                 return Ok(data);
             }
             catch (Exception ex)
