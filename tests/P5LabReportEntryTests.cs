@@ -94,10 +94,13 @@ public class P5LabReportEntryTests
     [Fact]
     public void TemplatesAreListedAndSaved()
     {
-        Assert.Contains(Api.Get("api/LabReportTemplate").Json().AsArray(), t => (int)t["sn"] == 5);
+        Assert.Contains(Api.Get("api/LabReportTemplate").Json().AsArray(), t => (int)t["sn"] == 5 && (string)t["template_name"] == "LIPID" && (string)t["template"] == "<p>lipid</p>");
         var log = SqlLog.Start();
-        Assert.Equal(HttpStatusCode.OK, Api.Post("api/LabReportTemplate", new { sn = 5 }).StatusCode);
-        Assert.Equal(5, (int)Assert.Single(log.Rpc("sp_ReportTemplateInsertUpdate"))["sn"]);
+        Assert.Equal(HttpStatusCode.OK, Api.Post("api/LabReportTemplate", new { sn = 5, template_name = "LIPID", template = "<p>lipid</p>" }).StatusCode);
+        var p = Assert.Single(log.Rpc("sp_ReportTemplateInsertUpdate"));
+        Assert.Equal(new[] { "sn", "template", "template_name" }, p.Select(k => k.Key).OrderBy(k => k));
+        Assert.Equal("LIPID", (string)p["template_name"]);
+        Assert.Equal("<p>lipid</p>", (string)p["template"]);
     }
 
     [Fact]

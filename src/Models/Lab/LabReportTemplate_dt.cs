@@ -1,17 +1,17 @@
+using belmedor.api.Belmedor.Models.opd;
+
 namespace belmedor.api.Belmedor.Models.Lab
 {
     /// <summary>
-    /// One row from sp_ReportTemplateSelect; a template is known by its sn.
+    /// One row from sp_ReportTemplateSelect: the ReportTemplate row.
     /// </summary>
-    public class LabReportTemplate_dt
+    public class LabReportTemplate_dt : ReportTemplate
     {
-        public int sn { get; set; }
     }
     /// <summary>
     /// Parameters of sp_ReportTemplateInsertUpdate.
     /// </summary>
-    public class LabReportTemplateInsert_dt
+    public class LabReportTemplateInsert_dt : ReportTemplate
     {
-        public int sn { get; set; }
     }
 }
