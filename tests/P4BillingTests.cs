@@ -20,6 +20,14 @@ public class P4BillingTests
     }
 
     [Fact]
+    public void TemporaryBillLinesAreDeletedByTheUsersId()
+    {
+        var log = SqlLog.Start();
+        Assert.Equal(HttpStatusCode.OK, Api.Post("api/OPDBIllTempDelete", new { userid = 7 }).StatusCode);
+        Assert.Equal("{\"userid\":7}", Assert.Single(log.Rpc("sp_tmpOpdRecDelete")).ToJsonString());
+    }
+
+    [Fact]
     public void BillIsInsertedWithItsTotals()
     {
         var log = SqlLog.Start();

@@ -9,7 +9,7 @@ namespace belmedor.api.Belmedor.Controllers.Opd
         [HttpPost]
         public IHttpActionResult Post(temp_opdbillselect model)
         {
-            DapperHelper.ExecuteStoredProcedure("sp_tmpOpdRecDelete", model);
+            DapperHelper.ExecuteStoredProcedure("sp_tmpOpdRecDelete", new { model.userid });
             return Ok();
         }
     }
