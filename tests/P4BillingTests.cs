@@ -11,12 +11,14 @@ public class P4BillingTests
     {
         var log = SqlLog.Start();
         Assert.Equal(HttpStatusCode.OK, Api.Post("api/OPDBillTemp", new { servid = 5, servname = "X-RAY", qty = 2, rate = 450.0, ddate = "2024-01-14", userid = 3 }).StatusCode);
-        Api.Get("api/OPDBillTempSum?userid=3&sum=1");
+        var sum = Assert.Single(Api.Get("api/OPDBillTempSum?userid=3&sum=1").Json().AsArray());
         var line = Assert.Single(log.Rpc("sp_tmpOpdRecInsert"));
         Assert.Equal("X-RAY", (string)line["servname"]);
         Assert.Equal(2, (int)line["qty"]);
         Assert.Equal(3, (int)line["userid"]);
         Assert.Equal("3", (string)Assert.Single(log.Rpc("sp_tmpopdrecSum"))["userid"]);
+        Assert.Equal(1601m, (decimal)sum["TAMOUNT"]);
+        Assert.Equal(90.1m, (decimal)sum["TDISCOUNT"]);
     }
 
     [Fact]

@@ -25,7 +25,7 @@ namespace Belmedor.Api.Belmedor.Controllers.Opd
     public IHttpActionResult Get(string userid, int sum)
     {
         var tmp_opdbillScompleteModel = DapperHelper
-                .QueryStoredProcedure<temp_opdbillselect>("sp_tmpopdrecSum",new
+                .QueryStoredProcedure<temp_opdbillsum>("sp_tmpopdrecSum",new
                 {
                   userid = userid
                 });

@@ -4,8 +4,7 @@ namespace belmedor.api.Belmedor.Models.opd
 {
     /// <summary>
     /// A pending OPD bill line (tmpopdrec) as sp_tmpOpdRecInsert takes it, one property per
-    /// parameter; sp_tmpOpdRecDelete, sp_tmpOpdRecMax and sp_tmpopdrecSum get and give the same
-    /// shape.
+    /// parameter; api/OPDBillTemp reads sp_tmpOpdRecMax's rows into it.
     /// </summary>
     public class temp_opdbillselect
     {
@@ -35,6 +34,16 @@ namespace belmedor.api.Belmedor.Models.opd
         public bool done { get; set; }
         public string roomno { get; set; }
         public int userid { get; set; }
+    }
+
+    /// <summary>The totals of a user's pending OPD bill lines as sp_tmpopdrecSum returns them.</summary>
+    public class temp_opdbillsum
+    {
+        public decimal TAMOUNT { get; set; }
+        public decimal TDISCOUNT { get; set; }
+        public decimal duemat { get; set; }
+        public decimal vatamt { get; set; }
+        public decimal VatAmt1 { get; set; }
     }
 
     /// <summary>
