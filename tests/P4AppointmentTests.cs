@@ -59,10 +59,11 @@ public class P4AppointmentTests
     public void PrescriptionInsertPassesThePrescription()
     {
         var log = SqlLog.Start();
-        Api.Post("api/PrescriptionInsert", new { prescription_no = "PR-0005", inv_no = "INV-0007", hospid = 12, ddate = "2024-01-14", followupdays = 7, followup_date = "2024-01-21" });
+        Api.Post("api/PrescriptionInsert", new { prescription_no = "PR-0005", inv_no = "INV-0007", hospid = 12, ddate = "2024-01-14", followupdays = 7, followup_date = "2024-01-21", admission_id = "IPD-0003" });
         var prescription = Assert.Single(log.Rpc("sp_PrescriptionInsert"));
         Assert.Equal("PR-0005", (string)prescription["prescription_no"]);
         Assert.Equal("2024-01-21T00:00:00", (string)prescription["followup_date"]);
+        Assert.Equal("IPD-0003", (string)prescription["admission_id"]);
     }
 
     [Fact]

@@ -43,6 +43,7 @@ namespace belmedor.api.Belmedor.Controllers.Opd
 
             public DateTime followup_date { get; set; }
             public string icdcode { get; set; }
+            public string admission_id { get; set; }
         }
 
         public class PrescriptionSelect_dt
