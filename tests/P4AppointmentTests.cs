@@ -94,12 +94,12 @@ public class P4AppointmentTests
     }
 
     [Theory]
-    [InlineData("api/Referer", new[] { 4, 6 })]
-    [InlineData("api/Referer/Radiologist/0", new[] { 6 })] // radiologists only
-    [InlineData("api/Referer/Radiologist/4", new int[0])]
-    public void RefererListsKeepOnlyRadiologistsWhereAsked(string path, int[] refids)
+    [InlineData("api/Referer", new[] { "4:DR. GITA", "6:DR. HARI" })]
+    [InlineData("api/Referer/Radiologist/0", new[] { "6:DR. HARI" })] // radiologists only
+    [InlineData("api/Referer/Radiologist/4", new string[0])]
+    public void RefererListsKeepOnlyRadiologistsWhereAsked(string path, string[] referers)
     {
-        Assert.Equal(refids, Api.Get(path).Json().AsArray().Select(r => (int)r["refid"]));
+        Assert.Equal(referers, Api.Get(path).Json().AsArray().Select(r => (int)r["refid"] + ":" + (string)r["referer"]));
     }
 
     [Fact]

@@ -1,10 +1,8 @@
 namespace belmedor.api.Belmedor.Models.opd
 {
     /// <summary>A doctor (referer) as sp_refererSelectById and sp_refererbyDepartment return it.</summary>
-    public class Referer
+    public class Referer : NewModels.BillingDocs.RefererView_dt
     {
-        public int refid { get; set; }
-        public bool radiologist { get; set; }
         public string zoom_user { get; set; }
         public string zoom_apikey { get; set; }
         public string zoom_secretkey { get; set; }
