@@ -100,10 +100,11 @@ public class P4PatientsTests
     {
         var log = SqlLog.Start();
         Api.Get("api/DischargeReport/Select?init=2024-01-01&final=2024-01-31&firm=1&discharge_type=Normal");
-        Api.Get("api/DischargeReport/Count?init=2024-01-01&final=2024-01-31&firm=1");
+        var count = Assert.Single(Api.Get("api/DischargeReport/Count?init=2024-01-01&final=2024-01-31&firm=1").Json().AsArray());
         Api.Get("api/DischargePostLedgerSelect?ddate=2024-01-31&firm=2");
         Assert.Equal("Normal", (string)Assert.Single(log.Rpc("sp_DischargeReportSelectByDateRange"))["discharge_type"]);
         Assert.Equal("", (string)Assert.Single(log.Rpc("sp_DischargeReportCountByDateRange"))["discharge_type"]);
+        Assert.Equal(3, (int)count["cnt"]);
         var ledger = Assert.Single(log.Rpc("sp_DischargePostLedgerSelect"));
         Assert.Equal("2024-01-31T00:00:00", (string)ledger["ddate"]);
         Assert.Equal(2, (int)ledger["firm"]);

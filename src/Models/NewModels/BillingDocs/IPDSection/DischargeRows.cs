@@ -57,11 +57,10 @@ namespace belmedor.api.Belmedor.Models.NewModels.BillingDocs.IPDSection
         public string bs_date { get; set; }
     }
 
-    /// <summary>The number of discharges of a kind in a date range (sp_DischargeReportCountByDateRange).</summary>
+    /// <summary>The number of discharges sp_DischargeReportSelectByDateRange lists (sp_DischargeReportCountByDateRange).</summary>
     public class DischargeReportCount_dt
     {
-        public string discharge_type { get; set; }
-        public int count { get; set; }
+        public int cnt { get; set; }
     }
 
     /// <summary>An inpatient administration form as sp_InpatientAdministionFormSelectByDate selects it.</summary>
