@@ -63,6 +63,26 @@ public class P3SalesTests
     }
 
     [Fact]
+    public void ASaleHeaderReachesSalesInsertWithItsColumns()
+    {
+        var log = SqlLog.Start();
+        Api.Post("api/SalesInsert", new { firm = 1, ddate = "2024-01-02", inv_no = "S-103", pt_code = 9, amount = 3.5, paymode = "CASH" });
+        var sale = Assert.Single(log.Rpc("sp_SalesInsert"));
+        Assert.Equal(("S-103", 9, 3.5, "CASH"), ((string)sale["inv_no"], (int)sale["pt_code"], (double)sale["amount"], (string)sale["paymode"]));
+    }
+
+    [Theory]
+    [InlineData("api/TsalretuDetInsertInvoicewise", "sp_TsalretuDetInsertByInv")]
+    [InlineData("api/TsalretuDetInsertBoth", "sp_TempSalesReturnInsertBoth")]
+    public void InvoiceReturnLinesReachTheirProcedureWithTheLine(string path, string procedure)
+    {
+        var log = SqlLog.Start();
+        Api.Post(path, new { md_code = 501, batch = "B1", qty = 2, rate = 1.5, prev_inv_no = "S-101", userid = 3, login_id = 4, session_id = 5 });
+        var line = Assert.Single(log.Rpc(procedure));
+        Assert.Equal((501, "B1", 2.0, "S-101", 5), ((int)line["md_code"], (string)line["batch"], (double)line["qty"], (string)line["prev_inv_no"], (int)line["session_id"]));
+    }
+
+    [Fact]
     public void StagedReturnLinesComeBackWithTheirCostPrice()
     {
         var line = Assert.Single(Api.Get("api/TsalretuDetSelectByUserid?userid=3&login_id=4&session_id=5").Json().AsArray());

@@ -3,10 +3,10 @@ using System.Web;
 namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
 {
     /// <summary>
-    /// A sale's header as sp_SalesInsert takes it. Neither that procedure's text nor any use of
-    /// its members is in the code, so it carries no parameters.
+    /// A sale's header as sp_SalesInsert takes it: the row of the sales table that sales_dt
+    /// passes to the same procedure (api/SalesData).
     /// </summary>
-    public class SalesInsert_dt
+    public class SalesInsert_dt : BelmedorDataImportExport.sales_dt
     {
     }
 }

@@ -3,10 +3,10 @@ using System.Web;
 namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
 {
     /// <summary>
-    /// A sales return as sp_TempSalesReturnInsertBoth takes it. Neither that procedure's text
-    /// nor any use of its members is in the code, so it carries no parameters.
+    /// A sales return line of a user session as sp_TempSalesReturnInsertBoth takes it: the
+    /// tsalretuDet line of TempsalretuInsert_dt.
     /// </summary>
-    public class TempsalretuInsertBoth_dt
+    public class TempsalretuInsertBoth_dt : TempsalretuInsert_dt
     {
     }
 }

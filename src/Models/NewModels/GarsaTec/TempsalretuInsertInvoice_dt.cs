@@ -3,11 +3,10 @@ using System.Web;
 namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
 {
     /// <summary>
-    /// The sales return lines of an invoice as sp_TsalretuDetInsertByInv takes them. Neither
-    /// that procedure's text nor any use of its members is in the code, so it carries no
-    /// parameters.
+    /// A sales return line of an invoice (prev_inv_no) as sp_TsalretuDetInsertByInv takes it:
+    /// the tsalretuDet line of TempsalretuInsert_dt.
     /// </summary>
-    public class TempsalretuInsertInvoice_dt
+    public class TempsalretuInsertInvoice_dt : TempsalretuInsert_dt
     {
     }
 }
