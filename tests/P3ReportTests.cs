@@ -40,6 +40,8 @@ public class P3ReportTests
     [InlineData("api/SalesRetunInvoiceDetails?cr_no=CR-7", "TotalAmountInWords", "Three Only", "Net", 3)]
     [InlineData("api/SalesDetailsByDateRange?init=2024-01-01&final=2024-01-31", "nextstatus", "Packed", "inv_count", 2)]
     [InlineData("api/ProductwiseSummaryDivision?userid=3", "groupname", "WARD A", "dp_id", 101)]
+    [InlineData("api/PartyInvoiceDetails?init=2024-01-01&final=2024-01-31&salestype=SC&pt_code=9&firm=1", "inv_no", "S-101", "namount", 3.5)]
+    [InlineData("api/SalesViewAll?init=2024-01-01&final=2024-01-31&firm=1", "particular", "RAM TRADERS", "net", 3.25)]
     public void ReportRowsComeBackUnderTheirColumnNames(string path, string textColumn, string text, string numberColumn, double number)
     {
         var row = Assert.Single(Api.Get(path).Json().AsArray());
