@@ -52,9 +52,11 @@ public class P3IpdRequisitionTests
     public void MedicineInstructionsAreSavedAndListed()
     {
         var log = SqlLog.Start();
-        Assert.Equal(HttpStatusCode.OK, Api.Post("api/MedicineInstruction", new { }).StatusCode);
-        Assert.Equal(HttpStatusCode.OK, Api.Get("api/MedicineInstruction").StatusCode);
-        Assert.Single(log.Rpc("sp_medicine_instruction_Insert"));
+        Assert.Equal(HttpStatusCode.OK, Api.Post("api/MedicineInstruction", new { md_code = 501, instruction = "AFTER MEAL" }).StatusCode);
+        var listed = Assert.Single(Api.Get("api/MedicineInstruction").Json().AsArray());
+        var sent = Assert.Single(log.Rpc("sp_medicine_instruction_Insert"));
+        Assert.Equal((501, "AFTER MEAL"), ((int)sent["md_code"], (string)sent["instruction"]));
         Assert.Single(log.Rpc("sp_medicine_instructionSelect"));
+        Assert.Equal((1, 501, "AFTER MEAL"), ((int)listed["sn"], (int)listed["md_code"], (string)listed["instruction"]));
     }
 }

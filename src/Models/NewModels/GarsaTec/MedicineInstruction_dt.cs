@@ -3,10 +3,12 @@ using System.Web;
 namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
 {
     /// <summary>
-    /// A medicine instruction as sp_medicine_instruction_Insert takes it. Neither that procedure's
-    /// text nor any use of its members is in the code, so it carries no parameters.
+    /// A medicine instruction as sp_medicine_instruction_Insert takes it: the medicine (md_code)
+    /// and the instruction given with it. The procedure's text is not in the code.
     /// </summary>
     public class MedicineInstruction_dt
     {
+        public int md_code { get; set; }
+        public string instruction { get; set; }
     }
 }
