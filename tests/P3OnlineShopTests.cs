@@ -28,9 +28,15 @@ public class P3OnlineShopTests
     {
         var log = SqlLog.Start();
         var mails = MailLog.Start();
-        var order = Api.Post("api/OnlineShoppingOrder", new { }).Json();
+        var order = Api.Post("api/OnlineShoppingOrder", new
+        {
+            userid = 3, fullname = "SITA SHARMA", address = "KATHMANDU", phone = "9800000000", email = "sita@example.com",
+            amount = 250.5, shippingfee = 50, remarks = "after five", prescription = true, p_type = "COD",
+        }).Json();
         Assert.Equal((41, "SITA SHARMA", 250.5m), ((int)order["orderid"], (string)order["fullname"], (decimal)order["amount"]));
-        Assert.Single(log.Rpc("sp_onlineShoppingOrderInsert"));
+        var insert = Assert.Single(log.Rpc("sp_onlineShoppingOrderInsert"));
+        Assert.Equal((3, "SITA SHARMA", "KATHMANDU", 250.5m, 50m, true, "COD"),
+            ((int)insert["userid"], (string)insert["fullname"], (string)insert["address"], (decimal)insert["amount"], (decimal)insert["shippingfee"], (bool)insert["prescription"], (string)insert["p_type"]));
         var select = Assert.Single(log.Rpc("sp_onlineShoppingOrderSelect"));
         Assert.Equal((0, 41), ((int)select["userid"], (int)select["orderid"]));
         Thread.Sleep(300);
@@ -42,10 +48,14 @@ public class P3OnlineShopTests
     }
 
     [Fact]
-    public void OrderItemsAreListedAndDeletedByOrderAndLine()
+    public void OrderItemsAreAddedListedAndDeletedByOrderAndLine()
     {
         var log = SqlLog.Start();
+        Api.Post("api/OnlineShoppingOrder/Item", new { orderid = 41, userid = 3, md_code = 501, qty = 4, s_price = 1.5 });
+        var added = Assert.Single(log.Rpc("sp_OnlineShoppingOrderDetailInsert"));
+        Assert.Equal((41, 501, 4, 1.5), ((int)added["orderid"], (int)added["md_code"], (int)added["qty"], (double)added["s_price"]));
         var item = Assert.Single(Api.Get("api/OnlineShoppingOrderByDetail?userid=3&orderid=41&detail=1").Json().AsArray());
+        Assert.Equal((501, "CETAMOL 500", 4, 1.5), ((int)item["md_code"], (string)item["prodname"], (int)item["qty"], (double)item["s_price"]));
         Api.Post("api/OnlineShoppingOrderDetail", new { orderid = (int)item["orderid"], sn = (int)item["sn"] });
         var delete = Assert.Single(log.Rpc("sp_onlineShoppingOrderdetailDelete"));
         Assert.Equal((41, 2), ((int)delete["orderid"], (int)delete["sn"]));

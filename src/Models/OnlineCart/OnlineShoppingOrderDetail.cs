@@ -3,10 +3,12 @@ using System.Web;
 namespace belmedor.api.Belmedor.Models.OnlineCart
 {
     /// <summary>
-    /// An item of an online order as sp_OnlineShoppingOrderDetailInsert takes it. Neither that
-    /// procedure's text nor any use of its members is in the code, so it carries no parameters.
+    /// An item of an online order as sp_OnlineShoppingOrderDetailInsert takes it: the cart line
+    /// (TempCart1: user, product, quantity and price) under its order. The procedure's text is
+    /// not in the code.
     /// </summary>
-    public class OnlineShoppingOrderDetail
+    public class OnlineShoppingOrderDetail : TempCart1
     {
+        public int orderid { get; set; }
     }
 }

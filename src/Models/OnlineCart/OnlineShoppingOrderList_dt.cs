@@ -6,7 +6,7 @@ namespace belmedor.api.Belmedor.Models.OnlineCart
     /// Every stage date is a non-nullable DateTime, so a stage not yet reached holds
     /// DateTime.MinValue rather than null; test for that value before showing or comparing dates.
     /// </summary>
-    public class OnlineShoppingOrder1
+    public class OnlineShoppingOrder1 : OnlineShoppingOrder
     {
         public int orderid { get; set; }
         public DateTime ddate { get; set; }
@@ -14,7 +14,6 @@ namespace belmedor.api.Belmedor.Models.OnlineCart
         public DateTime inform_date { get; set; }
         public DateTime picked_date { get; set; }
         public DateTime delivered_date { get; set; }
-        public string fullname { get; set; }
         public string firstname { get; set; }
         public string lastname { get; set; }
         public string username { get; set; }
@@ -23,30 +22,13 @@ namespace belmedor.api.Belmedor.Models.OnlineCart
         public string picked_username { get; set; }
         public string deliver_username { get; set; }
         public string assign_username { get; set; }
-        public string address { get; set; }
-        public string region { get; set; }
-        public string phone { get; set; }
-        public string email { get; set; }
-        public bool billtosameaddress { get; set; }
-        /// <summary>
-        /// Money fields are decimal, so amount, discount and shippingfee add up without binary
-        /// rounding.
-        /// </summary>
-        public decimal amount { get; set; }
-        public decimal discount { get; set; }
-        public decimal shippingfee { get; set; }
         public int cnt { get; set; }
-        public int userid { get; set; }
-        public string remarks { get; set; }
         public string _status { get; set; }
+        public string pid { get; set; }
+        public string payment_code { get; set; }
         /// <summary>
         /// prescription and payment are plain bools, so an omitted value binds as false.
         /// </summary>
-        public bool prescription { get; set; }
-        public string merchant_code { get; set; }
-        public string pid { get; set; }
-        public string payment_code { get; set; }
-        public string p_type { get; set; }
         public bool payment { get; set; }
 
     }

@@ -4,10 +4,10 @@ namespace belmedor.api.Belmedor.Models.OnlineCart
 {
     /// <summary>
     /// An item of an online order as sp_onlineShoppingOrderdetailSelectByUserid returns it: the
-    /// order and the item's line number (sn), which api/OnlineShoppingOrderDetail takes to
-    /// delete it.
+    /// cart line (TempCart: product, quantity and price), its order and its line number (sn),
+    /// which api/OnlineShoppingOrderDetail takes to delete it.
     /// </summary>
-    public class ShoppingOrderdetailSelectByUserid
+    public class ShoppingOrderdetailSelectByUserid : TempCart
     {
         public int orderid { get; set; }
         public int sn { get; set; }
