@@ -27,7 +27,7 @@ public class P1CollectionTests
         var log = SqlLog.Start();
         var response = Api.Post("api/CashReceiptUpdate", new
         {
-            R_NO = "B1RC0000012", DDATE = "2024-02-03", bank_date = "2024-02-03", PT_CODE = 1201, AMOUNT = 1500.5,
+            R_NO = "B1RC0000012", DDATE = "2024-02-03", PT_CODE = 1201, AMOUNT = 1500.5,
             discount = 20, NARATION = "PART PAYMENT", FIRM = 1, USER = 5, paytype = 1, cheque_no = "CHQ-77",
         });
         Assert.Equal(HttpStatusCode.OK, response.StatusCode);
@@ -36,6 +36,7 @@ public class P1CollectionTests
         Assert.Equal(1500.5, (double)sent["AMOUNT"]);
         Assert.Equal(1201, (int)sent["PT_CODE"]);
         Assert.Equal("CHQ-77", (string)sent["cheque_no"]);
+        Assert.Null(sent["bank_date"]);
     }
 
     // the parameters of each procedure as its CREATE PROCEDURE text (ModifyStructure) declares them

@@ -18,7 +18,7 @@ public class P2InpatientTests
         var response = Api.Post("api/InPatientCashReceiptRefundInsert", new
         {
             ddate = "2024-08-10", fy = "8", r_no = "RF-0012", pt_code = 5001, amount = 1500.0, naration = "REFUND OF ADVANCE", user = 7, firm = 1,
-            vr_type = "RF", ipd = true, ipdno = 3301, hospid = 20455, r_type = "Refund", ac_code = 101, bank_date = "2024-08-10", ledger_posting = true,
+            vr_type = "RF", ipd = true, ipdno = 3301, hospid = 20455, r_type = "Refund", ac_code = 101, ledger_posting = true,
         });
         Assert.Equal(HttpStatusCode.OK, response.StatusCode);
         var sent = Assert.Single(log.Rpc("sp_InPatientCashReceiptRefundInsert"));
@@ -28,6 +28,7 @@ public class P2InpatientTests
             sent.Select(p => p.Key).OrderBy(n => n));
         Assert.Equal(("RF-0012", "2024-08-10T00:00:00", 5001, 1500.0, 101, true, 3301, 20455),
             ((string)sent["r_no"], (string)sent["ddate"], (int)sent["pt_code"], (double)sent["amount"], (int)sent["ac_code"], (bool)sent["ipd"], (int)sent["ipdno"], (int)sent["hospid"]));
+        Assert.Null(sent["bank_date"]);
     }
 
     [Fact]

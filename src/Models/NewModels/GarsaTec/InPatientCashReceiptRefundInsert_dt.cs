@@ -31,7 +31,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
         public int comp_code { get; set; }
         public int sm_code { get; set; }
         public int rep_code { get; set; }
-        public DateTime bank_date { get; set; }
+        public DateTime? bank_date { get; set; }
         public string p_type { get; set; }
         public int card_code { get; set; }
         public bool ledger_posting { get; set; }
