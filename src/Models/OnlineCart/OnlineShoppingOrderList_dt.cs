@@ -27,7 +27,7 @@ namespace belmedor.api.Belmedor.Models.OnlineCart
         public string pid { get; set; }
         public string payment_code { get; set; }
         /// <summary>
-        /// prescription and payment are plain bools, so an omitted value binds as false.
+        /// payment, like the order's prescription, is a plain bool, so an omitted value binds as false.
         /// </summary>
         public bool payment { get; set; }
 
