@@ -74,9 +74,9 @@ namespace ClientServerApi.Controllers.HIB
                 {
                     response = client.GetAsync(url).Result;
                 }
-                catch
+                catch (Exception e)
                 {
-                    response=null;
+                    return InternalServerError(e);
                 }
                 
                 response.EnsureSuccessStatusCode();
@@ -88,6 +88,7 @@ namespace ClientServerApi.Controllers.HIB
                     }
                     catch(Exception e)
                     {
+                        return InternalServerError(e);
                     
                     }
                     try
@@ -110,6 +111,7 @@ namespace ClientServerApi.Controllers.HIB
                             }
                             catch (Exception e)
                             {
+                                return InternalServerError(e);
                            
                             }
                         }
