@@ -159,6 +159,16 @@ public class P8InsuranceTests
         Assert.Equal("OD-8801", (string)Assert.Single(log.Rpc("sp_opdbillBookedUpdate"))["inv_no"]);
     }
 
+    [Fact]
+    public void BookingServiceBooksACreditNoteWithTheCallersAmount()
+    {
+        var log = SqlLog.Start();
+        var outside = OutsideLog.Start();
+        Api.Post("api/BookingService", new { patientid = "880123", bookedAmount = 250, scheme = "Medical", subProduct = "OPD", inv_no = "SR-8801", salestype = "SR", client_claim_id = "CLM8801", client_invoice_no = "SR-8801" });
+        Assert.Equal(250m, (decimal)Assert.Single(outside.Requests($"/ssf{Fhir}BookingService")).Body()["bookedAmount"]);
+        Assert.Equal("SR-8801", (string)Assert.Single(log.Rpc("sp_CrNoteBookedUpdate"))["inv_no"]);
+    }
+
     [Theory]
     [InlineData("AD", "sp_SalesInfoErrorUpdate")]
     [InlineData("OD", "sp_OPDBIllInfoErrorUpdate")]

@@ -70,9 +70,9 @@ namespace ClientServerApi.Controllers.SSF
                     sql = "sp_SalrecSugicalTotal";
                 }
 
-                // For "AD" the caller supplies the amount. Every other type takes the invoice
-                // total from a stored procedure chosen above.
-                if (model.salestype == "AD")
+                // For "AD", and for any type with no total procedure above, the caller supplies the
+                // amount. Every other type takes the invoice total from a stored procedure chosen above.
+                if (model.salestype == "AD" || sql == "")
                 {
                     bs.bookedAmount = model.bookedAmount;
                 }
@@ -248,7 +248,7 @@ namespace ClientServerApi.Controllers.SSF
                 {
                     sql = "sp_SalrecSugicalTotal";
                 }
-                if (model.salestype == "AD")
+                if (model.salestype == "AD" || sql == "")
                 {
                     bs.bookedAmount = model.bookedAmount;
                 }
