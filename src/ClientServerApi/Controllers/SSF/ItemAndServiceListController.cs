@@ -36,7 +36,8 @@ namespace ClientServerApi.Controllers.SSF
 
             using (var httpClient = new HttpClient())
             {
-                ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
+                ServicePointManager.ServerCertificateValidationCallback -= ValidateServerCertificate;
+                ServicePointManager.ServerCertificateValidationCallback += ValidateServerCertificate;
                 SecurityProtocolType currentProtocol = ServicePointManager.SecurityProtocol;
 
                 httpClient.BaseAddress = new Uri(API_BASE_URL);
@@ -54,7 +55,7 @@ namespace ClientServerApi.Controllers.SSF
                 }
                 catch
                 {
-                    response = null;
+                    throw;
                 }
 
                 response.EnsureSuccessStatusCode();
@@ -92,6 +93,11 @@ namespace ClientServerApi.Controllers.SSF
                     DapperHelper.ExecuteStoredProcedure("sp_ssf_pricelistInsert", obj);
                 }
             }
+        }
+
+        private static bool ValidateServerCertificate(object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors sslPolicyErrors)
+        {
+            return sslPolicyErrors == SslPolicyErrors.None;
         }
 
         public class Data
