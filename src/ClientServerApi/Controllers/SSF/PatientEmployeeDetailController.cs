@@ -17,6 +17,8 @@ namespace ClientServerApi.Controllers.SSF
 {
     public class PatientEmployeeDetailController : ApiController
     {
+        private static readonly RemoteCertificateValidationCallback ValidateServerCertificate = (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
+
         public static List<companyDetail> Get23(string patientid, string claim_system)
         {
             string API_BASE_URL = claim_system == "HIB" ? belmedor.api.Belmedor.ConfigSettings.Current.hib_api_url : belmedor.api.Belmedor.ConfigSettings.Current.ssf_api_url;
@@ -28,7 +30,8 @@ namespace ClientServerApi.Controllers.SSF
 
             using (var httpClient = new HttpClient())
             {
-                ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
+                ServicePointManager.ServerCertificateValidationCallback -= ValidateServerCertificate;
+                ServicePointManager.ServerCertificateValidationCallback += ValidateServerCertificate;
                 SecurityProtocolType currentProtocol = ServicePointManager.SecurityProtocol;
 
                 httpClient.BaseAddress = new Uri(API_BASE_URL);
@@ -37,7 +40,7 @@ namespace ClientServerApi.Controllers.SSF
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(byteArray));
                 httpClient.DefaultRequestHeaders.Add(REQUEST_HEADER_KEY, REQUEST_HEADER_KEY_VALUE);
 
-                string enpointCall = patientid;
+                string enpointCall = Uri.EscapeDataString(patientid);
                 string requestUri = API_BASE_URL_ + "Employee/" + enpointCall + "/";
 
                 HttpResponseMessage response;
@@ -47,7 +50,7 @@ namespace ClientServerApi.Controllers.SSF
                 }
                 catch
                 {
-                    response = null;
+                    throw;
                 }
 
                 response.EnsureSuccessStatusCode();
