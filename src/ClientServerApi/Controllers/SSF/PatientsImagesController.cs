@@ -22,6 +22,8 @@ namespace ClientServerApi.Controllers.SSF
 {
     public class PatientsImagesController : ApiController
     {
+        private static readonly object CertificateCallbackLock = new object();
+        private static readonly RemoteCertificateValidationCallback CertificateCallback = (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
         [HttpGet]
         [Route("api/PatientsImages")]
         public IHttpActionResult SSFGet(string image_url)
@@ -54,7 +56,11 @@ namespace ClientServerApi.Controllers.SSF
 
             using (var httpClient = new HttpClient())
             {
-                ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
+                lock (CertificateCallbackLock)
+                {
+                    ServicePointManager.ServerCertificateValidationCallback -= CertificateCallback;
+                    ServicePointManager.ServerCertificateValidationCallback += CertificateCallback;
+                }
                 SecurityProtocolType currentProtocol = ServicePointManager.SecurityProtocol;
 
                 httpClient.BaseAddress = new Uri(API_BASE_URL);
