@@ -1,5 +1,6 @@
 using System.Net;
 using System.Text;
+using System.Text.Json.Nodes;
 using Xunit;
 
 namespace Backend.Tests;
@@ -247,11 +248,12 @@ public class P8InsuranceTests
     }
 
     [Fact]
-    public void SsfAttachmentPostsAnEmptyClaim()
+    public void SsfAttachmentPostsTheClaimWithItsDocument()
     {
         var outside = OutsideLog.Start();
         Assert.Equal(HttpStatusCode.OK, P8.Post("api/SSFAttachment").StatusCode);
-        Assert.Equal("{\"claim\":\"\",\"documents\":null}", (string)Assert.Single(outside.Requests($"/ssf{Fhir}attachments"))["body"]);
+        var body = JsonNode.Parse((string)Assert.Single(outside.Requests($"/ssf{Fhir}attachments"))["body"]);
+        Assert.Equal("application/pdf", (string)Assert.Single(body["documents"].AsArray())["mime"]);
     }
 
     [Fact]

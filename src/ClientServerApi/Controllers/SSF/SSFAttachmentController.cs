@@ -34,7 +34,8 @@ namespace ClientServerApi.Controllers.SSF
 
                 using (var httpClient = new HttpClient())
                 {
-                    ServicePointManager.ServerCertificateValidationCallback += (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
+                    ServicePointManager.ServerCertificateValidationCallback -= ValidateServerCertificate;
+                    ServicePointManager.ServerCertificateValidationCallback += ValidateServerCertificate;
                     SecurityProtocolType currentProtocol = ServicePointManager.SecurityProtocol;
 
                     httpClient.BaseAddress = new Uri(API_BASE_URL);
@@ -55,6 +56,7 @@ namespace ClientServerApi.Controllers.SSF
                 documents.isRolledBack = true;
                 documents.mime = "application/pdf";
                 documents.title = "";
+                root.documents = new List<documents_dt> { documents };
 
                 string json_str = JsonConvert.SerializeObject(root);
                 var content = new StringContent(json_str, Encoding.UTF8, "application/json");
@@ -62,10 +64,20 @@ namespace ClientServerApi.Controllers.SSF
 
                 string result = response.Content.ReadAsStringAsync().Result;
 
+                if (!response.IsSuccessStatusCode)
+                {
+                    return Content(response.StatusCode, result);
+                }
+
                 return Ok();
             }
 
 
+        }
+
+        private static bool ValidateServerCertificate(object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors sslPolicyErrors)
+        {
+            return sslPolicyErrors == SslPolicyErrors.None;
         }
 
         public class attachments_dt
