@@ -57,6 +57,10 @@ namespace ClientServerApi.Controllers.SSF
                     response.EnsureSuccessStatusCode();
                     var data = response.Content.ReadAsStringAsync().Result;
                     var data_set = JsonConvert.DeserializeObject<Root>(data);
+                    if (data_set == null || data_set.response == null || data_set.response.data == null)
+                    {
+                        return InternalServerError();
+                    }
                     DapperHelper.ExecuteStoredProcedure("sp_temp_BookingHistoryDelete", new
                     {
                         patientid = patientid,
@@ -80,6 +84,7 @@ namespace ClientServerApi.Controllers.SSF
                 }
                 catch
                 {
+                    return InternalServerError();
                 }
             }
             return Ok();
