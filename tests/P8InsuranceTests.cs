@@ -326,11 +326,11 @@ public class P8HibClaimDocTests
     }
 
     [Fact]
-    public void HibFileUploadUploadsNothingWhenADocumentIsMissing()
+    public void HibFileUploadFailsAndUploadsNothingWhenADocumentIsMissing()
     {
         var log = SqlLog.Start();
         var outside = OutsideLog.Start();
-        Assert.Equal(HttpStatusCode.OK, Api.Post("api/HIBFileUpload", new { patientid = "880123", claim_code = "HIB8802", init = "2024-05-01", final = "2024-05-02", pres = 1 }).StatusCode);
+        Assert.Equal(HttpStatusCode.InternalServerError, Api.Post("api/HIBFileUpload", new { patientid = "880123", claim_code = "HIB8802", init = "2024-05-01", final = "2024-05-02", pres = 1 }).StatusCode);
         Assert.Single(outside.Requests("/claimdoc/claim/create.php"));
         Assert.Empty(outside.Requests("/claimdoc/claim/upload.php"));
         Assert.Empty(log.Rpc("sp_opdbillfileupload"));

@@ -239,7 +239,7 @@ namespace ClientServerApi.HIB
                     String pth = Path.GetFullPath(baseDir + claim_code.ToString() + "_upload.txt");
                     if (!pth.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
                     {
-                        return;
+                        throw;
                     }
                     using (StreamWriter sw = File.CreateText(pth))
                     {
@@ -248,7 +248,7 @@ namespace ClientServerApi.HIB
                     }
                 }
                 catch { }
-                
+                throw;
             }
         }
         public static string GetBase64StringForImage(string imgPath)
