@@ -81,17 +81,17 @@ namespace ClientServerApi.SSF
 				
 				foreach (var i in Eligibility.insurance)
 				{
-					string allowedMoney = Eligibility.insurance[0].benefitBalance[0].financial[0].allowedMoney.value;
-					string usedMoney = Eligibility.insurance[0].benefitBalance[0].financial[0].usedMoney.value;
-					string reference = Eligibility.insurance[0].contract.reference;
+					string allowedMoney = i.benefitBalance[0].financial[0].allowedMoney.value;
+					string usedMoney = i.benefitBalance[0].financial[0].usedMoney.value;
+					string reference = i.contract.reference;
 					returnDt.allowedMoney = Convert.ToDouble(allowedMoney);
 					returnDt.usedMoney = Convert.ToDouble(usedMoney);
 					returnDt.reference = reference;
 
 					returnDt.id = patientid;
 					returnDt.userid = userid;
-					returnDt.schemeName = Eligibility.insurance[0].extension[0].valueString;
-					returnDt.schemeNameUrl = Eligibility.insurance[0].extension[0].valueDecimal;
+					returnDt.schemeName = i.extension[0].valueString;
+					returnDt.schemeNameUrl = i.extension[0].valueDecimal;
 					returnDt.inforce = true;
 					returnDt.claim_system = claim_system;
 					returnDt.OPDBalance = 0;
