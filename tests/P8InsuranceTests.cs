@@ -44,10 +44,12 @@ public class P8InsuranceTests
     }
 
     [Fact]
-    public void PatientsFailsForAPatientTheInsurerDoesNotKnow()
+    public void PatientsAnswersNoPatientForAPatientTheInsurerDoesNotKnow()
     {
         var log = SqlLog.Start();
-        Assert.Equal(HttpStatusCode.InternalServerError, P8.Post("api/Patients?patientid=ABC").StatusCode);
+        var response = P8.Post("api/Patients?patientid=ABC");
+        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+        Assert.Null((string)response.Json()["id"]);
         Assert.Empty(log.Rpc("sp_ssf_patientInsert"));
     }
 

@@ -46,7 +46,7 @@ namespace ClientServerApi.SSF
                 var resultContentString = await result.Content.ReadAsStringAsync();
                 var model = JsonConvert.DeserializeObject<Data>(resultContentString);
                 patientList p = new patientList();
-                foreach (var ss in model.Entry)
+                foreach (var ss in model.Entry ?? new List<Entry>())
                 {
                     string s = model.Resourcetype;
                     string address = ss.Resource.Address[0].Text;
@@ -136,7 +136,7 @@ namespace ClientServerApi.SSF
                 String PhotoUrl = "";
                 String RegistrationDate = "";
 
-                foreach (var ss in model.Entry)
+                foreach (var ss in model.Entry ?? new List<Entry>())
                 {
                     string s = model.Resourcetype;
                     string address = "";
@@ -360,7 +360,7 @@ namespace ClientServerApi.SSF
 
                 patientList p = new patientList();
                 String patientname = "";
-                foreach (var ss in model.Entry)
+                foreach (var ss in model.Entry ?? new List<Entry>())
                 {
                     string s = model.Resourcetype;
                     string address = "";
