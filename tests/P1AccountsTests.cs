@@ -8,8 +8,8 @@ namespace Backend.Tests;
 
 /// <summary>
 /// User accounts (api/accounts/*). The users, roles and reset codes they read are the rows of
-/// stubs/SqlServer/rows/P1.json: user 3 (RAM, ram@localhost, password same-pass, roles 1 and 2,
-/// reset code code-valid), an expired reset code code-old, and 7 as the highest user id.
+/// stubs/SqlServer/rows/P1.json: user 3 (RAM, ram@localhost, password same-pass, roles 1 and 2, signs in
+/// with the role user, reset code code-valid), an expired reset code code-old, and 7 as the highest user id.
 /// </summary>
 public class P1AccountsTests
 {
@@ -63,7 +63,10 @@ public class P1AccountsTests
     public void UpdateUserAddsTheNewRolesAndRemovesTheUnselectedOnes()
     {
         var log = SqlLog.Start();
-        var response = Api.Post("api/accounts/users/3", new { Username = "ram", Password = "pw2", Firstname = "Ram", Lastname = "Thapa", EmailAddress = "ram@localhost", UserRoles = new[] { 2, 5 } });
+        var update = new { Username = "ram", Password = "pw2", Firstname = "Ram", Lastname = "Thapa", EmailAddress = "ram@localhost", UserRoles = new[] { 2, 5 } };
+        Assert.Equal(HttpStatusCode.Unauthorized, Api.Post("api/accounts/users/3", update).StatusCode);
+        Assert.Empty(log.Calls());
+        var response = Api.Post("api/accounts/users/3", update, signedIn: true);
         Assert.Equal(HttpStatusCode.OK, response.StatusCode);
         Assert.Equal(Hash("pw2"), (string)Batch(log, "UPDATE USERLIST")["Password"]);
         Assert.Equal(5, (int)Batch(log, "INSERT INTO USERROLES")["RoleId"]);
@@ -117,6 +120,16 @@ public class P1AccountsTests
         Assert.Equal(Hash("new-pass"), (string)update["HashPassword"]);
         Assert.Equal(3, (int)update["UserId"]);
         Assert.Equal(HttpStatusCode.Unauthorized, Api.Post("api/accounts/changepassword", new { UserId = 3, Password = "x" }).StatusCode);
+    }
+
+    [Fact]
+    public void ChangePasswordWithoutTheAdminRoleChangesOnlyTheCallersOwnPassword()
+    {
+        var log = SqlLog.Start();
+        Assert.Equal(HttpStatusCode.Unauthorized, Api.PostAs("api/accounts/changepassword", new { UserId = 4, Password = "x" }, "ram", "same-pass").StatusCode);
+        Assert.DoesNotContain(log.Batches(), b => b.StartsWith("UPDATE"));
+        Assert.Equal(HttpStatusCode.OK, Api.PostAs("api/accounts/changepassword", new { UserId = 3, Password = "new-pass" }, "ram", "same-pass").StatusCode);
+        Assert.Equal(3, (int)Batch(log, "UPDATE USERLIST SET HASHPASSWORD")["UserId"]);
     }
 
     [Theory]

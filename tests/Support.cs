@@ -34,13 +34,22 @@ public static class Api
         }, signedIn);
 
     /// <summary>A GET signed in as the given user.</summary>
-    public static HttpResponseMessage GetAs(string path, string user, string password)
+    public static HttpResponseMessage GetAs(string path, string user, string password) =>
+        SendAs(new HttpRequestMessage(HttpMethod.Get, path), user, password);
+
+    /// <summary>A POST signed in as the given user.</summary>
+    public static HttpResponseMessage PostAs(string path, object body, string user, string password) =>
+        SendAs(new HttpRequestMessage(HttpMethod.Post, path)
+        {
+            Content = new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json"),
+        }, user, password);
+
+    private static HttpResponseMessage SendAs(HttpRequestMessage request, string user, string password)
     {
         var token = JsonNode.Parse(Api.Client.PostAsync("token", new FormUrlEncodedContent(new Dictionary<string, string>
         {
             ["grant_type"] = "password", ["username"] = user, ["password"] = password,
         })).Result.Content.ReadAsStringAsync().Result)["access_token"].ToString();
-        var request = new HttpRequestMessage(HttpMethod.Get, path);
         request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
         return Api.Client.SendAsync(request).Result;
     }

@@ -86,15 +86,16 @@ namespace belmedor.api.Belmedor.Controllers
         #region Update User
         [HttpPost]
 		[Route("api/accounts/users/{id}")]
+        [Authorize(Roles = "admin")]
         public IHttpActionResult UpdateUser(int id, CreateUserModel model)
         {
             using (TransactionScope scope = new TransactionScope())
             {
-                var hashedPassword = _cryptographyHelper.GenerateHash(model.Password, ConfigSettings.Current.HashSalt);
+                var hashedPassword = string.IsNullOrEmpty(model.Password) ? null : _cryptographyHelper.GenerateHash(model.Password, ConfigSettings.Current.HashSalt);
                 //Update User
                 var updateUserStatement = @"UPDATE USERLIST 
                                     SET  
-                                    FIRSTNAME = @Firstname, LASTNAME = @Lastname, EMAIL = @Email, hashpassword=@password WHERE USERID = @UserId";
+                                    FIRSTNAME = @Firstname, LASTNAME = @Lastname, EMAIL = @Email, hashpassword=ISNULL(@password, hashpassword) WHERE USERID = @UserId";
 
                 var param = new { UserId = id, Username = model.Username.ToUpper(), LoginId = model.Username.ToUpper(), Firstname = model.Firstname, Lastname = model.Lastname, Email = model.EmailAddress, Password=hashedPassword };
 
@@ -178,6 +179,13 @@ namespace belmedor.api.Belmedor.Controllers
             {
                 if (model.UserId == 0)
                     return BadRequest("UserId must be present");
+
+                if (!User.IsInRole("admin"))
+                {
+                    var callerUserId = DapperHelper.QuerySqlStatment<int>("SELECT USERID FROM USERLIST WHERE USERNAME = @Username", new { Username = (User.Identity.Name ?? string.Empty).ToUpper() }).FirstOrDefault();
+                    if (callerUserId == 0 || callerUserId != model.UserId)
+                        return Unauthorized();
+                }
 
                 var hashedPassword = _cryptographyHelper.GenerateHash(model.Password, ConfigSettings.Current.HashSalt);
                 var currentHashedPassword = DapperHelper.QuerySqlStatment<string>("SELECT hashpassword FROM USERLIST WHERE UserId = @UserId", new { UserId = model.UserId }).SingleOrDefault();
