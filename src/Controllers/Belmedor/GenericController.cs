@@ -11,7 +11,7 @@ namespace belmedor.api.Belmedor.Controllers.Belmedor
         [Route("api/Generic")]
         public IHttpActionResult Get(int genid, string search)
         {
-            var result = DapperHelper.QueryStoredProcedure<belmedor.api.Belmedor.Models.Belmedor.generic>("sp_genericselect", null);
+            var result = DapperHelper.QueryStoredProcedure<belmedor.api.Belmedor.Models.Belmedor.generic>("sp_genericselect", new { genid, search });
             return Ok(result);
         }
 
