@@ -49,6 +49,8 @@ public class P3PriceTests
         var answer = Api.Get("api/PurchCalculation/calculate?amount=1000&discount=50&excise=10&vat=120&vatadjust=1&cc_charge=20&cc_free=5&rd=15" +
             "&freight=30&scheme=8&extra=2&free_vat=3&adjust=0.5&gXCHNGRT=1.6").Json();
         Assert.Equal(1000 - 50 + 10 + 120 + 1 + 20 + 5 - 15 + 30 - 8 - 2 + 3, (decimal)answer["netamt"]);
+        Assert.Equal(1114.5m, (decimal)answer["bill_amt"]);
+        Assert.Equal(1114.5m * 1.6m, (decimal)answer["bill_amtrs"]);
     }
 
     [Theory]

@@ -68,7 +68,7 @@ namespace belmedor.api.Belmedor.Controllers.Belmedor
             bill_amt = netamt + adjust;
             bill_amtrs = bill_amt * gXCHNGRT;
 
-            return Ok(new { netamt });
+            return Ok(new { netamt, bill_amt, bill_amtrs });
         }
 
 
