@@ -17,7 +17,7 @@ namespace belmedor.api.Belmedor.Controllers
 		[Route("Ebook1/GetBookFor/{inv_no}")]
         public IHttpActionResult GetbookFor(string  inv_no)
         {
-            var bookPath_Pdf = prescription_path + inv_no + ".pdf";
+            var bookPath_Pdf = prescription_path + Path.GetFileName(inv_no) + ".pdf";
 
 
             var filePath = bookPath_Pdf;
