@@ -47,9 +47,9 @@ namespace belmedor.api.Belmedor.Controllers.Function
                     smtp.Send(amassage);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                return InternalServerError(ex);
             }
 
             return Ok();
