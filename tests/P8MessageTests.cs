@@ -20,10 +20,10 @@ public class P8MessageTests
     }
 
     [Fact]
-    public void SmsSendAnswersOkWhenTheGatewayRefusesTheNumber()
+    public void SmsSendFailsWhenTheGatewayRefusesTheNumber()
     {
         var outside = OutsideLog.Start();
-        Assert.Equal(HttpStatusCode.OK, Api.Post("api/SMSSend", new { mobile = "12", body = "x" }).StatusCode);
+        Assert.Equal(HttpStatusCode.InternalServerError, Api.Post("api/SMSSend", new { mobile = "12", body = "x" }).StatusCode);
         Assert.Single(outside.Requests("/sms/v2/sms/"));
     }
 

@@ -29,7 +29,7 @@ namespace belmedor.api.Belmedor.Controllers.Function
             {
                 sms.SMSSend(sms_dto);
             }
-            catch { }
+            catch { return InternalServerError(); }
 
 
 
