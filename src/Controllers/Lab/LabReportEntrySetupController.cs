@@ -207,8 +207,8 @@ namespace belmedor.api.Belmedor.Controllers.Lab
         [Route("api/LabReportEntrySetup/LabEntryVerify")]
         public IHttpActionResult LabEntryVerify(LabEntryVerify_dt model)
         {
-            var control = "";
-            var control1 = "";
+            var control = Functions.ConfigValues.ConfigValue("LABCTRLUSER");
+            var control1 = control;
             
             if (model.verify || control == "NO")
             {
