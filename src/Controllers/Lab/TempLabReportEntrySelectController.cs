@@ -14,7 +14,7 @@ namespace belmedor.api.Belmedor.Controllers.Lab
         [Route("api/TempLabReportEntrySelect/")]
         public IHttpActionResult Get(string search, int userid)
         {
-            var results = DapperHelper.QueryStoredProcedure<Temp_labreportEntrySelect>("sp_Temp_labreportEntrySelect", new { search = "", userid = userid }).ToList();
+            var results = DapperHelper.QueryStoredProcedure<Temp_labreportEntrySelect>("sp_Temp_labreportEntrySelect", new { search = search ?? "", userid = userid }).ToList();
             return Ok(new { results });
         }
 
