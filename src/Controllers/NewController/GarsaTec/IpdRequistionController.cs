@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Transactions;
 using System.Web.Http;
 
 namespace belmedor.api.Belmedor.Controllers.NewController.GarsaTec
@@ -33,6 +34,8 @@ namespace belmedor.api.Belmedor.Controllers.NewController.GarsaTec
                 c1.referer = model.referer;
                 c1.req_no = model.req_no;
                 c1.username = model.username;
+                using (TransactionScope scope = new TransactionScope())
+                {
                 DapperHelper.ExecuteStoredProcedure("sp_IpdRequisitionMaster", c1);
                 List<IpdRequistionDetail1_dt> m1 = new List<IpdRequistionDetail1_dt>();
                 foreach (IpdRequistionDetail_dt dt in model.details)
@@ -45,6 +48,8 @@ namespace belmedor.api.Belmedor.Controllers.NewController.GarsaTec
                     });
                 }
                 DapperHelper.ExecuteStoredProcedure("sp_IpdRequisitionDetialInsert", m1);
+                scope.Complete();
+                }
                 return Ok();
             }
             catch (Exception e)
