@@ -144,6 +144,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.views   ");
             sb.Append(" where (name like '%ac_code_view%' )   ");
             sb.Append(" )   ");
@@ -183,6 +184,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.views   ");
             sb.Append(" where (name like '%ac_code_view%' )   ");
             sb.Append(" )   ");
@@ -200,6 +202,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             }
 
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_AdvanceClearSelect%' ) ");
             sb.Append(" ) ");
@@ -215,6 +218,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_AdvanceClearUpdate%' ) ");
             sb.Append(" ) ");
@@ -230,6 +234,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_GetCurrentFullDateTime%' ) ");
             sb.Append(" ) ");
