@@ -51,6 +51,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             }
 
 
+            sqlBuilder.Clear();
             sqlBuilder.Append(" if exists (select name from sys.procedures ");
             sqlBuilder.Append(" where (name like '%sp_InsuranceClaimCodeInsert%' ) ");
             sqlBuilder.Append(" ) ");
@@ -74,6 +75,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             }
 
 
+            sqlBuilder.Clear();
             sqlBuilder.Append(" if exists (select name from sys.procedures ");
             sqlBuilder.Append(" where (name like '%sp_InsuranceClaimCodeInsertNew%' ) ");
             sqlBuilder.Append(" ) ");
@@ -97,6 +99,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             }
 
 
+            sqlBuilder.Clear();
             sqlBuilder.Append(" if exists (select name from sys.procedures ");
             sqlBuilder.Append(" where (name like '%sp_InsuranceRegistration%' ) ");
             sqlBuilder.Append(" ) ");
@@ -122,6 +125,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
 
 
 
+            sqlBuilder.Clear();
             sqlBuilder.Append(" if exists (select name from sys.procedures ");
             sqlBuilder.Append(" where (name like '%sp_InsuranceRegistrationNew%' ) ");
             sqlBuilder.Append(" ) ");
@@ -145,6 +149,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             }
 
 
+            sqlBuilder.Clear();
             sqlBuilder.Append(" if exists (select name from sys.procedures ");
             sqlBuilder.Append(" where (name like '%sp_InsuranceClaimCodeSelect%' ) ");
             sqlBuilder.Append(" ) ");
@@ -173,6 +178,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
 
 
 
+            sqlBuilder.Clear();
             sqlBuilder.Append(" if exists (select name from sys.procedures ");
             sqlBuilder.Append(" where (name like '%sp_ClaimCodeMasterSelect%' ) ");
             sqlBuilder.Append(" ) ");
@@ -195,6 +201,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + e.Message);
             }
 
+            sqlBuilder.Clear();
             sqlBuilder.Append(" if exists (select name from sys.procedures ");
             sqlBuilder.Append(" where (name like '%sp_ssf_insurance_schemeSelect%' ) ");
             sqlBuilder.Append(" ) ");
@@ -218,6 +225,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             }
 
 
+            sqlBuilder.Clear();
             sqlBuilder.Append(" if exists (select name from sys.procedures ");
             sqlBuilder.Append(" where (name like '%sp_ssf_insurance_scheme_productSelect%' ) ");
             sqlBuilder.Append(" ) ");
