@@ -202,6 +202,7 @@ namespace belmedor.api.Belmedor.Models.opd
         public string gTaxOnDiscount { get; set; }
         public string gSampleCollect { get; set; }
         public string gForeingExchange { get; set; }
+        public int? userid { get; set; }
     }
 
     /// <summary>A report template (sp_ReportTemplateSelect, sp_ReportTemplateInsertUpdate).</summary>

@@ -508,7 +508,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
 
             // The next sn is one more than the highest sn across all users, so sn stays unique
             // over the whole table. For example, rows with sn 5 and 9 give 10.
-            sql.Append(" declare @max_sn int  select @max_sn =max(sn)+1 from tmpopdrec ");
+            sql.Append(" declare @max_sn int  select @max_sn =max(sn)+1 from tmpopdrec with (updlock, holdlock) ");
 
             // On an empty table, MAX returns null, so the first line gets sn 1.
             sql.Append(" set @max_sn=isnull(@max_sn,1) ");
@@ -960,7 +960,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
 
             sql.Append(" @gTaxOnDiscount varchar(10), @gSampleCollect varchar(11),  ");
 
-            sql.Append(" @gForeingExchange varchar(3) ");
+            sql.Append(" @gForeingExchange varchar(3), @userid int = null ");
 
             sql.Append(" as ");
 
@@ -1081,6 +1081,8 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             // A left join, so a line whose service row is missing is still posted, with a null
             // testnote.
             sql.Append("        left join service b on a.servid=b.servid  ");
+
+            sql.Append("        where (@userid is null or a.userid=@userid)  ");
 
             sql.Append("  ");
 
@@ -1517,7 +1519,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
 
             sql.Append(" @sn  ,  @ddate  ,  @IPDBillSave  ,  @x_rate  ,  @refund  , @gTaxOnDiscount  , @gSampleCollect  ,  ");
 
-            sql.Append(" @gForeingExchange   ");
+            sql.Append(" @gForeingExchange , @userid  ");
 
             sql.Append("   ");
 
