@@ -284,7 +284,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
 
             str.Append("   CREATE procedure  sp_DoctorEventCheck @refid int, @init datetime   ");
             str.Append("  as   ");
-            str.Append("  SELECT SUBSTRING( remarks,1,100) AS remarks1, * FROM doctor_event WHERE startdate<=@init AND enddate>=@init   ");
+            str.Append("  SELECT SUBSTRING( remarks,1,100) AS remarks1, * FROM doctor_event WHERE refid=@refid AND startdate<=@init AND enddate>=@init   ");
             str.Append("   ");
 
             try
@@ -516,7 +516,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             str.Append(" VAT  , ");
             str.Append(" PAID  , ");
             str.Append(" TENDER  , ");
-            str.Append(" USER  , ");
+            str.Append(" [USER]  , ");
             str.Append(" BILLTIME  , ");
             str.Append(" MEMBER  , ");
             str.Append(" DUE  , ");
