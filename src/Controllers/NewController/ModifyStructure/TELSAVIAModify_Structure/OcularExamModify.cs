@@ -109,9 +109,9 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.TELSAV
             // This is a left join, so rows whose hospid has no MEMBER match are still returned,
             // with null patient fields and a null age.
             strQuery.Append(" left join MEMBER b on a.hospid= b.HOSPID ");
-            // Every matching VisionandRefraction row for the same mrdno repeats the examination
-            // row. A patient with two such rows gets each result twice.
-            strQuery.Append(" left join VisionandRefraction c on a.mrdno=c.mrdno ");
+            // VisionandRefraction is reduced to one row per mrdno, so a patient with several such
+            // rows still gets each examination row once.
+            strQuery.Append(" left join (select distinct mrdno from VisionandRefraction) c on a.mrdno=c.mrdno ");
             strQuery.Append(" else ");
             strQuery.Append(" select a.sn, a.mrdno, a.title, a.result, a.tick_mark, a.ddate,b.PNAME, b.ADDRESS,b.contact,b.MartialStatus, b.sex, ");
             strQuery.Append(" Case ");
@@ -123,7 +123,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.TELSAV
             strQuery.Append(" as age ");
             strQuery.Append(" from Ocular_Examination_details a ");
             strQuery.Append(" left join MEMBER b on a.hospid= b.HOSPID ");
-            strQuery.Append(" left join VisionandRefraction c on a.mrdno=c.mrdno ");
+            strQuery.Append(" left join (select distinct mrdno from VisionandRefraction) c on a.mrdno=c.mrdno ");
             strQuery.Append(" where a.mrdno=@mrdno ");
             strQuery.Append(" commit transaction ");
             strQuery.Append(" end try ");
