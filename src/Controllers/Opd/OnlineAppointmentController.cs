@@ -37,6 +37,7 @@ namespace belmedor.api.Belmedor.Controllers.Opd {
             }
         }
         [HttpPost]
+        [Authorize(Roles = "khalti")]
         [Route("api/OnlineAppointmentNew")]
         public IHttpActionResult OnlineAppointmentNew(OnlineAppointment model) {
             appointment_data apdto = new appointment_data();
