@@ -19,10 +19,10 @@ namespace belmedor.api.Belmedor.Controllers.PatientInformation {
             sendEmail.displayname = newresult.companyname;
             sendEmail.subject = newresult.firstname + ": COVID-19 Suspect Patient Info";
             sendEmail.body = "<b>COVID-19 Suspect Patient Info</b><br /><b>Patient Detail:</b><br /> \n\r\n" +
-                "" + System.Environment.NewLine + "Name: " + newresult.fullname + " <br /> \r\n" +
-                "" + System.Environment.NewLine + "Address: " + newresult.address + "<br /> \r\n" +
-                "" + System.Environment.NewLine + "Mobile: " + newresult.mobile + "<br /> \r\n" +
-                "" + System.Environment.NewLine + "Message: " + newresult.msg + "<br /> \r\n" +
+                "" + System.Environment.NewLine + "Name: " + HttpUtility.HtmlEncode(newresult.fullname) + " <br /> \r\n" +
+                "" + System.Environment.NewLine + "Address: " + HttpUtility.HtmlEncode(newresult.address) + "<br /> \r\n" +
+                "" + System.Environment.NewLine + "Mobile: " + HttpUtility.HtmlEncode(newresult.mobile) + "<br /> \r\n" +
+                "" + System.Environment.NewLine + "Message: " + HttpUtility.HtmlEncode(newresult.msg) + "<br /> \r\n" +
                 "" + System.Environment.NewLine + " <br /> " + System.Environment.NewLine + "<b>Pharmacy Detail: </b><br />\r\n" +
                 "" + System.Environment.NewLine + "Pharmacy Name: " + newresult.firstname + "<br /> \r\n" +
                 "" + System.Environment.NewLine + "Contact Person: " + newresult.lastname + "<br /> \r\n" +
