@@ -61,6 +61,7 @@ namespace belmedor.api.Belmedor.Controllers
                     catch (Exception)
                     {
                         sqlTran.Rollback();
+                        throw;
                     }
                 }
             }
