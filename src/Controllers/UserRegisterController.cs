@@ -10,6 +10,7 @@ namespace belmedor.api.Belmedor.Controllers
     public class UserRegisterController : ApiController
     {
         private readonly CryptographyHelper _cryptographyHelper;
+        private static readonly object _registerLock = new object();
 
         public UserRegisterController()
         {
@@ -52,8 +53,11 @@ namespace belmedor.api.Belmedor.Controllers
             }
                 //insert userlist 
                 string SQL = @"SELECT isnull(MAX(USERID),0) from USERLIST";
+                int user_ID;
+                lock (_registerLock)
+                {
                 int max = DapperHelper.QuerySqlStatment<int>(SQL, null).SingleOrDefault();
-                int user_ID = max + 1;
+                user_ID = max + 1;
 
                 string PasswordHash = _cryptographyHelper.GenerateHash(model.Password, ConfigSettings.Current.HashSalt);
 
@@ -74,6 +78,7 @@ namespace belmedor.api.Belmedor.Controllers
                     refid = model.refid,
                 };
             DapperHelper.ExecuteSqlStatement(userList, ListParam, null);
+                }
 
                 //insert in userroles
                 string userRolesSql = @"INSERT INTO USERROLES (ROLEID, USERID)
