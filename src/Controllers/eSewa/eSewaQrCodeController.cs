@@ -330,7 +330,7 @@ namespace belmedor.api.Belmedor.Controllers.eSewa
             }
             try
             {
-                if (qrcode.Length == 0)
+                if (string.IsNullOrEmpty(qrcode))
                 {
                     imgbase64 = EsewaPost();
                 }
