@@ -405,6 +405,8 @@ namespace belmedor.api.Belmedor.Controllers.hmis
                 // failure surfaces here as an AggregateException.
                 var respond = httpClient.PostAsync("", content).Result;
                 response = respond.Content.ReadAsStringAsync().Result;
+                if (!respond.IsSuccessStatusCode)
+                    return Content(respond.StatusCode, response);
             }
             return Ok();
         }
