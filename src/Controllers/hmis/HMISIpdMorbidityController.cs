@@ -106,13 +106,16 @@ namespace belmedor.api.Belmedor.Controllers.hmis
 
                     //HTTP POST
                     var response = client.PostAsync(@"", content).Result;
-                    // The response body is read but never checked, so a rejected post still ends
-                    // with Ok.
+                    // A rejected post ends the request with the remote status and body.
                     result = response.Content.ReadAsStringAsync().Result;
+                    if (!response.IsSuccessStatusCode)
+                    {
+                        return Content(response.StatusCode, result);
+                    }
                 }
             }
 
-                // Ok is returned with no body whatever each post returned.
+                // Ok is returned with no body when every post succeeded.
                 return Ok();
         }
 
