@@ -704,6 +704,10 @@ namespace belmedor.api.Belmedor.Controllers.hmis
                 HttpResponseMessage response = client.PostAsync(postURI, content).Result;
 
                 string result = response.Content.ReadAsStringAsync().Result;
+                if (!response.IsSuccessStatusCode)
+                {
+                    return Content(HttpStatusCode.BadGateway, result);
+                }
             }
 
             return Ok();
