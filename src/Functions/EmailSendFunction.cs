@@ -26,6 +26,8 @@ namespace belmedor.api.Belmedor.Functions
             smtpClient.Host = senderEmailSmtpServer;
             smtpClient.UseDefaultCredentials = false;
             smtpClient.Credentials = smtpCredential;
+            smtpClient.Port = int.Parse(senderEmailPort);
+            smtpClient.EnableSsl = System.Convert.ToBoolean(senderEmailEnableSsl);
             smtpClient.Timeout = 300000;
             message.From = fromAddress;
             message.Subject = subject;
