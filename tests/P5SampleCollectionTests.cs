@@ -22,7 +22,7 @@ public class P5SampleCollectionTests
         var log = SqlLog.Start();
         Assert.Equal(HttpStatusCode.OK, Api.Post("api/SampleCollectionSave", Save("", false)).StatusCode);
 
-        Assert.Contains("select max(LabNo)+1 as newcode from LabNoGenerate where fy='80'", log.Batches());
+        Assert.Contains("select coalesce(max(LabNo),0)+1 as newcode from LabNoGenerate where fy='80'", log.Batches());
         var generated = Assert.Single(log.Rpc("sp_LabNoGenerateInsertOnly"));
         Assert.Equal("C2081", (string)generated["inv_no"]);
         Assert.Equal("C", (string)generated["formcode"]);

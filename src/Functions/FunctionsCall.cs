@@ -26,7 +26,7 @@ namespace belmedor.api.Belmedor.Functions
             if (!IsIdentifier(tablename) || !IsIdentifier(filedname))
                 throw new ArgumentException("Invalid table or field name.");
 
-            string sqlstatement = "select max(" + filedname + ")+1 as newcode from " + tablename;
+            string sqlstatement = "select coalesce(max(" + filedname + "),0)+1 as newcode from " + tablename;
             if (where.Length > 0)
             {
                 sqlstatement = sqlstatement + " where " + where;
