@@ -225,7 +225,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
             sqlCommand.Append(" declare @max_ac_code int   ");
             // The next code is one above the current highest. For example, if the highest code is
             // 1050, the new row gets 1051.
-            sqlCommand.Append(" select @max_ac_code =  max(ac_code)+1 from AC_CODE   ");
+            sqlCommand.Append(" select @max_ac_code =  max(ac_code)+1 from AC_CODE with (updlock, holdlock)   ");
             // On an empty table MAX returns null, so the first account gets 1001.
             sqlCommand.Append(" set @max_ac_code=isnull(@max_ac_code,1001)   ");
             sqlCommand.Append("    ");
