@@ -184,7 +184,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
             // The new code is one above the highest existing code. For example, if the highest
             // existing code is 12, the new row gets 13. A null code in a row counts as 0 when the
             // highest value is found.
-            Querymain.Append("  select @max_gr_code = MAX(isnull(gr_code,0))+1 from gr_code   ");
+            Querymain.Append("  select @max_gr_code = isnull(MAX(isnull(gr_code,0)),0)+1 from gr_code   ");
             Querymain.Append("    ");
             Querymain.Append("    ");
             Querymain.Append(" insert into GR_CODE (   ");
