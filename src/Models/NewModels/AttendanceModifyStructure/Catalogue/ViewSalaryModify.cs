@@ -168,7 +168,8 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
                          userid = @userid and login_id = @login_id and session_id = @session_id
                          update tempsalarygen set salary = amount where attendence=0 and based='None' and calculateon='Amount' and detail<>'Basic' and
                          userid = @userid and login_id = @login_id and session_id = @session_id
-                         update tempsalarygen set salary = amount*present where attendence=1 and based='None' and calculateon='Amount' 
+                         update tempsalarygen set salary = amount*present where attendence=1 and based='None' and calculateon='Amount' and
+                         userid = @userid and login_id = @login_id and session_id = @session_id
                          update tempsalarygen set salary = (basic+((basic*graded/100)*5))*amount/100 where  based='Basic' and attendence=0 and calculateon='Percentage' and
                          userid = @userid and login_id = @login_id and session_id = @session_id
                          update tempsalarygen set salary = ((basic+((basic*graded/100)*5))*amount/100)*present where attendence=1 and based='Basic' and calculateon='Percentage' and
@@ -215,10 +216,10 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
                         as
                         begin
                          select a.emp_code, a.employee, 
-                         isnull((select sum(salary) from tempsalarygen where a.emp_code=emp_code and detail_type='Addition' group by emp_code),0) as Addition, 
-                         isnull( (select sum(salary) from tempsalarygen where a.emp_code=emp_code and detail_type='Deduction' group by emp_code),0) as Deduction, 
-                         isnull((select sum(salary) from tempsalarygen where a.emp_code=emp_code and detail_type='Addition' group by emp_code),0)- 
-                         isnull( (select sum(salary) from tempsalarygen where a.emp_code=emp_code and detail_type='Deduction' group by emp_code),0) as Total 
+                         isnull((select sum(salary) from tempsalarygen where a.emp_code=emp_code and detail_type='Addition' and userid = @userid and login_id = @login_id and session_id = @session_id group by emp_code),0) as Addition, 
+                         isnull( (select sum(salary) from tempsalarygen where a.emp_code=emp_code and detail_type='Deduction' and userid = @userid and login_id = @login_id and session_id = @session_id group by emp_code),0) as Deduction, 
+                         isnull((select sum(salary) from tempsalarygen where a.emp_code=emp_code and detail_type='Addition' and userid = @userid and login_id = @login_id and session_id = @session_id group by emp_code),0)- 
+                         isnull( (select sum(salary) from tempsalarygen where a.emp_code=emp_code and detail_type='Deduction' and userid = @userid and login_id = @login_id and session_id = @session_id group by emp_code),0) as Total 
                          from tempsalarygen a  where
                          userid = @userid and login_id = @login_id and session_id = @session_id group by a.emp_code,a.employee order by a.emp_code 
                         end ");
