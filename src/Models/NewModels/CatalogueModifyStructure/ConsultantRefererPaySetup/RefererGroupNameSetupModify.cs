@@ -67,7 +67,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
                 Console.Write(" Error info:" + ex.Message);
             }
             StrB.Append("  if exists (select name from sys.procedures  ");
-            StrB.Append("  where (name like '%sp_referer_analysis_template_service_detailInsertSingle %' )  ");
+            StrB.Append("  where (name like '%sp_referer_analysis_template_service_detailInsertSingle%' )  ");
             StrB.Append("  )  ");
             StrB.Append("  begin  ");
             StrB.Append("  drop proc sp_referer_analysis_template_service_detailInsertSingle    ");
@@ -114,7 +114,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             StrB.Append(" begin try    ");
             StrB.Append("    begin transaction    ");
             StrB.Append(" declare @max_sn int   ");
-            StrB.Append(" select @max_sn= max(sn)+1  from referer_analysis_template   ");
+            StrB.Append(" select @max_sn= isnull(max(sn),0)+1  from referer_analysis_template   ");
             StrB.Append(" insert into referer_analysis_template (sn, TemplateName, typeid) values (@max_sn, @TemplateName, @typeid)    ");
             StrB.Append("    commit transaction   ");
             StrB.Append(" end try    ");
