@@ -678,10 +678,10 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
             // becomes '%%'.
             sb.Append(@" (a.hospid like  '%' + @search + '%'  OR a.PNAME LIKE '%' + @search + '%' or isnull(a.policyid,'') LIKE '%' + @search + '%')  ");
             // For the text filters, an empty string means no filter: the column is compared with
-            // itself. Because of this, rows where that column is NULL still drop out.
-            sb.Append(@" and ( a.[ADDRESS] like case when @add='' then a.[ADDRESS] else '%'+ @add +'%' end  ) ");
-            sb.Append(@" and (a.TELEPHONE like case when @tel='' then a.TELEPHONE else '%'+@tel+'%' end ) ");
-            sb.Append(@" and (a.M_TYPE like case when @mtype='' then a.M_TYPE else '%'+@mtype+'%' end ) ");
+            // itself. A NULL column is read as an empty string, so such rows still match.
+            sb.Append(@" and ( isnull(a.[ADDRESS],'') like case when @add='' then isnull(a.[ADDRESS],'') else '%'+ @add +'%' end  ) ");
+            sb.Append(@" and (isnull(a.TELEPHONE,'') like case when @tel='' then isnull(a.TELEPHONE,'') else '%'+@tel+'%' end ) ");
+            sb.Append(@" and (isnull(a.M_TYPE,'') like case when @mtype='' then isnull(a.M_TYPE,'') else '%'+@mtype+'%' end ) ");
             // For the bit and int filters, 0 means no filter. So these filters can only narrow the
             // results to 1 or to a specific id, never to 0.
             sb.Append(@" and (a.MEMBER like case when @member=0 then a.MEMBER else @member end ) ");
@@ -689,8 +689,8 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
             sb.Append(@" and (a.firm like case when @firm=0 then a.firm else @firm end ) ");
             sb.Append(@" and (isnull(a.ac_code,0) like case when @accode=0 then isnull(a.ac_code,0) else @accode end) ");
             // f comes from a LEFT JOIN, so members with no matching ORGANIZ row have f.insurance
-            // set to NULL and fail this condition.
-            sb.Append(@" and (f.insurance like case when @insurance=0 then f.insurance else @insurance end) ");
+            // set to NULL, which is read as 0 here.
+            sb.Append(@" and (isnull(f.insurance,0) like case when @insurance=0 then isnull(f.insurance,0) else @insurance end) ");
             sb.Append(@" and (a.ssf like case when @ssf=0 then a.ssf else @ssf end) ");
             sb.Append(@"  ");
             sb.Append(@" ) as P ");
