@@ -154,7 +154,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
             sb.Append(" begin transaction  ");
             sb.Append(" declare @max_dptid int  ");
             // The new id is one more than the current highest, for example 105 gives 106.
-            sb.Append(" select @max_dptid = max(dptid)+1 from empdept  ");
+            sb.Append(" select @max_dptid = max(dptid)+1 from empdept with (updlock, holdlock) ");
             // On an empty table max() returns null, so the first department gets 101.
             sb.Append(" SET @max_dptid=ISNULL(@max_dptid,101) ");
             sb.Append(" insert into EMPDEPT ( ");
