@@ -154,7 +154,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             sb.Append(" declare @max_grpid int ");
             // The new id is the highest existing grpid plus one. For example, with grpids 101 to
             // 105 present, the new group gets 106.
-            sb.Append(" select @max_grpid =  max(grpid)+1 from servgroup ");
+            sb.Append(" select @max_grpid =  max(grpid)+1 from servgroup with (updlock, holdlock) ");
             // On an empty servgroup table max() yields null, so the first group gets 101.
             sb.Append(" set @max_grpid=isnull(@max_grpid,101) ");
             sb.Append(" insert into servgroup (  grpid, groupname, ac_code, disc, tech_code, disc_code, amt, pc, gross, plid, serial, dp_id,  ");
