@@ -46,6 +46,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             }
 
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_SalesPanelInsert%' ) ");
             sb.Append(" ) ");
@@ -62,6 +63,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             }
 
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_RefererSpecialitySelect%' ) ");
             sb.Append(" ) ");
@@ -77,6 +79,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write("Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ServicePanelSelectCode%' ) ");
             sb.Append(" ) ");
@@ -93,6 +96,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             }
 
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_UserlistSelect%' ) ");
             sb.Append(" ) ");
@@ -108,6 +112,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write("Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ServicePanelUpdate%' ) ");
             sb.Append(" ) ");
@@ -124,6 +129,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             }
 
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ServicePanelGetByGrpid%' ) ");
             sb.Append(" ) ");
@@ -139,6 +145,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write("Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ServiceCheckSelect%' ) ");
             sb.Append(" ) ");
@@ -155,6 +162,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             }
 
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ServiceCheckInsert%' ) ");
             sb.Append(" ) ");
@@ -170,6 +178,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write("Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ServInclusionAddList%' ) ");
             sb.Append(" ) ");
@@ -185,6 +194,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write("Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ServiceCheckSelectServid1%' ) ");
             sb.Append(" ) ");
@@ -201,6 +211,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             }
 
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ServiceCheckSelectServid2%' ) ");
             sb.Append(" ) ");
@@ -216,6 +227,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write("Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ServiceCheckDelete%' ) ");
             sb.Append(" ) ");
@@ -231,6 +243,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write("Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ac_codeSelectbyGroupName%' ) ");
             sb.Append(" ) ");
@@ -246,6 +259,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write("Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ServnameReport%' ) ");
             sb.Append(" ) ");
@@ -261,6 +275,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write("Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ServicePanelSetupReport%' ) ");
             sb.Append(" ) ");
@@ -277,6 +292,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             }
 
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_UserlistToCmplistInsert%' )  ");
             sb.Append("  )  ");
@@ -291,6 +307,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             {
                 Console.Write(" Error info:" + e.Message);
             }
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_UserCmpListGet%' )  ");
             sb.Append("  )  ");
@@ -305,6 +322,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             {
                 Console.Write(" Error info:" + e.Message);
             }
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_UserCmpListDeleteBySn%' )  ");
             sb.Append("  )  ");
@@ -320,6 +338,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write(" Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_ServicesSelect%' )  ");
             sb.Append("  )  ");
@@ -335,6 +354,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write(" Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_ServicesSelectByOrgid%' )  ");
             sb.Append("  )  ");
@@ -350,6 +370,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write(" Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_OrganizServiceRateInsert%' )  ");
             sb.Append("  )  ");
@@ -365,6 +386,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write(" Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_OrganizServiceRateUpdate%' )  ");
             sb.Append("  )  ");
@@ -380,6 +402,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write(" Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_OrganizRateByServid%' )  ");
             sb.Append("  )  ");
@@ -395,6 +418,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write(" Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_ServiceRateByGrpid%' )  ");
             sb.Append("  )  ");
@@ -583,7 +607,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             sbH.Append("  WHERE  ");
             sbH.Append("  (a.FIRM=0 OR a.FIRM=@firm) AND  ");
             sbH.Append("  (  ");
-            sbH.Append("  a.AC_CODE LIKE '%%' or upper(a.PARTICULAR) LIKE '%%') ");
+            sbH.Append("  a.AC_CODE LIKE '%'+@search+'%' or upper(a.PARTICULAR) LIKE '%'+@search+'%') ");
             sbH.Append("  order by a.ac_type, a.sngr, a.snsb, a.snac, a.ac_code  ");
 
             try
