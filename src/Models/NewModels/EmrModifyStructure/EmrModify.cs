@@ -423,10 +423,9 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
         {
             StringBuilder sb = new StringBuilder();
 
-            // @title is declared as varchar(50) and @result as varchar(100). Longer values are cut
-            // to those lengths when they are passed in, so a longer title will not match its row,
-            // and longer results are stored truncated.
-            sb.Append(" CREATE proc  sp_UpdateAdmissionDetails @admission_id int,@title varchar(50),@form_type varchar(255),@result varchar(100),@ddate datetime,@userid int ");
+            // @title and @result are declared as varchar(MAX), as in the insert procedure, so
+            // values are passed in whole.
+            sb.Append(" CREATE proc  sp_UpdateAdmissionDetails @admission_id int,@title varchar(MAX),@form_type varchar(255),@result varchar(MAX),@ddate datetime,@userid int ");
             sb.Append(" as ");
             sb.Append(" begin ");
             // Only result, ddate and userid change. If no row matches, the procedure does nothing
