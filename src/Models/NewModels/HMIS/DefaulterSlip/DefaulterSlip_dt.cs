@@ -28,6 +28,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMIS.DefaulterSlip
     public class DefaulterUpdateSlip_dt
     {
         public int hospid { get; set; }
+        public string investigator { get; set; }
         public string investigator_post { get; set; }
         public DateTime contacted_date { get; set; }
         public string reasons { get; set; }

@@ -192,6 +192,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.CommonTools
             sql.Append(" CREATE PROCEDURE sp_DefaulterInfoUpdate   ");
             sql.Append(" (   ");
             sql.Append("     @hospid INT,   ");
+            sql.Append("     @investigator VARCHAR(50) = NULL,   ");
             sql.Append("     @investigator_post VARCHAR(50),   ");
             sql.Append("     @contacted_date DATETIME,   ");
             sql.Append("     @reasons VARCHAR(100),   ");
@@ -203,6 +204,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.CommonTools
             sql.Append("         UPDATE Defaulter   ");
             sql.Append("         SET   ");
             sql.Append("    ");
+            sql.Append("             investigator = ISNULL(@investigator, investigator),   ");
             sql.Append("             investigator_post = @investigator_post,   ");
             sql.Append("             contacted_date = @contacted_date,   ");
             sql.Append("             reasons = @reasons,   ");
