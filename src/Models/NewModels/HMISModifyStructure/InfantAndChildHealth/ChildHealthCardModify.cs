@@ -308,8 +308,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
             CreateTable.Append(" weight_gram numeric(12,2),");
             CreateTable.Append(" mother_name varchar(50),");
             CreateTable.Append(" father_name varchar(50),");
-            // nagarvdc is declared varchar(10) here, while the insert procedure accepts it as
-            // varchar(50).
+            // nagarvdc is declared varchar(10) here, the same width the insert procedure accepts.
             CreateTable.Append(" nagarvdc varchar(10),");
             CreateTable.Append(" nagarvdc_specify varchar(50),");
             CreateTable.Append(" ward varchar(50),");
@@ -514,8 +513,9 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
             CreateProc.Append("     @weight_gram NUMERIC(12,2),  ");
             CreateProc.Append("     @mother_name VARCHAR(50),  ");
             CreateProc.Append("     @father_name VARCHAR(50),  ");
-            // Declared varchar(50) while the column is varchar(10).
-            CreateProc.Append("     @nagarvdc VARCHAR(50),  ");
+            // Declared varchar(10), the same width as the column, so a longer value is cut to 10
+            // characters instead of failing the insert.
+            CreateProc.Append("     @nagarvdc VARCHAR(10),  ");
             CreateProc.Append("  @nagarvdc_specify varchar(50),  ");
             CreateProc.Append("     @ward VARCHAR(50),  ");
             CreateProc.Append("     @tole VARCHAR(50),  ");
