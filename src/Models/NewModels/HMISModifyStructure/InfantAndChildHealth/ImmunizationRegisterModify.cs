@@ -115,10 +115,10 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
             sb.Append("  as  ");
             sb.Append("  begin  ");
             sb.Append("  select a.hospid,b.ddate,a.address,a.pname,a.ethinic_code,a.telephone, ");
-            // DATEDIFF(YEAR) counts calendar-year boundaries, not full years. For example, dob
-            // 2010-12-31 gives age 1 on 2011-01-01. It is also measured against the current date,
+            // Age is counted in full years, lowered by one when this year's birthday has not yet
+            // passed. It is measured against the current date,
             // not the visit date.
-            sb.Append("  DATEDIFF(YEAR, a.dob, GETDATE()) as age, b.preg_count, b.previous_td_count, b.td_firstdate,  ");
+            sb.Append("  DATEDIFF(YEAR, a.dob, GETDATE()) - CASE WHEN DATEADD(YEAR, DATEDIFF(YEAR, a.dob, GETDATE()), a.dob) > GETDATE() THEN 1 ELSE 0 END as age, b.preg_count, b.previous_td_count, b.td_firstdate,  ");
             sb.Append("  b.td_seconddate, b.td_thirddate  ");
             // Tetanus doses are read from childbirth_details and filtered by that table's ddate.
             sb.Append("  from member a join childbirth_details b on a.hospid=b.hospid  ");
@@ -144,7 +144,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
             sb.Append("  begin  ");
             // District is filled from a left join, so a member with no matching dis_id still
             // appears, with district returned as null.
-            sb.Append("  select a.hospid,a.pname,a.contact,a.telephone,a.sex,DATEDIFF(YEAR, a.dob, GETDATE()) as age,c.detail as district ,a.nagar_vdc_id,a.address, ");
+            sb.Append("  select a.hospid,a.pname,a.contact,a.telephone,a.sex,DATEDIFF(YEAR, a.dob, GETDATE()) - CASE WHEN DATEADD(YEAR, DATEDIFF(YEAR, a.dob, GETDATE()), a.dob) > GETDATE() THEN 1 ELSE 0 END as age,c.detail as district ,a.nagar_vdc_id,a.address, ");
             sb.Append("  b.vaccine_name, b.ddate,b.symptoms  ");
             sb.Append("  from member a   join child_vaccine_effect b on a.hospid=b.hospid  ");
             sb.Append("  left join district c on  a.dis_id=c.dis_id  ");
