@@ -196,15 +196,15 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.Disch
             // Grouping collapses the invoicediscount join back to one row per bill so the discount
             // sum stays per invoice.
             sb.Append(" group by b.bs_date, a.ddate, a.inv_no , a.billtime, a.amount, a.discount , a.vat , a.roundoff ");
-            // UNION, not UNION ALL, so two identical lines on the same date, time and number merge
-            // into one and lose an amount.
-            sb.Append(" UNION ");
+            // UNION ALL, so two identical lines on the same date, time and number stay separate
+            // and keep both amounts.
+            sb.Append(" UNION ALL ");
             sb.Append(" select b.bs_date,a.ddate, a.inv_no , 'DEPOSIT AMOUNT'  AS NARATION, 0 as debit, a.AMOUNT as credit, a.billtime ");
             sb.Append(" from DEPOSIT a  with (nolock) left join calendar b  with (nolock) on a.ddate=b.ad_date where a.ipdno=@ipdno  ");
-            sb.Append(" UNION ");
+            sb.Append(" UNION ALL ");
             sb.Append(" select b.bs_date,a.ddate, a.inv_no , 'REFUND AMOUNT'  AS NARATION, A.AMOUNT as debit, 0 as credit, a.billtime ");
             sb.Append(" from REFUND a  with (nolock) left join calendar b  with (nolock) on a.ddate=b.ad_date where a.ipdno=@ipdno  ");
-            sb.Append(" UNION ");
+            sb.Append(" UNION ALL ");
             sb.Append(" select b.bs_date,a.ddate, a.R_no AS inv_no , 'CASH RECEIPT '  AS NARATION, 0 as debit, A.AMOUNT as credit, a.billtime ");
             sb.Append(" from RECEIPT a  with (nolock) left join calendar b  with (nolock) on a.ddate=b.ad_date where a.ipdno=@ipdno and a.ipd=1 ");
             // The ordering applies to the whole union, with columns named from the first select.
