@@ -130,7 +130,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.Disch
             QryList.Append(" LEFT join organiz i on c.orgid=i.orgid ");
             QryList.Append(" left join ac_code j on i.ac_code=j.ac_code ");
             QryList.Append(" left join firms k on a.firm=k.firm ");
-            QryList.Append(" left join REFUND l on a.ipdno=l.ipdno ");
+            QryList.Append(" inner join REFUND l on a.ipdno=l.ipdno ");
             QryList.Append(" left join calendar m  on m.ad_date=l.ddate ");
             // This branch is filtered on the discharge amount, not on the refund amount.
             QryList.Append(" where a.dischargeno=@dischargeno and  a.amount<>0 ");
@@ -159,7 +159,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.Disch
             QryList.Append(" LEFT join organiz i on c.orgid=i.orgid ");
             QryList.Append(" left join ac_code j on i.ac_code=j.ac_code ");
             QryList.Append(" left join firms k on a.firm=k.firm ");
-            QryList.Append(" left join RECEIPT l on a.ipdno=l.ipdno ");
+            QryList.Append(" inner join RECEIPT l on a.ipdno=l.ipdno ");
             QryList.Append(" left join calendar m  on m.ad_date=l.ddate ");
             QryList.Append(" where a.dischargeno=@dischargeno and a.amount<>0 ");
             // This ORDER BY sorts the whole union. It must use the column names from the first
