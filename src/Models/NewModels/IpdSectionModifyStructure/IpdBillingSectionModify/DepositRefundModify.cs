@@ -66,7 +66,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdBi
             // isnull turns "no rows" into 0. With no deposit, remaining is never above 0, so any
             // positive refund is rejected.
             sbSql.Append(" set @depositamt = (select isnull(sum(amount),0) from deposit where ipdno = @ipdno and firm = @firm) ");
-            sbSql.Append(" set @refundamt = (select isnull(sum(amount),0) from refund where ipdno = @ipdno and firm = @firm) ");
+            sbSql.Append(" set @refundamt = (select isnull(sum(amount),0) from refund with (updlock, holdlock) where ipdno = @ipdno and firm = @firm) ");
             // Credit bills are paid out of the deposit, so they reduce what can be refunded. A
             // null roundoff counts as 0.
             sbSql.Append(" set @totalexpenses = (Select isnull(sum(amount-discount+vat- isnull(roundoff,0)),0) from opdbill  with (nolock) where ipd=1 and ipdno=@ipdno and firm=@firm and  p_type='Credit') ");
