@@ -257,18 +257,18 @@ begin
 begin try  
          			begin transaction  
 declare @max_ipdno int , @max_hospid int  
-select @max_ipdno = max(ipdno)+1 from Inpatient 
+select @max_ipdno = max(ipdno)+1 from Inpatient with (updlock, holdlock) 
 set @max_ipdno=isnull(@max_ipdno,110001) 
 IF @member = 0
 BEGIN
     SELECT @max_hospid = ISNULL(MAX(hospid), 11000) + 1
-    FROM member
+    FROM member WITH (UPDLOCK, HOLDLOCK)
     WHERE member = @member   AND (policyid = '' OR policyid IS NULL);
 END
 ELSE
 BEGIN
     SELECT @max_hospid = ISNULL(MAX(hospid), 2710000) + 1
-    FROM member
+    FROM member WITH (UPDLOCK, HOLDLOCK)
     WHERE member = @member;
 END;
 
