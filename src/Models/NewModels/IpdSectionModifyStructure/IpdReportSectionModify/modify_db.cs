@@ -264,7 +264,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdRe
             // Occupied is the number of tBedDetail1 beds in the ward. Vacant is the bed count
             // minus that: 20 beds with 12 occupied gives 8 vacant. c.cnt is grouped on because it
             // is selected without aggregation, and it has one value per ward.
-            query.Append("  select 1 as sn, a.wardno, a.particular, COUNT(*) as Total, ISNULL(c.cnt,0) as Occupaid, COUNT(*)- ISNULL(c.cnt,0) as Vaccant  ");
+            query.Append("  select 1 as sn, a.wardno, a.particular, COUNT(b.bedno) as Total, ISNULL(c.cnt,0) as Occupaid, COUNT(b.bedno)- ISNULL(c.cnt,0) as Vaccant  ");
             query.Append("  from ward a  ");
             query.Append("  left join bedrack b on a.wardno=b.wardno   ");
             query.Append("  left join  ");
@@ -276,7 +276,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdRe
             query.Append("  union all  ");
             query.Append("  select 2 as sn, null as wardno, 'Total' as particular, sum(total) as Total, sum(Occupaid) as Occupaid, sum(Vaccant) as Vaccant   ");
             query.Append("  from (  ");
-            query.Append("  select a.wardno, a.particular, COUNT(*) as Total, ISNULL(c.cnt,0) as Occupaid, COUNT(*)- ISNULL(c.cnt,0) as Vaccant  ");
+            query.Append("  select a.wardno, a.particular, COUNT(b.bedno) as Total, ISNULL(c.cnt,0) as Occupaid, COUNT(b.bedno)- ISNULL(c.cnt,0) as Vaccant  ");
             query.Append("  from ward a  ");
             query.Append("  left join bedrack b on a.wardno=b.wardno   ");
             query.Append("  left join  ");
@@ -319,7 +319,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdRe
             query.Append("  select sum(total) as Total, sum(Occupaid) as Occupaid, sum(Vaccant) ");
             query.Append("   as Vaccant   ");
             query.Append("  from (  ");
-            query.Append("  select  COUNT(*) as Total, ISNULL(c.cnt,0) as Occupaid, COUNT(*)- ISNULL(c.cnt,0) as Vaccant  ");
+            query.Append("  select  COUNT(b.bedno) as Total, ISNULL(c.cnt,0) as Occupaid, COUNT(b.bedno)- ISNULL(c.cnt,0) as Vaccant  ");
             query.Append("  from ward a  ");
             query.Append("  left join bedrack b on a.wardno=b.wardno   ");
             query.Append("  left join  ");
