@@ -304,7 +304,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.LaboratoryModifyStructure.Catal
       sb.Append(" begin ");
       sb.Append(" begin try  ");
       sb.Append(" 			begin transaction  ");
-      sb.Append("  update Labdetail set particular=@particular, servid=SERVID, sex=@sex, minvalue=@minvalue, maxvalue=@maxvalue, unit=@unit,  ");
+      sb.Append("  update Labdetail set particular=@particular, servid=@servid, sex=@sex, minvalue=@minvalue, maxvalue=@maxvalue, unit=@unit,  ");
       sb.Append("  datatype=@datatype, minday=@minday, maxday=@maxday, remarks=@remarks, AGE=@age, serial=@serial,  ");
       sb.Append("  lab_params_check=@lab_params_check, result=@result, specialrange=@specialrange, ref_code=@ref_code, calculation=@calculation,  ");
       sb.Append("  cal_number=@cal_number, special_sign=@special_sign where sn=@sn ");
