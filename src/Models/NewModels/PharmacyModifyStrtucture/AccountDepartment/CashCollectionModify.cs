@@ -52,9 +52,9 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             // no rows yields NULL.
             stmt.Append("  ) as numeric(16, 2)) FROM RBOOK d WHERE A.FIRM=d.FIRM and d.ddate between @init and @final) AS RECEIPT ,    ");
             stmt.Append("  (SELECT cast(SUM(d.AMOUNT) as numeric(16, 2)) FROM drafts d WHERE A.FIRM=d.FIRM and d.ddate between @init and @final) AS drafts ,    ");
-            // Returns cover types VR and YD only. Here cc_charge and cc_free are not wrapped in
-            // isnull, so a NULL in either one drops that note from the sum.
-            stmt.Append("  (select cast(sum(c.amount-c.discOunt+c.vat+c.cc_charge+c.cc_free -isnull(c.roundoff,0)) as numeric(16, 2)) from Crnote c where (c.salestype='VR' OR c.SALESTYPE='YD') AND A.FIRM=c.FIRM and c.ddate between @init and @final) AS RET    ");
+            // Returns cover types VR and YD only. Here cc_charge and cc_free count as 0 when they
+            // are NULL.
+            stmt.Append("  (select cast(sum(c.amount-c.discOunt+c.vat+isnull(c.cc_charge,0)+isnull(c.cc_free,0) -isnull(c.roundoff,0)) as numeric(16, 2)) from Crnote c where (c.salestype='VR' OR c.SALESTYPE='YD') AND A.FIRM=c.FIRM and c.ddate between @init and @final) AS RET    ");
             stmt.Append("  from firms a where a.active=1   ");
             stmt.Append("  end ");
 
