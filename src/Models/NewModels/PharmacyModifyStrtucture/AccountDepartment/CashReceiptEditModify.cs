@@ -86,7 +86,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             // The balance is the ledger debit minus credit plus the opening balance, rounded to
             // two decimals. For example, debits of 500.00, credits of 200.00 and an opening
             // balance of 100.00 give 400.00.
-            procSPBalance.Append("  select cast((sum(a.debit-a.credit))+ ( SELECT ISNULL(SUM(balance), 0)        ");
+            procSPBalance.Append("  select cast((isnull(sum(a.debit-a.credit), 0))+ ( SELECT ISNULL(SUM(balance), 0)        ");
             // ISNULL makes a party with no opening balance row count as zero.
             procSPBalance.Append("  FROM OP_bal        ");
             procSPBalance.Append("  WHERE ac_code = @pt_code       ");
