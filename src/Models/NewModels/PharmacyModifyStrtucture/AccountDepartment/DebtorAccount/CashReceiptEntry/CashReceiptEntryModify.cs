@@ -99,10 +99,10 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             sqlQuery.Append(" create proc sp_PartyBalance @ac_code int,@firm int, @ddate datetime   ");
             sqlQuery.Append(" as   ");
             sqlQuery.Append(" begin   ");
-            // When the account has no ledger rows up to @ddate, SUM returns null and the whole
-            // balance is null even if OP_bal has an opening amount. For example, ledger 500 debit
+            // When the account has no ledger rows up to @ddate, the ledger sum is taken as zero so
+            // the opening amount from OP_bal is still returned. For example, ledger 500 debit
             // and 200 credit with an opening of 100 gives 400.00.
-            sqlQuery.Append(" select cast((sum(a.debit-a.credit))+ ( SELECT ISNULL(SUM(balance), 0)    ");
+            sqlQuery.Append(" select cast(isnull(sum(a.debit-a.credit), 0)+ ( SELECT ISNULL(SUM(balance), 0)    ");
             sqlQuery.Append(" FROM OP_bal    ");
             sqlQuery.Append(" WHERE ac_code = @ac_code   ");
             sqlQuery.Append("   AND firm = @firm )as numeric(16,2))as balance from    ");
