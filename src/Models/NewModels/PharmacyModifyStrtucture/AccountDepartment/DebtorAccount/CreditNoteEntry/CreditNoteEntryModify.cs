@@ -93,8 +93,8 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             // legs. Department and the @new flag are passed through to both legs.
             sqlQuery.Append(" exec  sp_LEDGER_Insert @sn, @firm, @AC_CODE, @DDATE, @DDATE, @jmaster_vrtype, @NARATION, @amount, 0, @jmaster_vrno, @cr_no, 0, @DP_ID, 0, @new, 0   ");
             sqlQuery.Append("    ");
-            // The party leg passes an empty voucher type, while the account leg passes 'AC'.
-            sqlQuery.Append(" exec sp_LEDGER_Insert @sn, @firm, @PT_CODE, @DDATE, @DDATE, '', @NARATION, 0 , @amount,  @jmaster_vrno, @cr_no, 0, @DP_ID, 0, @new, 0   ");
+            // The party leg passes the same voucher type 'AC' as the account leg.
+            sqlQuery.Append(" exec sp_LEDGER_Insert @sn, @firm, @PT_CODE, @DDATE, @DDATE, @jmaster_vrtype, @NARATION, 0 , @amount,  @jmaster_vrno, @cr_no, 0, @DP_ID, 0, @new, 0   ");
             sqlQuery.Append("    ");
             sqlQuery.Append(" commit tran   ");
             sqlQuery.Append("    ");
