@@ -106,7 +106,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             str_sql_insertnewcashparty.Append("     declare @new_code int     ");
             // The new code is the highest existing code plus one, and an empty table gives 1.
             // Example: max 41 gives 42.
-            str_sql_insertnewcashparty.Append("     set @new_code = isnull ((select  max(code) from csparty),0)+1    ");
+            str_sql_insertnewcashparty.Append("     set @new_code = isnull ((select  max(code) from csparty with (updlock, holdlock)),0)+1    ");
             str_sql_insertnewcashparty.Append("         INSERT INTO csparty (code, particular, reg_no, address, status, userid, pan, dda, ncda, telephone, ac_link_code, ref_code, mobile, email)  ");
             str_sql_insertnewcashparty.Append("         VALUES (@new_code, @particular, @reg_no, @address, @status, @userid, @pan, @dda, @ncda, @telephone, @ac_link_code, @ref_code, @mobile, @email);  ");
             str_sql_insertnewcashparty.Append("     commit transaction  ");
