@@ -108,7 +108,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             // The next SN is computed as the highest existing SN plus one. On an empty table MAX
             // returns NULL, so the ISNULL below makes the first row 1. For example, existing SNs
             // 1, 2 and 5 give 6.
-            sb.Append(" select @x = max((SN)+1 )from PARTDISC1     ");
+            sb.Append(" select @x = max((SN)+1 )from PARTDISC1 with (updlock, holdlock)     ");
             sb.Append(" SET @x=ISNULL(@x,1)     ");
             sb.Append(" insert into PARTDISC1 (     ");
             sb.Append("  SN ,     ");
