@@ -91,9 +91,9 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             sb.Append(" as ");
             sb.Append(" begin ");
             // A row counts only if it is unlocked, has a positive free quantity (qty minus
-            // ncommitted), and passes the exp_date test against the fixed constant. If no row
+            // ncommitted), and expires at least 15 days after today. If no row
             // qualifies, SUM returns NULL rather than 0.
-            sb.Append(" SELECT sum(qty-ncommitted) as bal FROM STBAL with (nolock) WHERE locked=0 and (qty-ncommitted)>0 and md_code=@md_code and exp_date-45389>=15  ");
+            sb.Append(" SELECT sum(qty-ncommitted) as bal FROM STBAL with (nolock) WHERE locked=0 and (qty-ncommitted)>0 and md_code=@md_code and DATEDIFF(day, GETDATE(), exp_date)>=15  ");
             // Stock with a purchase date later than today is excluded. Converting GETDATE to a
             // date compares by whole day, so everything purchased today still counts.
             sb.Append(" and purdate<=CONVERT(date, GETDATE()) ");
@@ -129,7 +129,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             sb.Append("  set @sn = isnull((select max(sn) from tTender), 0) + 1     ");
             // The balance uses the same filter as sp_FillTenderGetBalance. The two must be changed
             // together, or the sheet and the balance screen will disagree.
-            sb.Append("  set @bal = (SELECT sum(qty-ncommitted) as quantity FROM STBAL with (nolock) WHERE locked=0 and (qty-ncommitted)>0 and md_code=@md_code and exp_date-45389>=15      ");
+            sb.Append("  set @bal = (SELECT sum(qty-ncommitted) as quantity FROM STBAL with (nolock) WHERE locked=0 and (qty-ncommitted)>0 and md_code=@md_code and DATEDIFF(day, GETDATE(), exp_date)>=15      ");
             sb.Append("  and purdate<=CONVERT(date, GETDATE()))       ");
             sb.Append("  insert into ttender (sn, md_code,particular, pack, rate, qty, amount, onminq, bonus, netrate, s_price, mrp, bal, userid, login_id, session_id)      ");
             // Amount is stored as rate times qty, so a rate of 12.5 and qty of 4 give 50. Netrate
