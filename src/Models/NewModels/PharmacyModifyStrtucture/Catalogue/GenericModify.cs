@@ -208,7 +208,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             generic_insert_sql.Append("   @remarks   varchar (100)  ,     ");
             generic_insert_sql.Append("   @dosetype   int   ,     ");
             generic_insert_sql.Append("   @dose_Detail   int,     ");
-            generic_insert_sql.Append("   @product_info varchar(100),     ");
+            generic_insert_sql.Append("   @product_info varchar(max),     ");
             generic_insert_sql.Append(" @hib_code varchar(100),     ");
             generic_insert_sql.Append(" @ssf_code varchar(100)     ");
             generic_insert_sql.Append("      ");
@@ -223,7 +223,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             // The next key is one more than the current maximum, starting from 101 on an empty
             // table. For example, with no rows max is null, so 100 + 1 = 101; with a max of 250
             // the new key is 251.
-            generic_insert_sql.Append(" select @x = isnull(max(GENID), 100)+1 from GENERIC      ");
+            generic_insert_sql.Append(" select @x = isnull(max(GENID), 100)+1 from GENERIC with (updlock, holdlock)      ");
             generic_insert_sql.Append("      ");
             generic_insert_sql.Append(" insert into GENERIC(     ");
             generic_insert_sql.Append("      GENID    ,     ");
