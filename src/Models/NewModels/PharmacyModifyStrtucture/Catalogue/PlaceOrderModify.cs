@@ -37,6 +37,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sqlStatement.Clear();
             sqlStatement.Append(" if exists (select name from sys.procedures ");
             sqlStatement.Append(" where (name like '%sp_PlaceOrderSelect%' ) ");
             sqlStatement.Append(" ) ");
@@ -53,6 +54,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             }
 
 
+            sqlStatement.Clear();
             sqlStatement.Append(" if exists (select name from sys.procedures ");
             sqlStatement.Append(" where (name like '%sp_PlaceOrderDelete%' ) ");
             sqlStatement.Append(" ) ");
@@ -69,6 +71,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             }
 
 
+            sqlStatement.Clear();
             sqlStatement.Append(" if exists (select name from sys.procedures ");
             sqlStatement.Append(" where (name like '%sp_PlaceOrderUpdate%' ) ");
             sqlStatement.Append(" ) ");
@@ -84,6 +87,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sqlStatement.Clear();
             sqlStatement.Append(" if exists (select name from sys.procedures ");
             sqlStatement.Append(" where (name like '%sp_PlaceOrderDeleteEach%' ) ");
             sqlStatement.Append(" ) ");
@@ -293,8 +297,8 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
         }
 
         /// <summary>
-        /// Removes a single order line chosen by sn. The session parameters are part of the
-        /// signature so every PlaceOrder procedure takes the same session values.
+        /// Removes a single order line chosen by sn, only when it belongs to the given user, login
+        /// and session.
         /// </summary>
         public void PlaceOrderDeleteEach()
         {
@@ -304,7 +308,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             sqlStatement.Append(" begin ");
             sqlStatement.Append(" begin try  ");
             sqlStatement.Append(" begin transaction ");
-            sqlStatement.Append(" delete from tTender where sn = @sn ");
+            sqlStatement.Append(" delete from tTender where sn = @sn and userid = @userid and session_id = @session_id and login_id = @login_id ");
             sqlStatement.Append(" commit transaction ");
             sqlStatement.Append(" end try  ");
             sqlStatement.Append(" begin catch  ");
