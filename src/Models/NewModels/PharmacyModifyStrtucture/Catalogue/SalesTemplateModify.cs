@@ -335,9 +335,9 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             stmt.Append("  select a.*, b.unit, b.prodname, isnull( (select sum(qty-ncommitted)    ");
             stmt.Append("  from stbal     ");
             stmt.Append("  where a.md_code=md_code and    ");
-            // exp_date is compared as a number against the fixed value 45389, and only rows where
+            // exp_date is compared as a number against today's day number, and only rows where
             // the difference is at least 15 count toward the balance.
-            stmt.Append("  locked=0 and (qty-nCommitted)>0 and exp_date-45389>=15),0) as balance from template_salrec a left join    ");
+            stmt.Append("  locked=0 and (qty-nCommitted)>0 and exp_date-datediff(day,0,getdate())>=15),0) as balance from template_salrec a left join    ");
             // A left join keeps items whose product is missing from DRUG; unit and prodname then
             // come back NULL and those rows sort first.
             stmt.Append("  DRUG B    ");
