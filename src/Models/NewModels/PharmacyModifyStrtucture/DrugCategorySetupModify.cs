@@ -228,10 +228,10 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
 
             sqlquery.Append("      ");
             sqlquery.Append(" declare @x int      ");
-            // Inside the transaction the default locks do not stop two inserts from reading the
-            // same max. Codes start at 101 when the table is empty. For example, a maximum of 120
+            // Inside the transaction the update and range locks held here stop two inserts from
+            // reading the same max. Codes start at 101 when the table is empty. For example, a maximum of 120
             // gives 121.
-            sqlquery.Append(" select @x = isnull(max(GRPID), 100)+1 from DrugGroup     ");
+            sqlquery.Append(" select @x = isnull(max(GRPID), 100)+1 from DrugGroup with (updlock, holdlock)     ");
             sqlquery.Append("      ");
             sqlquery.Append(" insert into DrugGroup (GRPID, GROUPNAME, catid)     ");
             sqlquery.Append(" values (@x, @GROUPNAME,@catid)     ");
