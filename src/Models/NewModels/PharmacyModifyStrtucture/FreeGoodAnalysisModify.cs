@@ -53,20 +53,18 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             builder.Append(" begin try  ");
             builder.Append("         begin transaction ");
             builder.Append("          ");
-            // The work table is a real shared table, not a temporary one, so it is dropped and
-            // recreated on every call. Two calls running at the same time share it and will fail
-            // or mix their rows.
-            builder.Append("  IF EXISTS(SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES  ");
-            builder.Append("  WHERE TABLE_NAME = 'tFreegoods1') ");
-            builder.Append("  DROP TABLE tFreegoods1  ");
+            // The work table is a local temporary table, so each call has its own copy and
+            // calls running at the same time do not share it.
+            builder.Append("  IF OBJECT_ID('tempdb..#tFreegoods1') IS NOT NULL ");
+            builder.Append("  DROP TABLE #tFreegoods1  ");
             builder.Append("  ");
-            builder.Append(" create table tfreegoods1 ( compname varchar(50),md_code int , prodname varchar(100), out_free int, out_value float, in_free int, in_value float )  ");
+            builder.Append(" create table #tFreegoods1 ( compname varchar(50),md_code int , prodname varchar(100), out_free int, out_value float, in_free int, in_value float )  ");
             builder.Append("  ");
             builder.Append("  ");
-            builder.Append(" delete from tfreegoods1 ");
+            builder.Append(" delete from #tFreegoods1 ");
             builder.Append("  ");
             builder.Append("  ");
-            builder.Append(" insert into tfreegoods1 (compname,md_code, prodname, out_free, out_value, in_free, in_value )  ");
+            builder.Append(" insert into #tFreegoods1 (compname,md_code, prodname, out_free, out_value, in_free, in_value )  ");
             builder.Append("  select c.COMPNAME, a.md_code, a.prodname, ");
             // Free units out are free units sold minus free units returned in the period. For
             // example, 10 sold free and 3 returned free gives 7. The returns are not subtracted
@@ -92,10 +90,10 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             builder.Append("  ");
             builder.Append("  ");
             builder.Append("  ");
-            builder.Append(" select * from tFreegoods1 order by compname, prodname  ");
+            builder.Append(" select * from #tFreegoods1 order by compname, prodname  ");
             builder.Append("  ");
             builder.Append("  ");
-            builder.Append("  DROP TABLE tFreegoods1 ");
+            builder.Append("  DROP TABLE #tFreegoods1 ");
             builder.Append("      ");
             builder.Append("     commit transaction ");
             builder.Append("     end try ");
