@@ -144,14 +144,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             builder.Append("  ");
             builder.Append(" declare @maxSn int ");
             // The next serial number is the current maximum plus one, or 1 when the table is
-            // empty. Two concurrent inserts can read the same maximum and get the same number.
-            builder.Append(" select  @maxSn = max(sn)+1  from stopen ");
+            // empty. The table lock is held until commit, so concurrent inserts wait in turn.
+            builder.Append(" select  @maxSn = max(sn)+1  from stopen with (tablockx, holdlock) ");
             builder.Append(" SET @maxSn=ISNULL(@maxSn,1) ");
 
             builder.Append("  ");
             builder.Append("  ");
             builder.Append(" declare @maxStbal int ");
-            builder.Append(" select  @maxStbal = max(sn)+1  from STBAL ");
+            builder.Append(" select  @maxStbal = max(sn)+1  from STBAL with (tablockx, holdlock) ");
             builder.Append(" SET @maxStbal=ISNULL(@maxStbal,1) ");
             builder.Append("   ");
             builder.Append("  ");
