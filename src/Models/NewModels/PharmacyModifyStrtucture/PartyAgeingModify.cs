@@ -50,9 +50,12 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             sb.Append("  CREATE  procedure sp_PartyAgeings @limit1 int, @limit2 int, @limit3 int,@pt_code int  ");
             sb.Append("  as  ");
             sb.Append("  begin  ");
+            sb.Append("   set xact_abort on  ");
+            sb.Append("   begin tran  ");
+            sb.Append("   exec sp_getapplock @Resource='sp_PartyAgeings', @LockMode='Exclusive', @LockOwner='Transaction'  ");
             // tSuperAgeing1 is a real table, not a temp table, so it is shared by every caller.
-            // Each run drops and rebuilds it, which means two runs at the same time can interfere
-            // with each other.
+            // Each run drops and rebuilds it, so runs hold an exclusive application lock and
+            // execute one at a time.
             sb.Append("   IF EXISTS(SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES   ");
             sb.Append("   WHERE TABLE_NAME = 'tSuperAgeing1')  ");
             sb.Append("   DROP TABLE tSuperAgeing1  ");
@@ -318,6 +321,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             sb.Append("     ");
             sb.Append("    ");
             sb.Append("    ");
+            sb.Append("   commit tran  ");
             sb.Append("   end  ");
             sb.Append("    ");
 
