@@ -445,9 +445,8 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             strQuery.Append(" GENID =  @GENID       ,   ");
             strQuery.Append("  COMPCODE = @COMPCODE,   ");
             strQuery.Append("  REFCODE = @REFCODE,   ");
-            // This assigns the column to itself, so PRODNAME keeps its stored value. The @PRODNAME
-            // parameter has no effect on the row.
-            strQuery.Append("  PRODNAME= PRODNAME ,   ");
+            // PRODNAME takes the value passed in @PRODNAME.
+            strQuery.Append("  PRODNAME= @PRODNAME ,   ");
             strQuery.Append("  UNIT=@UNIT ,   ");
             strQuery.Append("  PACKING=@PACKING ,   ");
             strQuery.Append("  I_PRICE=@I_PRICE ,   ");
