@@ -207,7 +207,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             // NET folds scheme, rd and extra in as deductions and vatadjust as an addition. For
             // example, amount 1000, discount 50, scheme 20 and vat 120 give NET 1050 when the
             // other terms are 0.
-            sql_qry.Append("  (a.amount+a.cc_charge+a.cc_free+a.excise-a.DISCOUNT+a.VAT+A.FREE_VAT+isnull(a.vatadjust,0)+a.adjust-isnull(a.scheme,0)-isnull(a.rd,0)-isnull(extra,0) )/(case when @ic=0 then 1 else 1.6 end)    ");
+            sql_qry.Append("  (a.amount+a.cc_charge+a.cc_free+a.excise-a.DISCOUNT+a.VAT+isnull(A.FREE_VAT,0)+isnull(a.vatadjust,0)+a.adjust-isnull(a.scheme,0)-isnull(a.rd,0)-isnull(extra,0) )/(case when @ic=0 then 1 else 1.6 end)    ");
             sql_qry.Append("  as NET, b.bs_date as bsdate,    ");
             sql_qry.Append("  c.particular, d.username, ' ' as mark , e.compname ,@userid,@login_id,@session_id from purch a    ");
             // The joins are all left joins, so a purchase with no calendar, account, user or
@@ -431,7 +431,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             // If purch holds more than one row for the same inv_no, each detail line repeats once
             // per match.
             sql_qry.Append(" left join purch e on a.inv_no=e.inv_no     ");
-            sql_qry.Append("      ");
+            sql_qry.Append(" where a.ddate between @init and @final     ");
             sql_qry.Append(" order by a.ddate, a.inv_no     ");
             try
             {
