@@ -75,9 +75,8 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             a.Append("  cast(sum(a.cc_charge)/(case when @ic=0 then 1 else 1.6 end) as numeric(16,2))  as Cc_Charge,    ");
             a.Append("  cast(sum(a.cc_Free)/(case when @ic=0 then 1 else 1.6 end)   as numeric(16,2))as Cc_Free,    ");
             // Net also adds excise and free VAT, which are not returned as separate columns.
-            // excise and adjust are not wrapped in ISNULL here, so a NULL in either drops that row
-            // from the sum.
-            a.Append("  cast(sum(a.amount+a.cc_charge+a.cc_free+a.excise-a.DISCOUNT+a.VAT+ isnull(a.free_vat,0)+ ISNULL(A.VATADJUST,0)+a.adjust-isnull(a.scheme,0)   ");
+            // excise and adjust are wrapped in ISNULL as well, so a NULL in either counts as zero.
+            a.Append("  cast(sum(a.amount+a.cc_charge+a.cc_free+isnull(a.excise,0)-a.DISCOUNT+a.VAT+ isnull(a.free_vat,0)+ ISNULL(A.VATADJUST,0)+isnull(a.adjust,0)-isnull(a.scheme,0)   ");
             a.Append("  -isnull(a.rd,0)-isnull(extra,0) )/(case when @ic=0 then 1 else 1.6 end)  as numeric(16,2))as NET    ");
             // Only PU, NE, NP and NF purchases are counted, matching the purchase section of the
             // VAT register.
@@ -119,14 +118,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
  	        a.Append(" select    ");
             a.Append(" cast(sum(a.Amount)/(case when @ic=0 then 1 else 1.6 end)   as numeric(16,2)) as Amount,    ");
             a.Append(" cast(sum(a.discount+isnull(a.scheme,0)+isnull(a.rd,0)+isnull(a.extra,0))/(case when @ic=0 then 1 else 1.6 end)  as numeric(16,2)) as Discount,    ");
-            // Unlike the per-supplier Vat column, this total leaves out free_vat. Net below still
-            // includes it.
-            a.Append(" cast(sum(a.vat+ISNULL(VATADJUST,0)) /(case when @ic=0 then 1 else 1.6 end)  as numeric(16,2))  as Vat,    ");
+            // Like the per-supplier Vat column, this total includes free_vat, as does Net below.
+            a.Append(" cast(sum(a.vat+ isnull(a.free_vat,0) +ISNULL(VATADJUST,0)) /(case when @ic=0 then 1 else 1.6 end)  as numeric(16,2))  as Vat,    ");
             a.Append(" cast(sum( isnull(a.adjust,0) )/(case when @ic=0 then 1 else 1.6 end)  as numeric(16,2))  as Adjust,    ");
             a.Append(" cast( sum(a.cc_charge)/(case when @ic=0 then 1 else 1.6 end)  as numeric(16,2))  as Cc_Charge,    ");
             a.Append(" cast( sum(a.cc_Free)/(case when @ic=0 then 1 else 1.6 end)  as numeric(16,2)) as Cc_Free,    ");
-            a.Append(" cast( sum(a.amount+a.cc_charge+a.cc_free+a.excise-a.DISCOUNT+a.VAT+isnull(a.free_vat,0)+   ");
-            a.Append("  ISNULL(A.VATADJUST,0)+a.adjust-isnull(a.scheme,0)-isnull(a.rd,0)-isnull(extra,0) )/(case when @ic=0 then 1 else 1.6 end) as numeric(16,2))  as NET    ");
+            a.Append(" cast( sum(a.amount+a.cc_charge+a.cc_free+isnull(a.excise,0)-a.DISCOUNT+a.VAT+isnull(a.free_vat,0)+   ");
+            a.Append("  ISNULL(A.VATADJUST,0)+isnull(a.adjust,0)-isnull(a.scheme,0)-isnull(a.rd,0)-isnull(extra,0) )/(case when @ic=0 then 1 else 1.6 end) as numeric(16,2))  as NET    ");
             a.Append("  from purch a    ");
             a.Append("  where a.ddate between @init and  @final  and a.firm= case when @firm=0 then a.firm else @firm end    ");
             a.Append("  and a.salestype IN ( 'PU'  ,  'NE', 'NP', 'NF'  )     ");
