@@ -89,10 +89,10 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             sbComm.Append("  create proc sp_CompanywisePurchaseReturnSum @firm int, @init datetime, @final datetime   ");
             sbComm.Append("  as   ");
             sbComm.Append("  begin   ");
-            // This total adds freight where the per-company summary adds excise, so the grand
-            // total need not equal the sum of the company rows.
-            sbComm.Append("  select cast(sum(amount+cc_charge+cc_free+freight)/1 as numeric(16, 2))as amount, cast( sum(discount)/1 as numeric(16, 2)) as discount, cast( sum(vat)/1 as numeric(16, 2)) as vat,    ");
-            sbComm.Append("  cast(sum(cc_charge)/1 as numeric(16, 2)) as cc_charge, cast(sum(cc_free)/1 as numeric(16, 2)) as cc_free, cast(sum(freight)/1 as numeric(16, 2)) as freight, cast(sum(amount-discount+vat+cc_charge+cc_Free+freight)/1 as numeric(16, 2)) as Net    ");
+            // This total adds excise as the per-company summary does, so the grand total matches
+            // the sum of the company rows.
+            sbComm.Append("  select cast(sum(amount+cc_charge+cc_free+excise)/1 as numeric(16, 2))as amount, cast( sum(discount)/1 as numeric(16, 2)) as discount, cast( sum(vat)/1 as numeric(16, 2)) as vat,    ");
+            sbComm.Append("  cast(sum(cc_charge)/1 as numeric(16, 2)) as cc_charge, cast(sum(cc_free)/1 as numeric(16, 2)) as cc_free, cast(sum(freight)/1 as numeric(16, 2)) as freight, cast(sum(amount-discount+vat+cc_charge+cc_Free+excise)/1 as numeric(16, 2)) as Net    ");
             sbComm.Append("  from purretu where    ");
             sbComm.Append("  salestype='PR'     ");
             sbComm.Append("  and (ddate between @init and @final) and firm=@firm   ");
