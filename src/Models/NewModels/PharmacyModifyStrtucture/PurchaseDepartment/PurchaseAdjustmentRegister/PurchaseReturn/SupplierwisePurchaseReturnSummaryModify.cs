@@ -88,9 +88,9 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             sbComm.Append(" begin   ");
             sbComm.Append(" select cast(sum(a.Amount) / (case when @ic=0 then 1 else 1.6 end) as numeric(16, 2)) as Amount,   ");
             sbComm.Append("   cast(sum(a.discount + ISNULL(a.scheme, 0) + ISNULL(a.rd, 0) + ISNULL(a.extra, 0)) / (case when @ic=0 then 1 else 1.6 end) as numeric(16, 2)) as Discount,   ");
-            // This grand-total Vat leaves out free_vat, so it can differ from the sum of the
+            // This grand-total Vat includes free_vat, matching the sum of the
             // per-supplier Vat rows.
-            sbComm.Append("   cast(sum(a.vat + ISNULL(VATADJUST, 0)) / (case when @ic=0 then 1 else 1.6 end) as numeric(16, 2)) as Vat,   ");
+            sbComm.Append("   cast(sum(a.vat + ISNULL(a.free_vat, 0) + ISNULL(VATADJUST, 0)) / (case when @ic=0 then 1 else 1.6 end) as numeric(16, 2)) as Vat,   ");
             sbComm.Append("   cast(sum(ISNULL(a.adjust, 0)) / (case when @ic=0 then 1 else 1.6 end) as numeric(16, 2)) as Adjust,   ");
             sbComm.Append("   cast(sum(a.cc_charge) / (case when @ic=0 then 1 else 1.6 end) as numeric(16, 2)) as Cc_Charge,   ");
             sbComm.Append("   cast(sum(a.cc_Free) / (case when @ic=0 then 1 else 1.6 end) as numeric(16, 2)) as Cc_Free,   ");
