@@ -90,10 +90,10 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             str.Append("    ");
             str.Append("    ");
             str.Append("    ");
-            // Both qty and nCOMMITTED drop by the staged quantity. This match is by user only, so
-            // staged rows from the same user's other sessions are applied too.
+            // Both qty and nCOMMITTED drop by the staged quantity. This match is by user, login and
+            // session, the same rows that are inserted and cleared.
             str.Append(" update stbal set stbal.qty=stbal.qty - tempsalrec.qty, stbal.nCOMMITTED=stbal.nCOMMITTED - tempsalrec.qty from tempsalrec   ");
-            str.Append(" where tempsalrec.id=stbal.sn and tempsalrec.userid=@userid      ");
+            str.Append(" where tempsalrec.id=stbal.sn and tempsalrec.userid=@userid and tempsalrec.login_id=@login_id and tempsalrec.session_id=@session_id      ");
             str.Append("    ");
             str.Append("    ");
             // Staging is cleared inside the transaction, so a failure keeps the staged rows for a
