@@ -383,14 +383,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             _Sql.Append("               begin transaction       ");
             _Sql.Append("  declare @Tran_id int     ");
             // The tran_id base is the current highest Adjrec sn, or 0 when Adjrec is empty.
-            _Sql.Append("         select @Tran_id = isnull(max(sn), 0) from Adjrec     ");
+            _Sql.Append("         select @Tran_id = isnull(max(sn), 0) from Adjrec with (tablockx, holdlock)     ");
             _Sql.Append("    ");
             _Sql.Append("    ");
             _Sql.Append("    ");
             _Sql.Append("         declare @max_sn int     ");
             // stbal keys are numbered from stbal's own highest sn, not from the tran_id base, so
             // the two sequences can differ.
-            _Sql.Append("         select @max_sn = isnull(max(sn), 0) from stbal    ");
+            _Sql.Append("         select @max_sn = isnull(max(sn), 0) from stbal with (tablockx, holdlock)    ");
             _Sql.Append("    ");
             _Sql.Append("      ");
             // With no staged rows for the session, only this header row is written.
