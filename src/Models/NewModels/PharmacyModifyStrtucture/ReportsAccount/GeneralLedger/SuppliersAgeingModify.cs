@@ -94,7 +94,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             sql.Append("   delete from tmpAgeSup where userid=@userid    ");
             sql.Append("   insert into tmpAgeSup    ");
             sql.Append("   ( ddate, bs_date, inv_no, vr_no, naration, amount, age, balance, userid )    ");
-            sql.Append("   select a.ddate, b.bs_date, a.inv_no, a.inv_no, a.naration, a.credit,    ");
+            sql.Append("   select a.ddate, b.bs_date, a.inv_no, a.vr_no, a.naration, a.credit,    ");
             // Age is counted in days from the entry date to the server's current date when the
             // procedure runs.
             sql.Append("   datediff(day, a.ddate, getdate()) as age,    ");
