@@ -3,7 +3,7 @@ using System;
 namespace belmedor.api.Belmedor.Models.NewModels.GarsaTec
 {
     /// <summary>
-    /// Free quantity and value for each product on each date.
+    /// Free quantity and value for each product in each month.
     /// </summary>
     public class FreeGoodsMonthlySalesList_dt
     {

@@ -53,10 +53,9 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             strSql.Append("  from  salrec a left join calendar b on a.ddate=b.ad_date left join drug c on a.md_code=c.md_code    ");
             strSql.Append("  where a.free>0    ");
             strSql.Append("  and a.firm=@firm and a.ddate between @init and @final  and c.compcode=@compcode    ");
-            // a.ddate is in the grouping, so the result has one row per product per sale day, not
-            // one per month.
-            strSql.Append("  group by substring(b.bs_date,1,7), a.md_code, c.prodname ,a.ddate   ");
-            strSql.Append("  order by a.ddate, c.prodname    ");
+            // The result has one row per product per month.
+            strSql.Append("  group by substring(b.bs_date,1,7), a.md_code, c.prodname   ");
+            strSql.Append("  order by substring(b.bs_date,1,7), c.prodname    ");
             strSql.Append("  END  ");
             
 
