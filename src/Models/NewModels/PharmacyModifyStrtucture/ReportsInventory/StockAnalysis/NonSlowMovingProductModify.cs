@@ -47,15 +47,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             strSql.Append("   if @type = 'non'       ");
             strSql.Append("   begin       ");
             strSql.Append("   select d.compname ,a.Md_Code, b.prodname as Product, b.Unit as Pack, cast(sum(a.qty) as numeric(16, 2)) as Balance,        ");
-            // getdate() - @limit subtracts @limit days from the current time. For example, @limit
-            // 90 keeps movements from the last 90 days, measured from the time of the call, not
-            // from @ddate.
-            strSql.Append("  cast(isnull((select sum(qty) from stopen where firm=case when @firm = 0 then firm else @firm end  and a.md_code=md_code and ddate>=getdate()-@limit group by md_code ),0) as numeric(16, 2)) as Opening,        ");
-            strSql.Append("  cast(isnull((select sum(qty+free) from purcdet where firm=case when @firm = 0 then firm else @firm end  and a.md_code=md_code and ddate>=getdate()-@limit  group by md_code ),0) as numeric(16, 2)) as purch,        ");
-            strSql.Append("  cast(isnull((select sum(qty+free) from pretdet where firm=case when @firm = 0 then firm else @firm end  and a.md_code=md_code and ddate>=getdate()-@limit  group by md_code ),0) as numeric(16, 2)) as P_Return,        ");
-            strSql.Append("  cast(isnull((select sum(qty+free) from Salretu where firm=case when @firm = 0 then firm else @firm end  and a.md_code=md_code and ddate>=getdate()-@limit  group by md_code ),0) as numeric(16, 2)) as S_Return,        ");
-            strSql.Append("  cast(isnull((select sum(qty) from adjrec where firm=case when @firm = 0 then firm else @firm end  and a.md_code=md_code and type='Xces' and ddate>=getdate()-@limit  group by md_code ),0) as numeric(16, 2)) as Xces,        ");
-            strSql.Append("  cast(isnull((select sum(qty) from adjrec where firm=case when @firm = 0 then firm else @firm end  and a.md_code=md_code and type<>'Xces' and ddate>=getdate()-@limit  group by md_code ),0) as numeric(16, 2)) as Adj,        ");
+            // @ddate - @limit subtracts @limit days from the report date. For example, @limit
+            // 90 keeps movements from the 90 days before @ddate.
+            strSql.Append("  cast(isnull((select sum(qty) from stopen where firm=case when @firm = 0 then firm else @firm end  and a.md_code=md_code and ddate>=@ddate-@limit group by md_code ),0) as numeric(16, 2)) as Opening,        ");
+            strSql.Append("  cast(isnull((select sum(qty+free) from purcdet where firm=case when @firm = 0 then firm else @firm end  and a.md_code=md_code and ddate>=@ddate-@limit  group by md_code ),0) as numeric(16, 2)) as purch,        ");
+            strSql.Append("  cast(isnull((select sum(qty+free) from pretdet where firm=case when @firm = 0 then firm else @firm end  and a.md_code=md_code and ddate>=@ddate-@limit  group by md_code ),0) as numeric(16, 2)) as P_Return,        ");
+            strSql.Append("  cast(isnull((select sum(qty+free) from Salretu where firm=case when @firm = 0 then firm else @firm end  and a.md_code=md_code and ddate>=@ddate-@limit  group by md_code ),0) as numeric(16, 2)) as S_Return,        ");
+            strSql.Append("  cast(isnull((select sum(qty) from adjrec where firm=case when @firm = 0 then firm else @firm end  and a.md_code=md_code and type='Xces' and ddate>=@ddate-@limit  group by md_code ),0) as numeric(16, 2)) as Xces,        ");
+            strSql.Append("  cast(isnull((select sum(qty) from adjrec where firm=case when @firm = 0 then firm else @firm end  and a.md_code=md_code and type<>'Xces' and ddate>=@ddate-@limit  group by md_code ),0) as numeric(16, 2)) as Adj,        ");
             // Products in this branch have no sales inside the window, so sales is the fixed value
             // 0.
             strSql.Append("  cast(0 as numeric(16, 2)) as sales,        ");
@@ -66,19 +65,19 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             strSql.Append("  from stbal a left join drug b on a.md_code=b.md_code        ");
             // The last-sale lookup is not filtered by firm, so lastdate can come from another
             // firm's sale.
-            strSql.Append("  left join (select md_code, max(ddate) as ddate from salrec where salestype not in ('IS') and ddate<getdate()-@limit group by md_code ) c on a.md_code=c.md_code     ");
+            strSql.Append("  left join (select md_code, max(ddate) as ddate from salrec where salestype not in ('IS') and ddate<@ddate-@limit group by md_code ) c on a.md_code=c.md_code     ");
             strSql.Append("  left join(   ");
             strSql.Append("    ");
-            // The company-name join only lists companies with stock products that never appear in
-            // salrec. Products from other companies get a NULL compname.
+            // The company-name join only lists companies with stock products that have no sale in
+            // the last @limit days. Products from other companies get a NULL compname.
             strSql.Append("   select  distinct  a.compname,a.compcode  from cmplist a    ");
             strSql.Append("  left join drug b on a.compcode=b.compcode   ");
             strSql.Append("  left join stbal c on b.MD_CODE=c.MD_CODE   ");
-            strSql.Append("  where c.md_Code not in (select md_code from salrec )   ");
+            strSql.Append("  where c.md_Code not in (select md_code from salrec where ddate>=@ddate-@limit )   ");
             strSql.Append("  and case when @firm=0 then 1 else  b.firm end =case when @firm =0 then 1 else @firm end ) d on b.COMPCODE=d.compcode   ");
             // A "non-moving" product has a stock balance row but no sale in the last @limit days
             // for any firm.
-            strSql.Append("  where a.firm= case when @firm=0 then a.firm else @firm end  and a.md_code not in (select md_code from salrec where ddate>=getdate()-@limit )        ");
+            strSql.Append("  where a.firm= case when @firm=0 then a.firm else @firm end  and a.md_code not in (select md_code from salrec where ddate>=@ddate-@limit )        ");
             strSql.Append("  and b.compcode=case when @compcode = 0 then b.compcode else @compcode end       ");
             strSql.Append("  group by  d.compname,a.md_code, b.prodname, b.unit       ");
             strSql.Append("  order by d.compname ,days desc       ");
