@@ -60,7 +60,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             // firms, and period takes the largest value. The isnull falls back when a product has
             // no drugStockTime row.
             strSql.Append("   isnull(case when @bulk_system='YES' THEN B.period ELSE A.period END,a.period) AS period,     ");
-            strSql.Append("   isnull(case when @bulk_system='YES' THEN B.stockday ELSE A.stockday END,b.stockday) AS stockday,     ");
+            strSql.Append("   isnull(case when @bulk_system='YES' THEN B.stockday ELSE A.stockday END,a.stockday) AS stockday,     ");
             strSql.Append("   isnull(case when @bulk_system='YES' THEN B.leadtime ELSE A.leadtime END,a.leadtime) AS leadtime,     ");
             strSql.Append("   a.firm, a.compcode, a.md_code, a.unit, a.prodname , a.GRPID,      ");
             strSql.Append("   isnull(case when @bulk_system='YES' THEN B.safety_stock ELSE A.safety_stock END,a.safety_stock) AS safety_stock,     ");
@@ -150,7 +150,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             strSql.Append("      ");
             strSql.Append("   delete from temp_stkbelowReport where userid=@userid     ");
             strSql.Append("   insert into temp_stkbelowReport ( userid , firm , compcode , md_code , unit , prodname , gprid , groupname , sales , rolevel , qty ,     ");
-            strSql.Append("   deficit , ac_code, particular , compname, i_price, bonus, vatamt, safety_stock, leadtime )     ");
+            strSql.Append("   deficit , particular , compname, i_price, bonus, vatamt, safety_stock, leadtime )     ");
             strSql.Append("      ");
             strSql.Append("   select @userid int, a.*     ");
             strSql.Append("   from (     ");
@@ -161,14 +161,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             // 10, that is 20. With rolevel 5 and rofactor 2, that is 10, so 20 is used.
             strSql.Append("   CAST(  case when (isnull(a.rolevel,0)*isnull(b.rofactor,0)) >     ");
             strSql.Append("    cast(     ");
-            strSql.Append("    ((( dbo.safeDivide( d.qty + isnull(dd.qty,0)  ,cast( a.period as money) )))*a.stockday )     ");
+            strSql.Append("    ((( dbo.safeDivide( isnull(d.qty,0) + isnull(dd.qty,0)  ,cast( a.period as money) )))*a.stockday )     ");
             strSql.Append("     ");
             strSql.Append("    as int )     ");
             strSql.Append("    then     ");
             strSql.Append("    (isnull(a.rolevel,0)*isnull(b.rofactor,0))     ");
             strSql.Append("    else     ");
             strSql.Append("    cast(     ");
-            strSql.Append("    ((( dbo.safeDivide( d.qty + isnull(dd.qty,0)  ,cast( a.period as money) )))*a.stockday )     ");
+            strSql.Append("    ((( dbo.safeDivide( isnull(d.qty,0) + isnull(dd.qty,0)  ,cast( a.period as money) )))*a.stockday )     ");
             strSql.Append("  ");
             strSql.Append("    as int )     ");
             strSql.Append("    end as int)     ");
@@ -184,17 +184,17 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             strSql.Append("   (     ");
             strSql.Append("   case when (isnull(a.rolevel,0)*isnull(b.rofactor,0)) >      ");
             strSql.Append("    cast(     ");
-            strSql.Append("    ((( dbo.safeDivide( d.qty + isnull(dd.qty,0)  ,cast( a.period as money) )))*a.stockday )     ");
+            strSql.Append("    ((( dbo.safeDivide( isnull(d.qty,0) + isnull(dd.qty,0)  ,cast( a.period as money) )))*a.stockday )     ");
             strSql.Append("    +     ");
-            strSql.Append("    (( dbo.safeDivide( d.qty + isnull(dd.qty,0)  ,cast( a.period as money) ))*a.leadtime )     ");
+            strSql.Append("    (( dbo.safeDivide( isnull(d.qty,0) + isnull(dd.qty,0)  ,cast( a.period as money) ))*a.leadtime )     ");
             strSql.Append("    as int )     ");
             strSql.Append("    then     ");
             strSql.Append("    (isnull(a.rolevel,0)*isnull(b.rofactor,0))     ");
             strSql.Append("    else     ");
             strSql.Append("    cast(     ");
-            strSql.Append("    ((( dbo.safeDivide( d.qty + isnull(dd.qty,0)  ,cast( a.period as money) )))*a.stockday )     ");
+            strSql.Append("    ((( dbo.safeDivide( isnull(d.qty,0) + isnull(dd.qty,0)  ,cast( a.period as money) )))*a.stockday )     ");
             strSql.Append("    +     ");
-            strSql.Append("    (( dbo.safeDivide( d.qty + isnull(dd.qty,0)  ,cast( a.period as money) ))*a.leadtime )     ");
+            strSql.Append("    (( dbo.safeDivide( isnull(d.qty,0) + isnull(dd.qty,0)  ,cast( a.period as money) ))*a.leadtime )     ");
             strSql.Append("    as int )     ");
             strSql.Append("    end      ");
             strSql.Append("   )     ");
@@ -203,7 +203,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             strSql.Append("      ");
             // Bonus is free quantity as a percentage of bought quantity. For example, 10 free on
             // 100 bought gives 10.
-            strSql.Append("   c.ac_code, c.particular, b.compname, ISNULL(g.i_price,a.i_price) as i_price, dbo.safeDivide(i.free,i.qty) *100 AS BONUS, a.vatamt, isnull(a.safety_stock,0) as safety_stock, a.leadtime     ");
+            strSql.Append("   c.particular, b.compname, ISNULL(g.i_price,a.i_price) as i_price, dbo.safeDivide(i.free,i.qty) *100 AS BONUS, a.vatamt, isnull(a.safety_stock,0) as safety_stock, a.leadtime     ");
             strSql.Append("   from #temp_drug a with (nolock)     ");
             strSql.Append("   left join cmplist b with (nolock) on a.compcode=b.compcode left join ac_code c with (nolock) on b.ac_code=c.ac_code      ");
             strSql.Append("   LEFT JOIN      ");
