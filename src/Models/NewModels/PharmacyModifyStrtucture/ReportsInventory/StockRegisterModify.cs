@@ -140,7 +140,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
               // sales, challan sales, breakage and other adjustments. Every dated source uses
               // ddate < @init, so no row is counted both here and in the period listing, which
               // starts at ddate >= @init.
-              sb.Append(" declare @bal int;     ");
+              sb.Append(" declare @bal numeric(16,4);     ");
               sb.Append(" with totals as (     ");
               sb.Append(" select     ");
               // Opening stock (stopen) has no date filter, so all of it counts no matter which
@@ -367,7 +367,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
               sb.Append("  union all     ");
               sb.Append("       ");
               sb.Append("  select b.billtime, a.store,  e.bs_date, a.ddate, a.inv_no, a.batch, isnull(c.particular, '') as Naration,      ");
-              sb.Append("  ('SR') as ttype, ' ' as particular, a.free as q_in , 0 as q_out,-a.free as free, a.rate as Rate, a.Exp_date,a.Mrp , @userid as userid, @login_id as login_id, @session_id as session_id     ");
+              sb.Append("  ('SR') as ttype, ' ' as particular, a.free as q_in , 0 as q_out,a.free as free, a.rate as Rate, a.Exp_date,a.Mrp , @userid as userid, @login_id as login_id, @session_id as session_id     ");
               sb.Append("  from salretu a LEFT JOIN crnote b on a.inv_no=b.cr_no left join ac_code c on a.pt_code=c.ac_code left join calendar e on a.ddate=e.ad_date      ");
               sb.Append("  where a.free>0  and a.ddate>=@init and a.ddate<=@final and a.firm=case when @firm=0 then a.firm else @firm end  and a.md_code=case when @md_code = 0 then a.md_code else @md_code end and a.store=case when @store = 0 then a.store else @store end  ");
               sb.Append("  and A.SALESTYPE not in ('VR' ,'YD', 'IR', 'IE') and b.ipd=0      ");
@@ -377,7 +377,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
               sb.Append("  ('SR') as ttype, 'IPD ' as particular, a.qty as q_in , 0 as q_out,0 as free, a.rate as Rate, a.Exp_date,a.Mrp , @userid as userid, @login_id as login_id, @session_id as session_id     ");
               sb.Append("  from salretu a left join crnote b on a.inv_no=b.cr_no left join member c on b.hospid=c.hospid left join calendar e  on a.ddate=e.ad_date      ");
               sb.Append("  where a.ddate>=@init and a.ddate<=@final and a.firm=case when @firm=0 then a.firm else @firm end  and a.md_code=case when @md_code = 0 then a.md_code else @md_code end and a.store=case when @store = 0 then a.store else @store end  ");
-              sb.Append("  AND (A.SALESTYPE<>'VR' AND A.SALESTYPE<>'YD') and a.qty>0 and b.ipd=1      ");
+              sb.Append("  AND (A.SALESTYPE<>'VR' AND A.SALESTYPE<>'YD' AND A.SALESTYPE<>'IR' AND A.SALESTYPE<>'IE') and a.qty>0 and b.ipd=1      ");
               sb.Append("  union all     ");
               sb.Append("       ");
               sb.Append("  select b.billtime, a.store,  e.bs_date, a.ddate, a.inv_no, a.batch, isnull(c.pname, '') as Naration,      ");
@@ -389,10 +389,10 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
               sb.Append("  union all     ");
               sb.Append("       ");
               sb.Append("  select b.billtime, a.store,  e.bs_date, a.ddate, a.inv_no, a.batch, isnull(c.pname, '') as Naration,      ");
-              sb.Append("  ('SR') as ttype, 'IPD ' as particular, a.free as q_in , 0 as q_out,-a.free as free, a.rate as Rate, a.Exp_date,a.Mrp , @userid as userid, @login_id as login_id, @session_id as session_id     ");
+              sb.Append("  ('SR') as ttype, 'IPD ' as particular, a.free as q_in , 0 as q_out,a.free as free, a.rate as Rate, a.Exp_date,a.Mrp , @userid as userid, @login_id as login_id, @session_id as session_id     ");
               sb.Append("  from salretu a LEFT JOIN crnote b on a.inv_no=b.cr_no left join  member c on b.hospid=c.hospid left join calendar e on a.ddate=e.ad_date      ");
               sb.Append("  where a.free>0  and a.ddate>=@init and a.ddate<=@final and a.firm=case when @firm=0 then a.firm else @firm end  and a.md_code=case when @md_code = 0 then a.md_code else @md_code end and a.store=case when @store = 0 then ");
-              sb.Append("  a.store else @store end and (A.SALESTYPE<>'VR' AND A.SALESTYPE<>'YD') and b.ipd=1      ");
+              sb.Append("  a.store else @store end and (A.SALESTYPE<>'VR' AND A.SALESTYPE<>'YD' AND A.SALESTYPE<>'IR' AND A.SALESTYPE<>'IE') and b.ipd=1      ");
               sb.Append("  union all     ");
               sb.Append("       ");
               // VR and YD returns take their name and address from CSPARTY.
@@ -405,7 +405,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
               sb.Append("  union all     ");
               sb.Append("       ");
               sb.Append("  select b.billtime, a.store,  e.bs_date, a.ddate, a.inv_no, a.batch, isnull(c.particular, '')+','+isnull(C.ADDRESS,'') as Naration,      ");
-              sb.Append("  ('SR') as ttype, ' ' as particular, a.free as q_in , 0 as q_out,-a.free as free, a.rate as Rate, a.Exp_date,a.Mrp , @userid as userid, @login_id as login_id, @session_id as session_id     ");
+              sb.Append("  ('SR') as ttype, ' ' as particular, a.free as q_in , 0 as q_out,a.free as free, a.rate as Rate, a.Exp_date,a.Mrp , @userid as userid, @login_id as login_id, @session_id as session_id     ");
               sb.Append("  from salretu a left join crnote b on a.inv_no=b.cr_no left join CSPARTY c on a.pt_code=c.code left join calendar e on a.ddate=e.ad_date      ");
               sb.Append("  where a.free>0  and a.ddate>=@init and a.ddate<=@final and a.firm=case when @firm=0 then a.firm else @firm end  and a.md_code=case when @md_code = 0 then a.md_code else @md_code end and a.store=case when @store = 0  ");
               sb.Append("  then a.store else @store end AND A.SALESTYPE in ('VR' , 'YD') and b.ipd=0      ");
@@ -420,20 +420,20 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
               sb.Append("  union all     ");
               sb.Append("       ");
               sb.Append("  select b.billtime, a.store,  e.bs_date, a.ddate, a.inv_no, a.batch, isnull(c.pname, '') as Naration,      ");
-              sb.Append("  ('SR') as ttype, 'IPD ' as particular, a.free as q_in , 0 as q_out,-a.free as free, a.rate as Rate, a.Exp_date,a.Mrp , @userid as userid, @login_id as login_id, @session_id as session_id     ");
+              sb.Append("  ('SR') as ttype, 'IPD ' as particular, a.free as q_in , 0 as q_out,a.free as free, a.rate as Rate, a.Exp_date,a.Mrp , @userid as userid, @login_id as login_id, @session_id as session_id     ");
               sb.Append("  from salretu a left join crnote b on a.inv_no=b.cr_no left join MEMBER c on b.HOSPID=c.HOSPID left join calendar e on a.ddate=e.ad_date      ");
               sb.Append("  where a.free>0  and a.ddate>=@init and a.ddate<=@final and a.firm=case when @firm=0 then a.firm else @firm end  and a.md_code=case when @md_code = 0 then a.md_code else @md_code end and a.store=case when @store = 0  ");
               sb.Append("  then a.store else @store end AND A.SALESTYPE in ('VR' , 'YD') and b.ipd=1      ");
               sb.Append("  union all     ");
               sb.Append("       ");
               sb.Append("  select f.billtime, a.store,  e.bs_date, a.ddate, a.inv_no, a.batch, isnull(c.particular, '') as Naration,      ");
-              // Breakage or expiry (SRE) takes stock out. YD and IE are left out here; YD is
+              // Breakage or expiry (SRE) takes stock out. YD is left out here; YD is
               // listed below with its name taken from CSPARTY.
               sb.Append("  ('SRE') as ttype, ' ' as particular, 0 as q_in , a.qty as q_out,0 as free, a.rate as Rate, a.Exp_date,a.Mrp , @userid as userid, @login_id as login_id, @session_id as session_id     ");
               sb.Append("  from expbrk a left join ac_code c on a.pt_code=c.ac_code left join calendar e  on a.ddate=e.ad_date left join crnote f on a.inv_no=f.cr_no      ");
               sb.Append("  where a.ddate>=@init and a.ddate<=@final and a.firm=case when @firm=0 then a.firm else @firm end  and a.md_code=case when @md_code = 0 then a.md_code else @md_code end and a.store=case when @store = 0 then a.store else  ");
               sb.Append("  @store end AND A.SALESTYPE not in (   ");
-              sb.Append("  'YD', 'IE' )      ");
+              sb.Append("  'YD' )      ");
               sb.Append("  union all     ");
               sb.Append("       ");
               sb.Append("  select f.billtime, a.store,  e.bs_date, a.ddate, a.inv_no, a.batch, isnull(c.particular, '') as Naration,      ");
@@ -441,7 +441,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
                   "   from expbrk a left join ac_code c on a.pt_code=c.ac_code left join    ");
               sb.Append(" calendar  e on a.ddate=e.ad_date left join crnote f on a.inv_no=f.cr_no      ");
               sb.Append("  where a.free>0  and a.ddate>=@init and a.ddate<=@final and a.firm=case when @firm=0 then a.firm else @firm end  and a.md_code=case when @md_code = 0 then a.md_code else @md_code end and a.store=case when @store = 0 then  ");
-              sb.Append("  a.store else @store end AND A.SALESTYPE not in ('YD', 'IE')      ");
+              sb.Append("  a.store else @store end AND A.SALESTYPE not in ('YD')      ");
               sb.Append("  union all     ");
               sb.Append("      ");
               sb.Append("  select f.billtime, a.store,  e.bs_date, a.ddate, a.inv_no, a.batch, isnull(c.particular, '') as Naration,      ");
