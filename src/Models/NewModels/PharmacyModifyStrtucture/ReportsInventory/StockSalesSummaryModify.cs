@@ -583,7 +583,9 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             // Net sales take sales and free quantity less returned quantity and returned free.
             // Example: sales 80, free 8, returned 6, returned free 1 gives 81.
             sb.Append("       isnull(#period_salrec.sales,0)+     ");
-            sb.Append("       isnull(#period_salrec.free,0) -     ");
+            sb.Append("       isnull(#period_challansalrec.sales,0)+     ");
+            sb.Append("       isnull(#period_salrec.free,0)+     ");
+            sb.Append("       isnull(#period_challansalrec.free,0) -     ");
             sb.Append("      ");
             sb.Append("       isnull(#period_salretu.salretu,0)  -     ");
             sb.Append("       isnull(#period_challansalretu.salretu,0)  -     ");
@@ -661,6 +663,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             sb.Append("          ");
             sb.Append("         isnull(#open_pretdet.i_price,0)+isnull(#open_adjrec.i_price,0)+     ");
             sb.Append("       isnull(#period_salrec.i_price,0)+     ");
+            sb.Append("       isnull(#period_challansalrec.i_price,0)+     ");
             sb.Append("          ");
             sb.Append("         isnull(#period_pretdet.i_price,0)+isnull(#period_adjrec.i_price,0)     ");
             sb.Append("       +isnull(#final_expbrk.i_price,0)     ");
@@ -678,6 +681,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             sb.Append("       isnull(#period_purch.s_price,0)     ");
             sb.Append("  ");
             sb.Append("       +isnull(#final_salretu.s_price,0)+     ");
+            sb.Append("       +isnull(#final_challansalretu.s_price,0)+     ");
             sb.Append("      ");
             sb.Append("       isnull(#period_xces.s_price,0)     ");
             sb.Append("       -     ");
@@ -685,6 +689,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             sb.Append("          ");
             sb.Append("         isnull(#open_pretdet.s_price,0)+isnull(#open_adjrec.s_price,0)+     ");
             sb.Append("       isnull(#period_salrec.s_price,0)+     ");
+            sb.Append("       isnull(#period_challansalrec.s_price,0)+     ");
             sb.Append("          ");
             sb.Append("         isnull(#period_pretdet.s_price,0)+isnull(#period_adjrec.s_price,0)     ");
             sb.Append("       +isnull(#final_expbrk.s_price,0)     ");
@@ -731,6 +736,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             sb.Append("       +isnull(#open_purch.c_price,0)     ");
             sb.Append("       +isnull(#open_xces.c_price,0)     ");
             sb.Append("       +isnull(#open_salretu.c_price,0)     ");
+            sb.Append("       +isnull(#open_challansalretu.c_price,0)     ");
             sb.Append("       )     ");
             sb.Append("       -(     ");
             sb.Append("       isnull(#open_sales.c_price,0) + isnull(#open_challansales.c_price,0)      ");
@@ -743,6 +749,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             sb.Append("       +isnull(#open_purch.i_price,0)     ");
             sb.Append("       +isnull(#open_xces.i_price,0)     ");
             sb.Append("       +isnull(#open_salretu.i_price,0)     ");
+            sb.Append("       +isnull(#open_challansalretu.i_price,0)     ");
             sb.Append("       )     ");
             sb.Append("       -(     ");
             sb.Append("       isnull(#open_sales.i_price,0) + isnull(#open_challansales.i_price,0)     ");
@@ -754,6 +761,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             sb.Append("       +isnull(#open_purch.s_price,0)     ");
             sb.Append("       +isnull(#open_xces.s_price,0)     ");
             sb.Append("       +isnull(#open_salretu.s_price,0)     ");
+            sb.Append("       +isnull(#open_challansalretu.s_price,0)     ");
             sb.Append("       )     ");
             sb.Append("       -(     ");
             sb.Append("       isnull(#open_sales.s_price,0) + isnull(#open_challansales.s_price,0)     ");
