@@ -44,7 +44,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             // The next number comes from the highest vr_no over the whole table, not per firm or
             // prefix. The string MAX only orders numbers correctly while every vr_no shares the
             // same prefix length and zero padding.
-            _Sql.Append(@" SELECT @br = MAX(vr_no) FROM teller_ledger ");
+            _Sql.Append(@" SELECT @br = MAX(vr_no) FROM teller_ledger WITH (TABLOCKX, HOLDLOCK) ");
             _Sql.Append(@" select @fy = value from config where item = 'PREFIX' ");
             _Sql.Append(@" SELECT @firmType = FirmType from FIRMS where firm = @firm");
             _Sql.Append(@" select @ac_code = value from config where item = 'CASHONHAND' ");
