@@ -176,9 +176,9 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             // varchar(11), so only one-char prefix and firm-type values fill it to exactly eleven
             // characters.
             build.Append(" declare @br varchar(11),@mr varchar(7),@vr_no varchar(11), @fy varchar(1),  @firmType varchar(1), @vr_type varchar(2), @ac_code int   ");
-            // The highest existing vr_no across all of cashhandover is taken. It is not filtered
+            // The highest existing seven-digit counter across all of cashhandover is taken. It is not filtered
             // by firm or prefix, so one counter runs for every firm.
-            build.Append(" SELECT @br = MAX(vr_no) FROM cashhandover   ");
+            build.Append(" SELECT @br = MAX(RIGHT(vr_no, 7)) FROM cashhandover WITH (UPDLOCK, HOLDLOCK)   ");
             build.Append(" select @fy = value from config where item = 'PREFIX'   ");
             build.Append(" SELECT @firmType = FirmType from FIRMS where firm = @firm   ");
             // The debit side of the ledger pair is posted to the account code stored under config
@@ -209,7 +209,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             build.Append(" declare @sn int   ");
             // Ledger serial numbers continue from the current maximum. ISNULL starts them at 1
             // when the ledger is empty.
-            build.Append(" set @sn = isnull((select max(sn) from ledger),0)+1   ");
+            build.Append(" set @sn = isnull((select max(sn) from ledger WITH (UPDLOCK, HOLDLOCK)),0)+1   ");
             build.Append("    ");
             build.Append(" insert into Ledger (sn, firm, vr_no, ddate, ddate1, ac_code, inv_no, naration, debit, credit, vr_type  )   ");
             // This is the first ledger line: a debit of @cash_received to the CASHONHAND account.
