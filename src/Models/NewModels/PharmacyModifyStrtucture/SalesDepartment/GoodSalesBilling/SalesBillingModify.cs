@@ -627,34 +627,34 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             sb.Append("  select qty, rate, disco, free, amount, vatamt as vatpc, case when [TYPE]='Bonus' then qty+free else 0 end as free_qty, true_rate,           ");
             // Lines with a VAT rate of 0 get a taxable value of 0, so they add nothing to VAT.
             sb.Append("  case when a.vatamt>0 then (amount)-          ");
-            sb.Append("  case when @cnt>1 then ((amount)/((100+case when @cc_charge=0 then @cc else 0 end )/100)*DISCo/100) else 0 end -          ");
+            sb.Append("  case when @cnt>1 then ((amount)/((100+case when @cc_charge=0 then cast(@cc as float) else 0 end )/100)*DISCo/100) else 0 end -          ");
             sb.Append("  (cast( @disc *          ");
             // The share of the bill discount is amount / SUM(qty*rate) for the session. If the
             // cart total is 0, this is a divide by zero and the procedure fails.
             sb.Append("    ((amount)/(select SUM(qty*rate) from tempsalrec where userid=@userid and login_id=@login_id   and session_id=@session_id ) ) as numeric(16,6)) )          ");
             sb.Append("   else 0 end as Taxable2 ,           ");
-            sb.Append("  case when @cnt>1 then ((amount)/((100+case when @cc_charge=0 then  @cc  else 0 end )/100)*DISCo/100) else 0 end as t ,          ");
+            sb.Append("  case when @cnt>1 then ((amount)/((100+case when @cc_charge=0 then  cast(@cc as float)  else 0 end )/100)*DISCo/100) else 0 end as t ,          ");
             // Taxable is the line amount minus scheme, minus the line discount, minus its share of
             // @disc. Only Sales lines, or untyped lines with a positive quantity, take a share.
             // Example: amount 200, scheme 0, @cnt 1, @disc 30, qualifying cart total 600 gives 200
             // - 30*200/600 = 190.
             sb.Append("   (case when vatamt>0 then  cast( ( cast( (amount-scheme) AS numeric(16,6)) -          ");
-            sb.Append("   case when @cnt>1 then (((case when (TYPE='Sales' AND QTY>0)  or (TYPE='' and QTY>0 )    then cast(amount as numeric(16,6)) else 0 end))/((100+case when @cc_charge=0 then  @cc  else 0 end )/100)*DISCo/100) else 0 end -          ");
+            sb.Append("   case when @cnt>1 then (((case when (TYPE='Sales' AND QTY>0)  or (TYPE='' and QTY>0 )    then cast(amount as numeric(16,6)) else 0 end))/((100+case when @cc_charge=0 then  cast(@cc as float)  else 0 end )/100)*DISCo/100) else 0 end -          ");
             sb.Append("   cast( @disc AS numeric(16,6))*          ");
             sb.Append("   (case when (TYPE='Sales' AND QTY>0)  or (TYPE='' and QTY>0 )    then cast(amount as numeric(16,6)) else 0 end)/cast( (select SUM(amount)          ");
-            sb.Append("   from tempsalrec  where (TYPE='Sales' AND QTY>0)  or (TYPE='' and QTY>0 ) and userid=@userid and login_id=@login_id   and session_id=@session_id  ) as numeric(16,6))  ) AS numeric(16,6))          ");
+            sb.Append("   from tempsalrec  where ((TYPE='Sales' AND QTY>0)  or (TYPE='' and QTY>0 )) and userid=@userid and login_id=@login_id   and session_id=@session_id  ) as numeric(16,6))  ) AS numeric(16,6))          ");
             sb.Append("    else 0 end)   as Taxable,          ");
             sb.Append("   case when vatamt>0 then  cast( ( cast( (amount-scheme) AS numeric(16,6)) -          ");
-            sb.Append("   case when @cnt>1 then ((amount)/((100+case when @cc_charge=0 then  @cc  else 0 end )/100)*DISCo/100) else 0 end -          ");
+            sb.Append("   case when @cnt>1 then ((amount)/((100+case when @cc_charge=0 then  cast(@cc as float)  else 0 end )/100)*DISCo/100) else 0 end -          ");
             sb.Append("   cast( @disc AS numeric(16,6))*          ");
             sb.Append("   (case when (TYPE='Sales' AND QTY>0)  or (TYPE='' and QTY>0 )   then          ");
             sb.Append("   cast(amount as numeric(16,6)) else 0 end)/cast( (select SUM(amount-scheme) from          ");
-            sb.Append("   tempsalrec  where (TYPE='Sales' AND QTY>0)  or (TYPE='' and QTY>0 ) and userid=@userid and login_id=@login_id   and session_id=@session_id  ) as numeric(16,6))  ) AS numeric(16,6))   else 0 end   as taxable1,          ");
+            sb.Append("   tempsalrec  where ((TYPE='Sales' AND QTY>0)  or (TYPE='' and QTY>0 )) and userid=@userid and login_id=@login_id   and session_id=@session_id  ) as numeric(16,6))  ) AS numeric(16,6))   else 0 end   as taxable1,          ");
             sb.Append("   ((case when vatamt>0 then  cast( ( cast( (amount-scheme) AS numeric(16,6)) -          ");
-            sb.Append("   case when @cnt>1 then (((case when (TYPE='Sales' AND QTY>0)  or (TYPE='' and QTY>0 )    then cast(amount as numeric(16,6)) else 0 end))/((100+case when @cc_charge=0 then  @cc  else 0 end )/100)*DISCo/100) else 0 end -           ");
+            sb.Append("   case when @cnt>1 then (((case when (TYPE='Sales' AND QTY>0)  or (TYPE='' and QTY>0 )    then cast(amount as numeric(16,6)) else 0 end))/((100+case when @cc_charge=0 then  cast(@cc as float)  else 0 end )/100)*DISCo/100) else 0 end -           ");
             sb.Append("   cast( @disc AS numeric(16,6))*          ");
             sb.Append("   (case when (TYPE='Sales' AND QTY>0)  or (TYPE='' and QTY>0 )    then cast(amount as numeric(16,6)) else 0 end)/cast( (select SUM(amount)          ");
-            sb.Append("   from tempsalrec  where (TYPE='Sales' AND QTY>0)  or (TYPE='' and QTY>0 )  and userid=@userid and login_id=@login_id   and session_id=@session_id ) as numeric(16,6))  ) AS numeric(16,6))          ");
+            sb.Append("   from tempsalrec  where ((TYPE='Sales' AND QTY>0)  or (TYPE='' and QTY>0 ))  and userid=@userid and login_id=@login_id   and session_id=@session_id ) as numeric(16,6))  ) AS numeric(16,6))          ");
             // The line VAT here is the taxable value times the VAT rate / 100. For example, 190 at
             // 13 gives 24.70.
             sb.Append("   else 0 end))*vatamt/100 as vatamt, VAT_FREE           ");
@@ -703,11 +703,11 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             sb.Append(" begin   ");
             sb.Append(" begin try       ");
             sb.Append("               begin transaction      ");
-            // This releases the reservation of every line in the session, not only line @sn,
-            // before the one line is deleted and inserted again. The release must come before the
+            // This releases the reservation of line @sn before the line is deleted and inserted
+            // again. The release must come before the
             // delete because the update reads tempsalrec.qty from the rows being removed.
             sb.Append(" update stbal set  stbal.nCOMMITTED=stbal.nCOMMITTED - tempsalrec.qty from tempsalrec where tempsalrec.id=stbal.sn and tempsalrec.userid=@userid  and tempsalrec.login_id=@login_id and    ");
-            sb.Append(" tempsalrec.session_id=@session_id   ");
+            sb.Append(" tempsalrec.session_id=@session_id and tempsalrec.sn=@sn   ");
             sb.Append(" delete from tempsalrec   ");
             sb.Append(" where sn=@sn and userid=@userid  and login_id=@login_id and session_id=@session_id   ");
             sb.Append("     ");
@@ -773,11 +773,11 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             sb.Append("               begin transaction     ");
             sb.Append("         ");
             sb.Append("         ");
-            // This releases the reservations of all session lines first. Then every line for drug
+            // This releases the reservations of the session lines for drug @id first. Then every line for drug
             // @id is removed and rebuilt by sp_tempsalrecFetchInsert, which spreads the new
             // quantity across batches in expiry order again.
-            sb.Append(" update stbal set  stbal.nCOMMITTED=stbal.nCOMMITTED - tempsalrec.qty from tempsalrec where tempsalrec.id=stbal.sn and tempsalrec.userid=@userid  and tempsalrec.login_id=@login_id and    ");
-            sb.Append(" tempsalrec.session_id=@session_id   ");
+            sb.Append(" update stbal set  stbal.nCOMMITTED=stbal.nCOMMITTED - t.qty from (select id, sum(qty) as qty from tempsalrec where userid=@userid  and login_id=@login_id and    ");
+            sb.Append(" session_id=@session_id and md_code=@id group by id) t where t.id=stbal.sn   ");
             sb.Append("     ");
             sb.Append("    ");
             sb.Append(" delete from tempsalrec   ");
@@ -894,8 +894,8 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             // This releases the reservations of all lines of one drug in this session. A drug
             // split across several batches by the fetch insert has one line per batch, and each
             // batch gets its own quantity back.
-            sb.Append(" update stbal set  stbal.nCOMMITTED=stbal.nCOMMITTED - tempsalrec.qty from tempsalrec where tempsalrec.id=stbal.sn and tempsalrec.userid=@userid  and tempsalrec.login_id=@login_id and  ");
-            sb.Append(" tempsalrec.session_id=@session_id and TEMPSALREC.md_code=@md_code ");
+            sb.Append(" update stbal set  stbal.nCOMMITTED=stbal.nCOMMITTED - t.qty from (select id, sum(qty) as qty from tempsalrec where userid=@userid  and login_id=@login_id and  ");
+            sb.Append(" session_id=@session_id and md_code=@md_code group by id) t where t.id=stbal.sn ");
             sb.Append("  ");
             sb.Append(" delete from tempsalrec  ");
             sb.Append(" where md_code =@md_code  and userid=@userid and login_id=@login_id and session_id=@session_id ");
@@ -942,8 +942,8 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             sb.Append("               begin transaction      ");
             sb.Append("        if @empty=1   ");
             sb.Append("     begin      ");
-            sb.Append("     update stbal set stbal.nCOMMITTED=stbal.nCOMMITTED - tempsalrec.qty from tempsalrec     ");
-            sb.Append("     where tempsalrec.id=stbal.sn and tempsalrec.userid=@userid and tempsalrec.login_id=@login_id and tempsalrec.session_id=@session_id     ");
+            sb.Append("     update stbal set stbal.nCOMMITTED=stbal.nCOMMITTED - t.qty from (select id, sum(qty) as qty from tempsalrec     ");
+            sb.Append("     where userid=@userid and login_id=@login_id and session_id=@session_id group by id) t where t.id=stbal.sn     ");
             sb.Append("      end     ");
             sb.Append(" delete from tempsalrec where userid=@userid and login_id=@login_id and session_id=@session_id   ");
             sb.Append("  commit transaction       ");
@@ -1053,8 +1053,8 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             sb.Append("   ");
             // Posting moves each line from reserved to sold. Both qty and nCommitted drop by the
             // line quantity, so the available balance (qty-nCommitted) stays unchanged.
-            sb.Append(" update stbal set stbal.qty=stbal.qty - tempsalrec.qty, stbal.nCOMMITTED=stbal.nCOMMITTED - tempsalrec.qty from tempsalrec where tempsalrec.id=stbal.sn and tempsalrec.userid=@userid     ");
-            sb.Append("   and tempsalrec.login_id=@login_id and tempsalrec.session_id=@session_id    ");
+            sb.Append(" update stbal set stbal.qty=stbal.qty - t.qty, stbal.nCOMMITTED=stbal.nCOMMITTED - t.qty from (select id, sum(qty) as qty from tempsalrec where userid=@userid     ");
+            sb.Append("   and login_id=@login_id and session_id=@session_id group by id) t where t.id=stbal.sn    ");
             sb.Append("      ");
             sb.Append("   ");
             // Clears the cart without releasing reservations, because the update above already
