@@ -179,7 +179,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             sb.Append("  pc_ as CAST ( CASE WHEN QTY=0 OR I_PRICE=0 THEN 0 ELSE dbo.safeDivide( (qty*i_price), purch_amount_ ) END AS NUMERIC(16,4)) ,  ");
             // purch_amount_ defaults to 0, so the dbo.safeDivide calls below receive 0 as the
             // divisor unless it is set.
-            sb.Append("  purch_amount_ numeric(12,2) default 0, extra_ numeric(12,2) default 0, rd_ numeric(12,2) default 0, discount_ numeric(12,2), freight_ numeric(12,2) default 0,  ");
+            sb.Append("  purch_amount_ numeric(12,2) default 0, extra_ numeric(12,2) default 0, rd_ numeric(12,2) default 0, discount_ numeric(12,2) default 0, freight_ numeric(12,2) default 0,  ");
             sb.Append("  vat_adjust_ numeric(12,2) default 0, vat_free_ numeric(12,2) default 0, adjust_ numeric(12,2) default 0,  ");
             sb.Append("  cc_inc int, xchange numeric(12,2) default 1 ,  ");
             // Computed cost per single unit in local currency. The line value is adjusted for cc1,
@@ -494,11 +494,11 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             // Both bases are read once at the start, inside the transaction. New numbers continue
             // from the current maximum sn, or from 0 if the table is empty.
             sb.Append("  declare @Tran_id int     ");
-            sb.Append("         select @Tran_id = isnull(max(sn), 0) from salretu     ");
+            sb.Append("         select @Tran_id = isnull(max(sn), 0) from salretu with (updlock, holdlock)     ");
             sb.Append("    ");
             sb.Append("    ");
             sb.Append("         declare @max_sn int     ");
-            sb.Append("         select @max_sn = isnull(max(sn), 0) from stbal    ");
+            sb.Append("         select @max_sn = isnull(max(sn), 0) from stbal with (updlock, holdlock)    ");
             sb.Append("    ");
             sb.Append("    ");
             // One crnote header per call. @inv_no is stored as CR_NO, which is what
