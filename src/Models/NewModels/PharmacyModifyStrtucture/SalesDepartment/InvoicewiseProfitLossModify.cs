@@ -255,9 +255,9 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             build.Append(" as   ");
             build.Append(" begin   ");
             build.Append("  select cast(sum(amount) as numeric(16, 2)) as amount, cast(sum(discount) as numeric(16, 2)) as discount, cast(sum(vat) as numeric(16, 2)) as vat, cast(sum(net) as numeric(16, 2)) as net,    ");
-            // A zero summed net or cost makes this plain division raise a divide-by-zero error.
-            build.Append("  cast(sum(cost) as numeric(16,2)) as cost, cast(sum(diff) as numeric(16, 2)) as diff,cast((sum(diff)/sum(net)*100) as numeric(16, 2)) as 'OnSales',   ");
-            build.Append("  cast((sum(diff)/sum(cost)*100) as numeric(16, 2)) as 'OnCost'   ");
+            // A zero summed net or cost is handled by dbo.safeDivide, as in the per-row updates.
+            build.Append("  cast(sum(cost) as numeric(16,2)) as cost, cast(sum(diff) as numeric(16, 2)) as diff,cast((dbo.safeDivide(sum(diff), sum(net))*100) as numeric(16, 2)) as 'OnSales',   ");
+            build.Append("  cast((dbo.safeDivide(sum(diff), sum(cost))*100) as numeric(16, 2)) as 'OnCost'   ");
             build.Append("  from  tInvoiceProfit a   ");
             build.Append("  where particular like '%'+@search+'%' and userid = @userid and login_id = @login_id and session_id = @session_id   ");
             build.Append("  end   ");
