@@ -83,7 +83,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             objSB.Append(" Union   ");
             // Return amounts are negated so that adding every Net row gives sales minus returns.
             objSB.Append(" select 'PRECRIPTION DRUGS RETURN' AS GROUPNAME, cast(SUM(-AMOUNT) as numeric(16, 2)), cast(SUM(-DISCOUNT) as numeric(16, 2)) AS DISCOUNT, 0 AS VAT,cast(-SUM(AMOUNT-DISCOUNT) as numeric(16, 2)) AS NET   ");
-            objSB.Append(" from CRNOTE a where (salestype<>'VR' OR SALESTYPE<>'YD') AND MEMBER=1 AND HOSPID IN (SELECT HOSPID FROM MEMBER WHERE orgid=@orgid and dptid=@dptid )   ");
+            objSB.Append(" from CRNOTE a where (salestype<>'VR' AND SALESTYPE<>'YD') AND MEMBER=1 AND HOSPID IN (SELECT HOSPID FROM MEMBER WHERE orgid=@orgid and dptid=@dptid )   ");
             objSB.Append(" and a.ddate between @init and @final   ");
             objSB.Append(" end ");
             try
@@ -130,7 +130,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             objSB.Append(" and a.ddate between @init and @final   ");
             objSB.Append(" Union   ");
             objSB.Append(" select 'PRECRIPTION DRUGS RETURN' AS GROUPNAME, cast(SUM(-AMOUNT) as numeric(16, 2)), cast(SUM(-DISCOUNT) as numeric(16, 2)) AS DISCOUNT, 0 AS VAT,cast(-SUM(AMOUNT-DISCOUNT)as numeric(16, 2)) AS NET   ");
-            objSB.Append(" from CRNOTE a where (salestype<>'VR' OR SALESTYPE<>'YD') AND MEMBER=1 AND HOSPID IN (SELECT HOSPID FROM MEMBER WHERE orgid=@orgid and dptid=@dptid )   ");
+            objSB.Append(" from CRNOTE a where (salestype<>'VR' AND SALESTYPE<>'YD') AND MEMBER=1 AND HOSPID IN (SELECT HOSPID FROM MEMBER WHERE orgid=@orgid and dptid=@dptid )   ");
             objSB.Append(" and a.ddate between @init and @final   ");
             objSB.Append(" ) a   ");
             objSB.Append(" end   ");
