@@ -67,17 +67,17 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             // member or when its admission is. When there is no admission, B.MEMBER is NULL and
             // only A.member decides.
             Qry.Append(" isnull( (select cast(sum(A.amount) as numeric(16, 2)) from sales A LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO where a.hospid=Z.hospid and salestype<>'SC' and A.ddate between @init and @final and (A.member=1 OR B.MEMBER=1)  group by a.hospid ),0)-   ");
-            Qry.Append(" isnull( (select cast(sum(A.amount) as numeric(16, 2)) from CRNOTE a  LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO  where a.hospid=Z.hospid and (SALESTYPE<>'VR' OR SALESTYPE<>'YD')  and a.ddate between @init and @final and ( a.member=1 or b.member=1) group by  ");
+            Qry.Append(" isnull( (select cast(sum(A.amount) as numeric(16, 2)) from CRNOTE a  LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO  where a.hospid=Z.hospid and (SALESTYPE<>'VR' AND SALESTYPE<>'YD')  and a.ddate between @init and @final and ( a.member=1 or b.member=1) group by  ");
             Qry.Append(" a.hospid ),0) AS amount ,   ");
             Qry.Append("    ");
             Qry.Append(" isnull( (select cast(sum(discount) as numeric(16, 2)) from opdbill A where a.hospid=Z.hospid and p_type='Credit' and A.ddate between @init and @final  group by A.hospid ),0)+   ");
             Qry.Append(" isnull( (select cast(sum(discount) as numeric(16, 2)) from sales A LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO where a.hospid=Z.hospid and salestype<>'SC' and A.ddate between @init and @final and (A.member=1 OR B.MEMBER=1)  group by a.hospid),0)-   ");
-            Qry.Append(" isnull( (select cast(sum(discount) as numeric(16, 2)) from CRNOTE a  LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO  where a.hospid=Z.hospid and (SALESTYPE<>'VR' OR SALESTYPE<>'YD')  and a.ddate between @init and @final and ( a.member=1 or b.member=1) group by  ");
+            Qry.Append(" isnull( (select cast(sum(discount) as numeric(16, 2)) from CRNOTE a  LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO  where a.hospid=Z.hospid and (SALESTYPE<>'VR' AND SALESTYPE<>'YD')  and a.ddate between @init and @final and ( a.member=1 or b.member=1) group by  ");
             Qry.Append(" a.hospid  ),0) AS discount ,   ");
             Qry.Append("        ");
             Qry.Append(" isnull( (select cast(sum(vat) as numeric(16, 2)) from opdbill A where a.hospid=Z.hospid and p_type='Credit' and A.ddate between @init and @final group by hospid ),0)+   ");
             Qry.Append(" isnull( (select cast(sum(vat) as numeric(16, 2)) from sales A LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO where a.hospid=Z.hospid and salestype<>'SC' and A.ddate between @init and @final and (A.member=1 OR B.MEMBER=1)  group by a.hospid ),0)-   ");
-            Qry.Append(" isnull( (select cast(sum(vat) as numeric(16, 2)) from CRNOTE a  LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO  where a.hospid=Z.hospid and (SALESTYPE<>'VR' OR SALESTYPE<>'YD')  and a.ddate between @init and @final and ( a.member=1 or b.member=1) group by a.hospid ");
+            Qry.Append(" isnull( (select cast(sum(vat) as numeric(16, 2)) from CRNOTE a  LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO  where a.hospid=Z.hospid and (SALESTYPE<>'VR' AND SALESTYPE<>'YD')  and a.ddate between @init and @final and ( a.member=1 or b.member=1) group by a.hospid ");
             Qry.Append("   ),0) AS Vat ,   ");
             Qry.Append("      ");
             // Net is computed per row as amount-discount+vat and then summed, so it matches the
@@ -85,7 +85,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             Qry.Append(" isnull( (select cast(sum(A.amount-discount+vat) as numeric(16, 2)) from opdbill A where a.hospid=Z.hospid and p_type='Credit' and A.ddate between @init and @final group by A.hospid ),0)+   ");
             Qry.Append(" isnull( (select cast(sum(A.amount-discount+vat) as numeric(16, 2)) from sales A LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO where a.hospid=Z.hospid and salestype<>'SC' and A.ddate between @init and @final and (A.member=1 OR B.MEMBER=1)  group by a.hospid ),0 ");
             Qry.Append(" )-   ");
-            Qry.Append(" isnull( (select cast(sum(A.amount-discount+vat) as numeric(16, 2)) from CRNOTE a  LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO  where a.hospid=Z.hospid and (SALESTYPE<>'VR' OR SALESTYPE<>'YD')  and a.ddate between @init and @final and ( a.member=1 or b.member ");
+            Qry.Append(" isnull( (select cast(sum(A.amount-discount+vat) as numeric(16, 2)) from CRNOTE a  LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO  where a.hospid=Z.hospid and (SALESTYPE<>'VR' AND SALESTYPE<>'YD')  and a.ddate between @init and @final and ( a.member=1 or b.member ");
             Qry.Append(" =1) group by a.hospid  ),0) AS Net   ");
             Qry.Append("    ");
             // Only members with activity in at least one of the three sources in the range are
@@ -97,7 +97,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             // fail the member test.
             Qry.Append(" Z.hospid in (select hospid from opdbill where p_type='Credit' and ddate between @init and @final ) or   ");
             Qry.Append(" Z.hospid in (select hospid from sales where salestype<>'SC' and ddate between @init and @final) or   ");
-            Qry.Append(" Z.hospid in (select hospid from CRNOTE where (SALESTYPE<>'VR' or SALESTYPE<>'YD') and ddate between @init and @final)   ");
+            Qry.Append(" Z.hospid in (select hospid from CRNOTE where (SALESTYPE<>'VR' and SALESTYPE<>'YD') and ddate between @init and @final)   ");
             Qry.Append(" )   ");
             Qry.Append("    ");
             Qry.Append(" ORDER BY Z.PNAME   ");
@@ -138,29 +138,29 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             Qry.Append(" select Z.hospid, Z.pname, Z.policyid,   ");
             Qry.Append(" isnull( (select cast(sum(A.amount) as numeric(16, 2)) from opdbill A where a.hospid=Z.hospid and p_type='Credit' and A.ddate between @init and @final group by A.hospid ),0)+   ");
             Qry.Append(" isnull( (select cast(sum(A.amount) as numeric(16, 2)) from sales A LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO where A.hospid=Z.hospid and salestype<>'SC' and A.ddate between @init and @final and (A.member=1 OR B.MEMBER=1)  group by a.hospid ),0)-   ");
-            Qry.Append(" isnull( (select cast(sum(A.amount) as numeric(16, 2)) from CRNOTE a  LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO  where a.hospid=Z.hospid and (SALESTYPE<>'VR' OR SALESTYPE<>'YD')  and a.ddate between @init and @final and ( a.member=1 or b.member=1) group by  ");
+            Qry.Append(" isnull( (select cast(sum(A.amount) as numeric(16, 2)) from CRNOTE a  LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO  where a.hospid=Z.hospid and (SALESTYPE<>'VR' AND SALESTYPE<>'YD')  and a.ddate between @init and @final and ( a.member=1 or b.member=1) group by  ");
             Qry.Append(" a.hospid ),0) AS amount ,   ");
             Qry.Append("    ");
             Qry.Append(" isnull( (select cast(sum(discount) as numeric(16, 2)) from opdbill A where a.hospid=Z.hospid and p_type='Credit' and A.ddate between @init and @final  group by A.hospid ),0)+   ");
             Qry.Append(" isnull( (select cast(sum(discount) as numeric(16, 2)) from sales A LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO where A.hospid=Z.hospid and salestype<>'SC' and A.ddate between @init and @final and (A.member=1 OR B.MEMBER=1)  group by a.hospid),0)-   ");
-            Qry.Append(" isnull( (select cast(sum(discount) as numeric(16, 2)) from CRNOTE a  LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO  where a.hospid=Z.hospid and (SALESTYPE<>'VR' OR SALESTYPE<>'YD')  and a.ddate between @init and @final and ( a.member=1 or b.member=1) group by  ");
+            Qry.Append(" isnull( (select cast(sum(discount) as numeric(16, 2)) from CRNOTE a  LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO  where a.hospid=Z.hospid and (SALESTYPE<>'VR' AND SALESTYPE<>'YD')  and a.ddate between @init and @final and ( a.member=1 or b.member=1) group by  ");
             Qry.Append(" a.hospid  ),0) AS discount ,   ");
             Qry.Append("        ");
             Qry.Append(" isnull( (select cast(sum(vat) as numeric(16, 2)) from opdbill A where a.hospid=Z.hospid and p_type='Credit' and A.ddate between @init and @final  group by hospid ),0)+   ");
             Qry.Append(" isnull( (select cast(sum(vat) as numeric(16, 2)) from sales A LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO where A.hospid=Z.hospid and salestype<>'SC' and A.ddate between @init and @final and (A.member=1 OR B.MEMBER=1)  group by a.hospid ),0)-   ");
-            Qry.Append(" isnull( (select cast(sum(vat) as numeric(16, 2)) from CRNOTE a  LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO  where a.hospid=Z.hospid and (SALESTYPE<>'VR' OR SALESTYPE<>'YD')  and a.ddate between @init and @final and ( a.member=1 or b.member=1) group by a.hospid ");
+            Qry.Append(" isnull( (select cast(sum(vat) as numeric(16, 2)) from CRNOTE a  LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO  where a.hospid=Z.hospid and (SALESTYPE<>'VR' AND SALESTYPE<>'YD')  and a.ddate between @init and @final and ( a.member=1 or b.member=1) group by a.hospid ");
             Qry.Append("   ),0) AS Vat ,   ");
             Qry.Append("        ");
             Qry.Append(" isnull( (select cast(sum(A.amount-discount+vat) as numeric(16, 2)) from opdbill A where a.hospid=Z.hospid and p_type='Credit' and A.ddate between @init and @final   group by A.hospid ),0)+   ");
             Qry.Append(" isnull( (select cast(sum(A.amount-discount+vat) as numeric(16, 2)) from sales A LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO where A.hospid=Z.hospid and salestype<>'SC' and A.ddate between @init and @final and (A.member=1 OR B.MEMBER=1)  group by a.hospid ),0 ");
             Qry.Append(" )-   ");
-            Qry.Append(" isnull( (select cast(sum(A.amount-discount+vat) as numeric(16, 2)) from CRNOTE a  LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO  where a.hospid=Z.hospid and (SALESTYPE<>'VR' OR SALESTYPE<>'YD')  and a.ddate between @init and @final and ( a.member=1 or b.member ");
+            Qry.Append(" isnull( (select cast(sum(A.amount-discount+vat) as numeric(16, 2)) from CRNOTE a  LEFT JOIN INPATIENT B ON A.IPDNO=B.IPDNO  where a.hospid=Z.hospid and (SALESTYPE<>'VR' AND SALESTYPE<>'YD')  and a.ddate between @init and @final and ( a.member=1 or b.member ");
             Qry.Append(" =1) group by a.hospid  ),0) AS Net   ");
             Qry.Append("    ");
             Qry.Append(" from member Z where Z.member=1 and Z.orgid=@orgid   ");
             Qry.Append(" and ( Z.hospid in (select hospid from opdbill where p_type='Credit' and ddate between @init and @final ) or   ");
             Qry.Append(" Z.hospid in (select hospid from sales where salestype<>'SC' and ddate between @init and @final) or   ");
-            Qry.Append(" Z.hospid in (select hospid from CRNOTE where (SALESTYPE<>'VR' or SALESTYPE<>'YD') and ddate between @init and @final) )   ");
+            Qry.Append(" Z.hospid in (select hospid from CRNOTE where (SALESTYPE<>'VR' and SALESTYPE<>'YD') and ddate between @init and @final) )   ");
             // The derived table needs an alias for SQL Server to accept it, even though nothing
             // refers to it.
             Qry.Append(" ) a   ");
