@@ -127,6 +127,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             Qry.Append(" and a.inv_no=d.inv_no       ");
             Qry.Append(" and a.hospid=e.hospid       ");
             Qry.Append(" and d.p_type='Credit'       ");
+            Qry.Append(" and d.billMode='Member'       ");
             Qry.Append("        ");
             Qry.Append(" union all       ");
             Qry.Append("        ");
