@@ -88,7 +88,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             // Returns are negated, so adding all rows gives figures net of returns.
             Qry.Append(" select 'PRECRIPTION DRUGS RETURN' AS GROUPNAME, cast(SUM(-a.AMOUNT)as numeric(16,2)), cast(SUM(-a.DISCOUNT) as numeric(16,2)) AS DISCOUNT, cast(-SUM(VAT)as numeric(16,2)) AS VAT,   ");
             Qry.Append(" cast(-SUM(a.amount-a.discount-(a.rd+a.claim+a.extra)-a.scheme+a.vat+a.cc_charge+a.cc_free-isnull(a.roundoff,0) ) as numeric(16,2)) AS NET   ");
-            Qry.Append(" from CRNOTE a left join inpatient b on a.ipdno=b.ipdno where (salestype<>'VR' OR SALESTYPE<>'YD') AND ( a.MEMBER=1 or b.member=1) AND a.HOSPID IN (SELECT HOSPID FROM MEMBER WHERE ORGID=@orgid)   ");
+            Qry.Append(" from CRNOTE a left join inpatient b on a.ipdno=b.ipdno where (salestype<>'VR' AND SALESTYPE<>'YD') AND ( a.MEMBER=1 or b.member=1) AND a.HOSPID IN (SELECT HOSPID FROM MEMBER WHERE ORGID=@orgid)   ");
             Qry.Append(" and a.ddate between @init and @final   ");
             Qry.Append(" end ");
             try
@@ -140,7 +140,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             Qry.Append(" Union all   ");
             Qry.Append(" select 'PRECRIPTION DRUGS RETURN' AS GROUPNAME, cast(SUM(-a.AMOUNT) as numeric(16, 2)), cast(SUM(-a.DISCOUNT) as numeric(16, 2)) AS DISCOUNT, cast(-SUM(VAT) as numeric(16, 2)) AS VAT,   ");
             Qry.Append(" cast(-SUM(a.amount-a.discount-(a.rd+a.claim+a.extra)-a.scheme+a.vat+a.cc_charge+a.cc_free-isnull(a.roundoff,0) ) as numeric(16, 2)) AS NET   ");
-            Qry.Append(" from CRNOTE a left join inpatient b on a.ipdno=b.ipdno where (salestype<>'VR' OR SALESTYPE<>'YD') AND ( a.MEMBER=1 or b.member=1) AND a.HOSPID IN (SELECT HOSPID FROM MEMBER WHERE ORGID=@orgid )   ");
+            Qry.Append(" from CRNOTE a left join inpatient b on a.ipdno=b.ipdno where (salestype<>'VR' AND SALESTYPE<>'YD') AND ( a.MEMBER=1 or b.member=1) AND a.HOSPID IN (SELECT HOSPID FROM MEMBER WHERE ORGID=@orgid )   ");
             // The derived table is aliased A because SQL Server requires an alias for it.
             Qry.Append(" and a.ddate between @init and @final) A   ");
             Qry.Append(" end   ");
