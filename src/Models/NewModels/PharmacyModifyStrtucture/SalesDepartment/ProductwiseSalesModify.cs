@@ -67,18 +67,17 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             SPProductWiseSales.Append(" select c.md_code as compcode, c.prodname as compname,   ");
             SPProductWiseSales.Append(" isnull(( select sum((a.qty+a.free)*rate) as amount   ");
             SPProductWiseSales.Append(" from salrec a   ");
-            // The unqualified firm resolves to a.firm. Rows stored with firm 0 therefore match any
-            // @firm, and other rows must equal @firm.
-            SPProductWiseSales.Append(" where a.md_code=c.md_code and a.ddate between @init and @final and a.firm=case when firm=0 then a.firm else @firm end   ");
+            // A @firm of 0 matches rows of every firm; otherwise rows must equal @firm.
+            SPProductWiseSales.Append(" where a.md_code=c.md_code and a.ddate between @init and @final and a.firm=case when @firm=0 then a.firm else @firm end   ");
             SPProductWiseSales.Append(" ),0) as Sales,   ");
 
             SPProductWiseSales.Append(" isnull(( select sum((a.qty+a.free)*rate) as amount   ");
             SPProductWiseSales.Append(" from salretu a    ");
             SPProductWiseSales.Append(" where a.md_code=c.md_code   ");
-            SPProductWiseSales.Append(" and a.ddate between @init and @final  and a.firm=case when firm=0 then a.firm else @firm end   ");
+            SPProductWiseSales.Append(" and a.ddate between @init and @final  and a.firm=case when @firm=0 then a.firm else @firm end   ");
             // Returns whose inv_no also appears in expbrk in the range are left out here, so they
             // are not counted in both salretu and salretuexp.
-            SPProductWiseSales.Append(" and a.inv_no not in (select inv_no from expbrk where  ddate between @init and @final  and firm=case when firm=0 then firm else @firm end  )   ");
+            SPProductWiseSales.Append(" and a.inv_no not in (select inv_no from expbrk where  ddate between @init and @final  and firm=case when @firm=0 then firm else @firm end  )   ");
             SPProductWiseSales.Append(" ),0) as salretu,   ");
 
             // Expiry value takes out the cc share contained in the price. E.g. qty 10, rate 5, cc
@@ -87,7 +86,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             SPProductWiseSales.Append(" from expbrk a    ");
             SPProductWiseSales.Append(" where a.md_code=c.md_code   ");
             // Only positive expiry quantities count. Zero or negative rows are ignored.
-            SPProductWiseSales.Append(" and a.ddate between @init and @final  and a.firm=case when firm=0 then a.firm else @firm end and a.qty>0   ");
+            SPProductWiseSales.Append(" and a.ddate between @init and @final  and a.firm=case when @firm=0 then a.firm else @firm end and a.qty>0   ");
             SPProductWiseSales.Append(" ),0) as numeric(16, 2)) as salretuexp,   ");
 
 
@@ -96,23 +95,23 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             // change to a filter must be made in both places.
             SPProductWiseSales.Append(" cast((isnull(( select sum((a.qty+a.free)*rate) as amount   ");
             SPProductWiseSales.Append(" from salrec a    ");
-            SPProductWiseSales.Append(" where a.md_code=c.md_code and a.ddate between @init and @final  and a.firm=case when firm=0 then a.firm else @firm end   ");
+            SPProductWiseSales.Append(" where a.md_code=c.md_code and a.ddate between @init and @final  and a.firm=case when @firm=0 then a.firm else @firm end   ");
             SPProductWiseSales.Append(" ),0)) - isnull(( select sum((a.qty+a.free)*rate) as amount from salretu a    ");
             SPProductWiseSales.Append(" where a.md_code=c.md_code   ");
-            SPProductWiseSales.Append(" and a.ddate between @init and @final  and a.firm=case when firm=0 then a.firm else @firm end   ");
-            SPProductWiseSales.Append(" and a.inv_no not in (select inv_no from expbrk where  ddate between @init and @final  and firm=case when firm=0 then firm else @firm end )   ");
+            SPProductWiseSales.Append(" and a.ddate between @init and @final  and a.firm=case when @firm=0 then a.firm else @firm end   ");
+            SPProductWiseSales.Append(" and a.inv_no not in (select inv_no from expbrk where  ddate between @init and @final  and firm=case when @firm=0 then firm else @firm end )   ");
             SPProductWiseSales.Append(" ),0)   ");
             SPProductWiseSales.Append(" -   ");
             SPProductWiseSales.Append(" isnull(( select sum( (a.qty*rate)-(a.qty*rate*cc/(100+CC))) as amount   ");
             SPProductWiseSales.Append(" from expbrk a    ");
             SPProductWiseSales.Append(" where a.md_code=c.md_code   ");
-            SPProductWiseSales.Append(" and a.ddate between @init and @final  and a.firm=case when firm=0 then a.firm else @firm end and a.qty>0),0) as numeric(16, 2)) as Net"); ;
+            SPProductWiseSales.Append(" and a.ddate between @init and @final  and a.firm=case when @firm=0 then a.firm else @firm end and a.qty>0),0) as numeric(16, 2)) as Net"); ;
             SPProductWiseSales.Append(" from drug c where   ");
             // Lists only drugs with sales or ordinary returns in the range. A drug with only
             // expiry returns does not appear, though sp_ProductWiseSalesSum counts its value.
-            SPProductWiseSales.Append(" (c.md_code in (select md_code from salrec where ddate between @init and @final  and firm=case when firm=0 then firm else @firm end )   ");
+            SPProductWiseSales.Append(" (c.md_code in (select md_code from salrec where ddate between @init and @final  and firm=case when @firm=0 then firm else @firm end )   ");
             SPProductWiseSales.Append(" or   ");
-            SPProductWiseSales.Append(" c.md_code in (select md_code from salretu where ddate between @init and @final  and firm=case when firm=0 then firm else @firm end ))   ");
+            SPProductWiseSales.Append(" c.md_code in (select md_code from salretu where ddate between @init and @final  and firm=case when @firm=0 then firm else @firm end ))   ");
             SPProductWiseSales.Append("    ");
             SPProductWiseSales.Append(" order by c.prodname   ");
             SPProductWiseSales.Append(" end ");
@@ -150,18 +149,18 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             // COALESCE turns an empty range into 0, so net is never null.
             SPProductWiseSales.Append("     SELECT @totalSales = COALESCE(SUM((qty + free) * rate), 0)   ");
             SPProductWiseSales.Append("     FROM salrec   ");
-            SPProductWiseSales.Append("     WHERE ddate BETWEEN @init and @final and firm=case when firm=0 then firm else @firm end   ");
+            SPProductWiseSales.Append("     WHERE ddate BETWEEN @init and @final and firm=case when @firm=0 then firm else @firm end   ");
             SPProductWiseSales.Append("    ");
             SPProductWiseSales.Append("     SELECT @salretu = COALESCE(SUM((qty + free) * rate), 0)   ");
             SPProductWiseSales.Append("     FROM salretu   ");
-            SPProductWiseSales.Append("     WHERE ddate BETWEEN @init and @final and firm=case when firm=0 then firm else @firm end   ");
-            SPProductWiseSales.Append("         AND inv_no NOT IN (SELECT inv_no FROM expbrk WHERE ddate BETWEEN @init and @final and firm=case when firm=0 then firm else @firm end);   ");
+            SPProductWiseSales.Append("     WHERE ddate BETWEEN @init and @final and firm=case when @firm=0 then firm else @firm end   ");
+            SPProductWiseSales.Append("         AND inv_no NOT IN (SELECT inv_no FROM expbrk WHERE ddate BETWEEN @init and @final and firm=case when @firm=0 then firm else @firm end);   ");
             SPProductWiseSales.Append("    ");
             // Unlike the per-product version, this total has no qty>0 filter, so negative expiry
             // quantities reduce salretuexp.
             SPProductWiseSales.Append("     SELECT @salretuexp = COALESCE(SUM((qty * rate) - (qty * rate * cc / (100 + CC))), 0)   ");
             SPProductWiseSales.Append("     FROM expbrk   ");
-            SPProductWiseSales.Append("     WHERE ddate BETWEEN @init and @final and firm=case when firm=0 then firm else @firm end;   ");
+            SPProductWiseSales.Append("     WHERE ddate BETWEEN @init and @final and firm=case when @firm=0 then firm else @firm end;   ");
             SPProductWiseSales.Append("    ");
             // Each value is rounded to numeric(16,2) when stored in its variable, before net is
             // computed.
