@@ -519,10 +519,10 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             // sp_CrNoteInsertFromSales needs its number for the ledger rows it writes.
             Query.Append(" exec sp_JmasterInsert @ddate, @firm, @fy, @firmType, @vr_type, @naration, @userid, @posted     ");
             Query.Append("    ");
-            // The voucher is looked up by date and type right after sp_JmasterInsert, so its
-            // number must be unique for that pair. If none matches, @vr_no is null and the ledger
+            // The voucher is looked up by date and type right after sp_JmasterInsert, taking the
+            // highest number for that pair. If none matches, @vr_no is null and the ledger
             // rows get a null VR_NO.
-            Query.Append(" set @vr_no = (select vr_no from jmaster where ddate = @ddate and vr_type = @vr_type)   ");
+            Query.Append(" set @vr_no = (select top 1 vr_no from jmaster where ddate = @ddate and vr_type = @vr_type order by vr_no desc)   ");
             Query.Append("    ");
             // This call runs inside the outer transaction, so its own BEGIN and COMMIT nest in it,
             // and its work is only committed when the outer COMMIT runs.
