@@ -50,9 +50,9 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             // comes from the calendar match on the line date a.ddate.
             builder.Append("  where  b.hospid=case when @hospid=0 then b.hospid else @hospid end and b.insurance=1 and ( b.ddate between @init and @final )    ");
             builder.Append("  union all    ");
-            // Returns are marked with a minus sign, but only qty is negated, and free is added
-            // back in. Example: qty 3 with free 1 gives -2. amount stays positive.
-            builder.Append("  select d.policyid, b.claim_code, b.ddate, e.bs_date, b.inv_no, b.hospid ,d.pname, c.prodname,  -a.qty+a.free as qty, a.rate, a.qty*a.rate as amount    ");
+            // Returns are marked with a minus sign on both qty (free units included) and amount.
+            // Example: qty 3 with free 1 gives -4.
+            builder.Append("  select d.policyid, b.claim_code, b.ddate, e.bs_date, b.inv_no, b.hospid ,d.pname, c.prodname,  -(a.qty+a.free) as qty, a.rate, -(a.qty*a.rate) as amount    ");
             builder.Append("  from salretu a    ");
             builder.Append("  left join sales b on a.inv_no=b.inv_no    ");
             builder.Append("  left join drug c on a.md_code=c.md_code    ");
