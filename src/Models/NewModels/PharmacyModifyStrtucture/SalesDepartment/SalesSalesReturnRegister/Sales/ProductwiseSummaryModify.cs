@@ -33,6 +33,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             }
 
             //drop proc02
+            vSQl.Clear();
             vSQl.Append(" if exists (select name from sys.procedures ");
             vSQl.Append(" where (name like '%sp_ProductwiseSummaryDivision%' ) ");
             vSQl.Append(" ) ");
@@ -89,6 +90,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             vSQl.Append("  left join drug b on a.md_code=b.md_code    ");
             vSQl.Append("  left join generic c on b.genid=c.genid    ");
             vSQl.Append("  where a.ddate between @init and @final    ");
+            vSQl.Append("  and a.pt_code=case when @pt_code=0 then a.pt_code else @pt_code end    ");
             vSQl.Append("   and a.firm= case when @firm=0 then a.firm else @firm end   ");
             vSQl.Append("  and c.genericname like '%'+@search+'%'   ");
             vSQl.Append("  group by b.genid, c.genericname   ");
@@ -102,6 +104,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             vSQl.Append("  left join drug b on a.md_code=b.md_code    ");
             vSQl.Append("  left join druggroup c on b.grpid=c.grpid    ");
             vSQl.Append("  where a.ddate between @init and @final   ");
+            vSQl.Append("  and a.pt_code=case when @pt_code=0 then a.pt_code else @pt_code end    ");
             vSQl.Append("   and a.firm= case when @firm=0 then a.firm else @firm end   ");
             vSQl.Append("  and c.groupname like '%'+@search+'%'   ");
             vSQl.Append("  group by b.grpid, c.groupname   ");
@@ -116,6 +119,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             vSQl.Append("  left join sales b on a.inv_no=b.inv_no    ");
             vSQl.Append("  left join referer c on b.refid=c.refid    ");
             vSQl.Append("  where a.ddate between @init and @final   ");
+            vSQl.Append("  and a.pt_code=case when @pt_code=0 then a.pt_code else @pt_code end    ");
             vSQl.Append("   and a.firm= case when @firm=0 then a.firm else @firm end   ");
             vSQl.Append("  and c.referer like '%'+@search+'%'   ");
             vSQl.Append("  group by c.refid, c.referer   ");
