@@ -1286,7 +1286,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             // Only sales with a non-zero discount are summed. Rows are grouped by ipd, sales type
             // and member flag. Net here leaves out freight, the other deductions and cc charges.
             sb1.Append("  select sum(a.amount) as amount, sum(a.discount) as discount, sum(a.vat) as vat,  sum(a.amount-a.discount+a.vat) as Net, a.ipd,    ");
-            sb1.Append("  case when a.salestype='SC' then 'Cash' else 'Credit' end as p_type, case when a.member=0 then 'Member' else 'General' end as billmode    ");
+            sb1.Append("  case when a.salestype='SC' then 'Cash' else 'Credit' end as p_type, case when a.member=1 then 'Member' else 'General' end as billmode    ");
             sb1.Append("  from sales a  where a.discount<>0  and a.ddate between @init and @final and a.firm=@firm group by a.ipd, a.salestype, a.member    ");
             sb1.Append("  end ");
 
@@ -1473,7 +1473,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             sb1.Append("  where a.salestype='IS'    ");
             sb1.Append("  and ( a.ddate between @init and @final )    ");
             sb1.Append("  union all    ");
-            sb1.Append("  select a.ddate, d.bs_date, a.inv_no, a.pt_code , b.groupname, a.md_code, c.prodname, - a.qty+a.free as qty, a.rate, -a.qty*a.rate as amount    ");
+            sb1.Append("  select a.ddate, d.bs_date, a.inv_no, a.pt_code , b.groupname, a.md_code, c.prodname, -(a.qty+a.free) as qty, a.rate, -a.qty*a.rate as amount    ");
             sb1.Append("  From salretu a    ");
             sb1.Append("  left join division b on a.pt_code=b.dp_id    ");
             sb1.Append("  left join drug c on a.md_code=c.md_code    ");
@@ -1513,7 +1513,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             sb1.Append("    and ( a.ddate between @init and @final )    ");
             sb1.Append("    group by e.compname, b.groupname, a.md_code, c.prodname    ");
             sb1.Append("    union all    ");
-            sb1.Append("    select e.compname, b.groupname, a.md_code, c.prodname, SUM(- a.qty+a.free) as qty, SUM(-a.qty*a.rate) as amount    ");
+            sb1.Append("    select e.compname, b.groupname, a.md_code, c.prodname, SUM(-(a.qty+a.free)) as qty, SUM(-a.qty*a.rate) as amount    ");
             sb1.Append("    From salretu a    ");
             sb1.Append("    left join division b on a.pt_code=b.dp_id    ");
             sb1.Append("    left join drug c on a.md_code=c.md_code    ");
