@@ -88,7 +88,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
         public void DateWiseSummaryCrnoteSum()
         {
             StringBuilder query = new StringBuilder();
-            // Takes @userid, but the filter below uses only login and session.
+            // Takes @userid and filters on user, login and session.
             query.Append("  CREATE PROCEDURE sp_DateWiseSummaryCrnoteSum @userid int,@login_id int,@session_id int   ");
             query.Append("    ");
             query.Append("  as    ");
@@ -104,6 +104,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             query.Append(" cast(SUM(NET)as numeric(16,2))  AS NET    ");
             query.Append("  FROM tCrNotebookReport   where  login_id=@login_id   ");
             query.Append(" and session_id=@session_id   ");
+            query.Append(" and userid=@userid   ");
             query.Append(" end ");
             try
             {
