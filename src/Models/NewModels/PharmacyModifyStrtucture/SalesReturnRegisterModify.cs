@@ -28,8 +28,8 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
         }
 
         /// <summary>
-        /// Creates sp_SalesReturnBook. The procedure builds its result in two permanent tables and
-        /// drops them at the end. Two calls running at the same time share those table names.
+        /// Creates sp_SalesReturnBook. The procedure builds its result in two session-local temporary
+        /// tables and drops them at the end. Each call has its own copies of those tables.
         /// </summary>
         public void SalesReturnRegisterGet()
         {
@@ -40,9 +40,8 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             strQuery.Append(" BEGIN ");
             // A table left over from a run that stopped midway is dropped first, because SELECT
             // INTO fails if the target table already exists.
-            strQuery.Append("   IF EXISTS(SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES  ");
-            strQuery.Append("  WHERE TABLE_NAME = 'tCrnoteBook1') ");
-            strQuery.Append("  DROP TABLE tCrnoteBook1 ");
+            strQuery.Append("   IF OBJECT_ID('tempdb..#tCrnoteBook1') IS NOT NULL ");
+            strQuery.Append("  DROP TABLE #tCrnoteBook1 ");
             strQuery.Append("  ");
             strQuery.Append("  ");
             strQuery.Append("   ");
@@ -58,7 +57,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             strQuery.Append("  D.PARTICULAR AS CONTRA, E.USERNAME, a.ipd  ");
             strQuery.Append(" , 0.00 as Non, 0.00 as Taxable  ");
 
-            strQuery.Append("  into tCrnoteBook1 from  ((((   ");
+            strQuery.Append("  into #tCrnoteBook1 from  ((((   ");
             strQuery.Append("     crnote a  ");
             // The join to calendar supplies bs_date for ddate. A date with no calendar row still
             // keeps the return and gets a null bs_date.
@@ -72,29 +71,28 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             strQuery.Append("  , 'ZD'   ");
             strQuery.Append("   )  ");
             strQuery.Append("  ");
-            strQuery.Append("    IF EXISTS(SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES  ");
-            strQuery.Append("  WHERE TABLE_NAME = 'tCrNotebookReport1') ");
-            strQuery.Append("  DROP TABLE tCrNotebookReport1 ");
+            strQuery.Append("    IF OBJECT_ID('tempdb..#tCrNotebookReport1') IS NOT NULL ");
+            strQuery.Append("  DROP TABLE #tCrNotebookReport1 ");
             strQuery.Append("  ");
             strQuery.Append("   ");
             strQuery.Append("  select 1 as sn , paid_checked, rep_code, comp_code, ddate, 0 as age, cr_no, pt_code,  ");
             strQuery.Append("  amount/1 as amount,  ");
             strQuery.Append("  discount/1 as discount, vat/1 as vat, ac_code, salestype, naration, billtime,  ");
             strQuery.Append("  bs_date, net/1 as net, particular, contra, username, ipd, ref_no, cc_charge/1 as cc_charge, cc_free/1 as cc_Free  ");
-            strQuery.Append("  into tCrNotebookReport1 ");
-            strQuery.Append("  from tCrnoteBook1 ");
+            strQuery.Append("  into #tCrNotebookReport1 ");
+            strQuery.Append("  from #tCrnoteBook1 ");
             // A return whose party has no AC_CODE match has a null particular and never matches. A
             // null @search also matches no rows.
             strQuery.Append("  where particular like '%'+@search+'%' ");
             strQuery.Append("  order by ddate, cr_no, sn  ");
             strQuery.Append("  ");
             strQuery.Append("   ");
-            strQuery.Append(" select * from tCrNotebookReport1 ");
+            strQuery.Append(" select * from #tCrNotebookReport1 ");
             strQuery.Append("  order by ddate, cr_no, sn ");
             strQuery.Append("  ");
             // The work tables are dropped only after the final select has returned its rows.
-            strQuery.Append("     DROP TABLE tCrnoteBook1 ");
-            strQuery.Append("    DROP TABLE tCrNotebookReport1 ");
+            strQuery.Append("     DROP TABLE #tCrnoteBook1 ");
+            strQuery.Append("    DROP TABLE #tCrNotebookReport1 ");
             strQuery.Append("  ");
             strQuery.Append("  ");
             strQuery.Append("   ");
