@@ -170,7 +170,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             sb.Append(" CREATE proc sp_SalesDetailsByDateRange @init datetime,@final datetime   ");
             sb.Append(" as   ");
             sb.Append(" begin   ");
-            sb.Append(" select e.particular as compname,   ");
+            sb.Append(" select b.COMPNAME as compname,   ");
             // For salestype 'SC' the party name comes from csparty. Otherwise it comes from
             // ac_code.
             sb.Append(" case when a.salestype='SC' then e.PARTICULAR else  c.particular end as particular,   ");
