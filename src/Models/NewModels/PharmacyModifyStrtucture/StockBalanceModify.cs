@@ -114,6 +114,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             // The work tables are ordinary named tables, not temp tables. The drops below clear
             // any left over from a run that stopped before its own cleanup.
             getProc.Append(" \t\t\tbegin transaction ");
+            getProc.Append(" exec sp_getapplock @Resource = 'sp_StockBalanceGet', @LockMode = 'Exclusive', @LockOwner = 'Transaction' ");
             getProc.Append(" IF EXISTS(SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES  ");
             getProc.Append("  WHERE TABLE_NAME = 'tTempStockBalanceAt1') ");
             getProc.Append("  DROP TABLE tTempStockBalanceAt1 ");
@@ -217,8 +218,8 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             getProc.Append("  ");
             // These columns are added after SELECT INTO, so later statements can refer to them
             // (cases and loose are summed below).
-            getProc.Append("  alter table tTempStockBalanceAt1 add TotalQty int default 0, TotalFree int default 0, cc numeric(16,2) default 0, WsUnit int default 0, Cases int Default 0,  ");
-            getProc.Append("  Loose int Default 0, bonus int default 0 , onminq int default 0  ");
+            getProc.Append("  alter table tTempStockBalanceAt1 add TotalQty int default 0, TotalFree int default 0, cc numeric(16,2) default 0, WsUnit int default 0, Cases int Default 0 with values,  ");
+            getProc.Append("  Loose int Default 0 with values, bonus int default 0 , onminq int default 0  ");
             getProc.Append("  ");
             // Copies custom and wsunit from each ledger row's product.
             getProc.Append(" update tTempStockBalanceAt1 set cc = temp_drug1.custom, tTempStockBalanceAt1.wsunit=temp_drug1.wsunit  ");
