@@ -471,7 +471,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             // Return percentage is returned quantity over sold-plus-free quantity, times 100. This
             // branch only ever sees groups where that divisor is above zero, because of the HAVING
             // below.
-            sQLStatement.Append("             ((SUM(rqty) / SUM(sqty + sfree)) * 100) * 1.00 AS Retu_Per,userid ");
+            sQLStatement.Append("             ((SUM(rqty) * 1.00 / SUM(sqty + sfree)) * 100) * 1.00 AS Retu_Per,userid ");
             sQLStatement.Append("         FROM ");
             sQLStatement.Append("             partyvscomp ");
             sQLStatement.Append("         WHERE ");
