@@ -119,7 +119,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             sb.Append(" where a.ddate>=@init and a.ddate<=@final ");
             sb.Append(" and a.firm=@firm and a.md_code=@md_code ");
             sb.Append("  AND (a.SALESTYPE <> 'SC') AND ( CASE WHEN @type = 'Party' THEN CASE WHEN c.department = 0 AND (c.dp_id = 0 OR c.dp_id IS NULL) THEN 0 ELSE 1 END ELSE 1 END) =  ");
-            sb.Append("  (CASE WHEN @type = 'Party' THEN CASE WHEN (c.department =0 AND (c.dp_id = 0 OR c.dp_id IS NULL)) THEN 0 ELSE 1 END ELSE 1 END) ");
+            sb.Append("  (CASE WHEN @type = 'Party' THEN 0 ELSE 1 END) ");
             sb.Append(" group by a.pt_code,b.particular ");
             // A HAVING clause that tests only parameters turns the whole branch on or off for this
             // call. Here it covers Sector mode, and Party mode with Credit.
@@ -308,9 +308,8 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             sb.Append("  sum(fvalue) as ffvalue, sum(rqty) as rrqty, sum(sqty+sfree-rqty) as nQty, sum(ramount) as rramount,  ");
             sb.Append("  sum(samount+fvalue-ramount) as net ");
             sb.Append("   from  ");
-            // The Party grouping reads the table without a userid filter, so it also sums rows
-            // left there by other users.
-            sb.Append("  tprodvssector1 Group by pt_code, particular  ");
+            // The Party grouping reads only this user's rows from the shared table.
+            sb.Append("  tprodvssector1 where userid=@userid Group by pt_code, particular  ");
             sb.Append("  order by particular  ");
             sb.Append("  end ");
             sb.Append("  end ");
