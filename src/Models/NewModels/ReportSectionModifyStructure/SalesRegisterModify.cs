@@ -503,7 +503,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure
             _queryText.Append(" ) ");
 
             _queryText.Append(" create table topdbillReport( ");
-            _queryText.Append(" note1 varchar(30),note2 varchar(30),refid int , username varchar(50), insurance bit, canceled bit, note varchar(10), hospid int, ");
+            _queryText.Append(" note1 varchar(max),note2 varchar(max),refid int , username varchar(50), insurance bit, canceled bit, note varchar(max), hospid int, ");
             _queryText.Append(" bs_date varchar(10), ddate datetime, inv_no varchar(11), pname varchar(50), [address] varchar(250), ");
             _queryText.Append(" telephone varchar(50),sex varchar(10), age int, amount float, discount float, vat float, roundoff numeric(12,2), net float, ipd bit, reg bit, ");
             _queryText.Append(" icdcode varchar(1), referer varchar(50), appby varchar(30), reqby varchar(30), telno varchar(30), ");
