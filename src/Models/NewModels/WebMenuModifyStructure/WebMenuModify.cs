@@ -721,14 +721,14 @@ namespace belmedor.api.Belmedor.Models.NewModels.WebMenuModifyStructure
             sb.Append("  ");
             sb.Append(" left join ");
             sb.Append(" ( ");
-            sb.Append(" select submodule, count(*) as cnt from webmenusys group by submodule ");
-            sb.Append(" ) d on a.submodule=d.submodule ");
+            sb.Append(" select module, submodule, count(*) as cnt from webmenusys group by module, submodule ");
+            sb.Append(" ) d on a.module=d.module and a.submodule=d.submodule ");
             sb.Append("  ");
             sb.Append("  ");
             sb.Append(" left join ");
             sb.Append(" ( ");
-            sb.Append(" select form_group, count(*) as cnt from webmenusys group by form_group ");
-            sb.Append(" ) e on a.form_group=e.form_group ");
+            sb.Append(" select module, submodule, form_group, count(*) as cnt from webmenusys group by module, submodule, form_group ");
+            sb.Append(" ) e on a.module=e.module and a.submodule=e.submodule and a.form_group=e.form_group ");
             sb.Append("  ");
             sb.Append(" left join ");
             sb.Append(" ( ");
