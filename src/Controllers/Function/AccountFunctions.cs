@@ -61,7 +61,7 @@ namespace belmedor.api.Belmedor.Controllers.Function
             string lsql;
             int result;
 
-            lsql = "select max(" + filedname + ")+1 as newcode from " + tablename;
+            lsql = "select coalesce(max(" + filedname + "),0)+1 as newcode from " + tablename;
             if (where.Length > 0)
             {
                 lsql = lsql + " where " + where;
