@@ -63,7 +63,8 @@ namespace belmedor.api.Belmedor.Controllers.hmis
             }
         }
 
-            // The JSON is posted with the credentials read above; the answer is not checked.
+            // The JSON is posted with the credentials read above; a rejected post ends the request
+            // with the remote status and body.
             String DataToPost = Newtonsoft.Json.JsonConvert.SerializeObject(root);
             using (HttpClient client = new HttpClient())
             {
@@ -71,6 +72,8 @@ namespace belmedor.api.Belmedor.Controllers.hmis
                 byte[] cred = System.Text.Encoding.ASCII.GetBytes(username + ":" + password);
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(cred));
                 var response = client.PostAsync(@"", new StringContent(DataToPost, System.Text.Encoding.UTF8, "application/json")).Result;
+                if (!response.IsSuccessStatusCode)
+                    return Content(response.StatusCode, response.Content.ReadAsStringAsync().Result);
             }
 
                 return Ok();
