@@ -70,8 +70,8 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             str.Append("    ");
             str.Append("   declare @max_sn int     ");
             // New serials continue from the current maximum in adjrec, starting at 1 on an empty
-            // table. Two concurrent inserts can read the same maximum.
-            str.Append("         select @max_sn = isnull(max(sn), 0) from adjrec   ");
+            // table. The table lock is held until commit, so concurrent inserts wait in turn.
+            str.Append("         select @max_sn = isnull(max(sn), 0) from adjrec with (tablockx, holdlock)   ");
             // This select returns a result set to the caller before any insert.
             str.Append("   select  row_number() over (order by sn) + @max_sn from tempsalrec   ");
             str.Append("    ");
