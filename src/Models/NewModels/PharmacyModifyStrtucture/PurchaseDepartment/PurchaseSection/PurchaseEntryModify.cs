@@ -1063,10 +1063,10 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             str.Append("                         ");
             str.Append("                         ");
             // The same pattern applies to stbal: its new sn values follow the current maximum, or
-            // start at 2 on an empty table. The maximum is read without locks, so two postings at
-            // the same moment can pick overlapping numbers.
+            // start at 2 on an empty table. The maximum is read under a lock held until commit, so
+            // two postings at the same moment take turns.
             str.Append("                  declare @max_sn int       ");
-            str.Append("                  select @max_sn=max(sn) from stbal       ");
+            str.Append("                  select @max_sn=max(sn) from stbal with (updlock, holdlock)       ");
             str.Append("                  set @max_sn=isnull(@max_sn,1)       ");
             str.Append("                         ");
             // One header row is produced per distinct combination of the grouped columns. Because
