@@ -76,7 +76,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Inpati
             sb.Append("  ");
             // The next serial is the ledger-wide maximum plus 1, or 1 on an empty table. It is not
             // scoped to firm.
-            sb.Append(" select @sn= isnull(max(sn), 0)+1 from ledger ");
+            sb.Append(" select @sn= isnull(max(sn), 0)+1 from ledger with (updlock, holdlock) ");
             sb.Append("  ");
             sb.Append(" declare @jmaster_vrno varchar(11) ");
             // The lookup matches only on date and type 'AT'. If several journals exist for that
