@@ -141,7 +141,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             procSPBalance.Append("    ");
             // The same serial number goes on both sides of the reposted pair; it is the highest
             // existing value plus one.
-            procSPBalance.Append(" declare @sn int select @sn= isnull(max(sn), 0)+1 from ledger   ");
+            procSPBalance.Append(" declare @sn int select @sn= isnull(max(sn), 0)+1 from ledger with (updlock, holdlock)   ");
             procSPBalance.Append("    ");
             // @ac_code is debited and the party is credited with @amount. vat, discount and the
             // other amounts are stored on the note but not posted here.
