@@ -144,7 +144,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             builder.Append("    ");
             // Both inserts pass the same @sn, computed as the current ledger maximum plus one. For
             // example, a max of 41 gives 42 to both lines of the pair.
-            builder.Append(" declare @sn int select @sn= isnull(max(sn), 0)+1 from ledger   ");
+            builder.Append(" declare @sn int select @sn= isnull(max(sn), 0)+1 from ledger with (updlock, holdlock)   ");
             builder.Append("    ");
             // Party line first: @amount goes on the debit side of @pt_code. The next line credits
             // the same amount to @ac_code, so the pair nets to zero.
