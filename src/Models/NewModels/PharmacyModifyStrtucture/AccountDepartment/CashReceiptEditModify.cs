@@ -154,7 +154,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             procSPBalance.Append(" declare @sn int   ");
             // One serial number, the highest existing value plus one, is shared by every entry
             // posted in this call. With no ledger rows it starts at 1.
-            procSPBalance.Append(" select @sn= isnull(max(sn), 0)+1 from ledger   ");
+            procSPBalance.Append(" select @sn= isnull(max(sn), 0)+1 from ledger with (updlock, holdlock)   ");
             procSPBalance.Append("    ");
             // This is the double entry for the receipt. @ac_code is debited and the party is
             // credited with the same amount, so the voucher nets to zero.
