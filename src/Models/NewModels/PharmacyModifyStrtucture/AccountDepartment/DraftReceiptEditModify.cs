@@ -134,7 +134,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             builder.Append(" declare @posted bit   ");
             builder.Append(" set @posted=1   ");
             builder.Append("    ");
-            builder.Append(" declare @sn int select @sn= isnull(max(sn), 0)+1 from ledger   ");
+            builder.Append(" declare @sn int select @sn= isnull(max(sn), 0)+1 from ledger with (updlock, holdlock)   ");
             builder.Append("    ");
             builder.Append("    ");
             // With a commission, the bank is debited the net amount and the commission account the
