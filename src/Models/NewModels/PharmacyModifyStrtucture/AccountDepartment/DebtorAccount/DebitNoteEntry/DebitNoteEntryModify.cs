@@ -175,7 +175,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             sqlQuery.Append("    ");
             // Both ledger rows share one sn, taken as max+1 over the whole ledger, so the two legs
             // of a note can be matched by it.
-            sqlQuery.Append(" declare @sn int select @sn= isnull(max(sn), 0)+1 from ledger   ");
+            sqlQuery.Append(" declare @sn int select @sn= isnull(max(sn), 0)+1 from ledger with (updlock, holdlock)   ");
             sqlQuery.Append(" declare @jmaster_vrno varchar(11)   ");
             // Reads back the day's journal vr_no, which is shared by every 'AN' entry posted on
             // that date.
