@@ -84,7 +84,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             sqlQuery.Append("    ");
             sqlQuery.Append(" declare @sn int   ");
             sqlQuery.Append("    ");
-            sqlQuery.Append(" select @sn= isnull(max(sn), 0)+1 from ledger   ");
+            sqlQuery.Append(" select @sn= isnull(max(sn), 0)+1 from ledger with (updlock, holdlock)   ");
             sqlQuery.Append("    ");
             sqlQuery.Append(" declare @jmaster_vrno varchar(11)   ");
             sqlQuery.Append(" select @jmaster_vrno= vr_no from jmaster where ddate=@ddate and vr_type=@jmaster_vrtype   ");
