@@ -78,7 +78,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             builder.Append("    ");
             builder.Append("    ");
             builder.Append("    ");
-            builder.Append(" select @sn = isnull(max(sn), 0)+1 from ledger   ");
+            builder.Append(" select @sn = isnull(max(sn), 0)+1 from ledger with (updlock, holdlock)   ");
             builder.Append("    ");
             builder.Append("    ");
             builder.Append(" declare @jmaster_vrno varchar(11)   ");
