@@ -149,7 +149,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             builder.Append("  isnull( (select sum(debit) from jbook where ac_code= @ac_code and ddate between @init and @final   ");
             builder.Append("  and firm=case when @firm=0 then firm else @firm end    ");
             builder.Append("  and [userid]=a.userid group by [userid] ),0) as CashIn,    ");
-            builder.Append("  isnull( (select sum(amount-discount+vat+cc_charge+cc_free-ISNULL(ROUNDOFF,0) ) from CRNOTE where (salestype='YD' or salestype='VR') and a.userid=[user] and ddate between @init and @final   ");
+            builder.Append("  isnull( (select sum(amount-discount+vat+isnull(cc_charge,0)+isnull(cc_free,0)-ISNULL(ROUNDOFF,0) ) from CRNOTE where (salestype='YD' or salestype='VR') and a.userid=[user] and ddate between @init and @final   ");
             builder.Append("  and firm=case when @firm=0 then firm else @firm end     ");
             builder.Append("  group by [user]),0) as Rsales,    ");
             builder.Append("  isnull( (select sum(credit) from jbook where ac_code= @ac_code and ddate between @init and @final   ");
@@ -195,7 +195,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             builder.Append("  + isnull( (select sum(credit) from jbook where ac_code= @ac_code and ddate between @init and @final   ");
             builder.Append("  and firm=case when @firm=0 then firm else @firm end    ");
             builder.Append("  and [userid]=a.userid group by [userid] ),0)     ");
-            builder.Append("  + isnull( (select sum(amount-discount+vat+cc_charge+cc_free-ISNULL(ROUNDOFF,0) ) from CRNOTE where (salestype='YD' or salestype='VR') and a.userid=[user] and ddate between @init and @final   ");
+            builder.Append("  + isnull( (select sum(amount-discount+vat+isnull(cc_charge,0)+isnull(cc_free,0)-ISNULL(ROUNDOFF,0) ) from CRNOTE where (salestype='YD' or salestype='VR') and a.userid=[user] and ddate between @init and @final   ");
             builder.Append("  and firm=case when @firm=0 then firm else @firm end    ");
             builder.Append("  group by [user]),0)+    ");
             // Unlike the purch column above, this purch term has no firm filter, so with @firm <>
