@@ -115,6 +115,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             objSB.Append(" and a.inv_no=d.inv_no   ");
             objSB.Append(" and a.hospid=m.hospid   ");
             objSB.Append(" and d.p_type='Credit'   ");
+            objSB.Append(" and d.billMode='Member'   ");
             objSB.Append("    ");
             objSB.Append(" UNION all   ");
             objSB.Append("    ");
