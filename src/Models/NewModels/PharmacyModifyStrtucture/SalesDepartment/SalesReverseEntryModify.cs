@@ -272,7 +272,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             // Next free serial numbers for SALRETU and stbal; both tables start at 1 when empty
             // because of isnull(max(sn),0)+1. Each copied line adds its own sn from #temp, so with
             // a max of 40 and temp rows 1..3 the new SALRETU serials are 41..43.
-            Query.Append("  select @sn1=isnull(max(sn),0)+1 from SALRETU ;      ");
+            Query.Append("  select @sn1=isnull(max(sn),0)+1 from SALRETU with (updlock, holdlock) ;      ");
             Query.Append("  select @sn2=isnull(max(sn),0)+1 from stbal with (updlock, holdlock) ;      ");
             Query.Append("        ");
             // IDENTITY(int,1,1) in SELECT INTO numbers the sale lines 1..n in #temp. The later
