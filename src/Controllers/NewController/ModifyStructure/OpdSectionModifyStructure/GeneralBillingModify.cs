@@ -90,7 +90,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                           exec sp_OPDRecPostAuto @inv_no  ,  @PRODUCT_DISCOUNT  ,  @hospid  ,  @firm  ,  @etdisc  ,  
                           @ndisc ,  @nvat  ,  
                           @sn  ,  @ddate  ,  @IPDBillSave  ,  @x_rate  ,  @refund  , @gTaxOnDiscount  , @gSampleCollect  ,   
-                          @gForeingExchange    
+                          @gForeingExchange , @userid  
                              
                             
                           if @receipt_amount>0   
