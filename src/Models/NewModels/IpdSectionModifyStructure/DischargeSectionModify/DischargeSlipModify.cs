@@ -39,7 +39,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.Disch
         }
 
         /// <summary>
-        /// Creates the procedure as four SELECT branches joined by UNION: credit IPD bills,
+        /// Creates the procedure as four SELECT branches joined by UNION ALL: credit IPD bills,
         /// deposits, refunds and cash receipts. The result is ordered by entry date and time.
         /// </summary>
         public void DischargeSlipDetails()
@@ -79,9 +79,9 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.Disch
             // discharges that have no matching bill.
             QryList.Append(" where a.dischargeno=@dischargeno and l.p_type='Credit' ");
             QryList.Append("  ");
-            // Every branch must keep the same column count, order and types. UNION also collapses
-            // rows that are identical in every column.
-            QryList.Append(" union ");
+            // Every branch must keep the same column count, order and types. UNION ALL keeps
+            // rows that are identical in every column, such as two equal deposits.
+            QryList.Append(" union all ");
             QryList.Append("  ");
             QryList.Append(" select m.bs_date, l.ddate, l.inv_no , 'DEPOSIT AMOUNT' AS NARATION,0 as debit, l.AMOUNT as credit, l.billtime, ");
             QryList.Append(" k.regno,k.firmname ,a.dischargeno,a.ddate as discharged_date,a.ipdno,a.discharge_type,a.p_type,a.billtime as discharged_time, ");
@@ -106,7 +106,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.Disch
             // Deposit rows with zero amount are left out.
             QryList.Append(" where a.dischargeno=@dischargeno and  l.amount<>0 ");
             QryList.Append("  ");
-            QryList.Append(" union ");
+            QryList.Append(" union all ");
             QryList.Append("  ");
             QryList.Append("  ");
             QryList.Append("  ");
@@ -135,7 +135,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.Disch
             // This branch is filtered on the discharge amount, not on the refund amount.
             QryList.Append(" where a.dischargeno=@dischargeno and  a.amount<>0 ");
             QryList.Append("  ");
-            QryList.Append(" union ");
+            QryList.Append(" union all ");
             QryList.Append("  ");
             QryList.Append("  ");
             QryList.Append("  ");
