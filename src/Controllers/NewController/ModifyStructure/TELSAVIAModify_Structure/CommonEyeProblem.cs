@@ -80,7 +80,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.TELSAV
             sb.Append(" as age ");
             sb.Append(" from Chief_Complain_details a ");
             sb.Append(" left join MEMBER b on a.hospid= b.HOSPID ");
-            sb.Append(" left join VisionandRefraction c on a.mrdno=c.mrdno ");
+            sb.Append(" left join (select distinct mrdno from VisionandRefraction) c on a.mrdno=c.mrdno ");
             sb.Append(" else ");
             sb.Append(" select a.sn, a.mrdno, a.title, a.result, a.tick_mark, a.ddate,b.PNAME, b.ADDRESS,b.contact,b.MartialStatus, b.sex, ");
             sb.Append(" Case ");
@@ -92,7 +92,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.TELSAV
             sb.Append(" as age ");
             sb.Append(" from Chief_Complain_details a ");
             sb.Append(" left join MEMBER b on a.hospid= b.HOSPID ");
-            sb.Append(" left join VisionandRefraction c on a.mrdno=c.mrdno ");
+            sb.Append(" left join (select distinct mrdno from VisionandRefraction) c on a.mrdno=c.mrdno ");
             sb.Append(" where a.mrdno=@mrdno ");
             sb.Append(" commit transaction ");
             sb.Append(" end try ");

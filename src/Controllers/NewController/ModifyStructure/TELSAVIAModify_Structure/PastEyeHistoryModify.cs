@@ -101,9 +101,9 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.TELSAV
             // This is a left join, so history rows without a matching MEMBER still appear, with
             // null patient fields.
             strQuery.Append(" left join MEMBER b on a.hospid= b.HOSPID ");
-            // Each matching VisionandRefraction row for the mrdno repeats the history row in the
-            // output.
-            strQuery.Append(" left join VisionandRefraction c on a.mrdno=c.mrdno ");
+            // VisionandRefraction is reduced to one row per mrdno, so a patient with several such
+            // rows still gets each history row once.
+            strQuery.Append(" left join (select distinct mrdno from VisionandRefraction) c on a.mrdno=c.mrdno ");
             strQuery.Append(" else ");
             strQuery.Append(" select a.sn, a.mrdno, a.title, a.result, a.tick_mark, a.ddate,b.PNAME, b.ADDRESS,b.contact,b.MartialStatus, b.sex, ");
             strQuery.Append(" Case ");
@@ -115,7 +115,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.TELSAV
             strQuery.Append(" as age ");
             strQuery.Append(" from Past_Eye_History_details a ");
             strQuery.Append(" left join MEMBER b on a.hospid= b.HOSPID ");
-            strQuery.Append(" left join VisionandRefraction c on a.mrdno=c.mrdno ");
+            strQuery.Append(" left join (select distinct mrdno from VisionandRefraction) c on a.mrdno=c.mrdno ");
             strQuery.Append(" where a.mrdno=@mrdno ");
             strQuery.Append(" commit transaction ");
             strQuery.Append(" end try ");

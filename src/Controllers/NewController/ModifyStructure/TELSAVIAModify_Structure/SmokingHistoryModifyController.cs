@@ -82,7 +82,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.TELSAV
             stm.Append(" as age ");
             stm.Append(" from smoking_history_details a ");
             stm.Append(" left join MEMBER b on a.hospid= b.HOSPID ");
-            stm.Append(" left join VisionandRefraction c on a.mrdno=c.mrdno ");
+            stm.Append(" left join (select distinct mrdno from VisionandRefraction) c on a.mrdno=c.mrdno ");
             stm.Append(" else ");
             stm.Append(" select a.sn, a.mrdno, a.title, a.result, a.tick_mark, a.ddate,b.PNAME, b.ADDRESS,b.contact,b.MartialStatus, b.sex, ");
             stm.Append(" Case ");
@@ -94,7 +94,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.TELSAV
             stm.Append(" as age ");
             stm.Append(" from smoking_history_details a ");
             stm.Append(" left join MEMBER b on a.hospid= b.HOSPID ");
-            stm.Append(" left join VisionandRefraction c on a.mrdno=c.mrdno ");
+            stm.Append(" left join (select distinct mrdno from VisionandRefraction) c on a.mrdno=c.mrdno ");
             stm.Append(" where a.mrdno=@mrdno ");
             stm.Append(" commit transaction ");
             stm.Append(" end try ");
