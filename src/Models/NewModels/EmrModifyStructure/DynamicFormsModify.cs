@@ -43,6 +43,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
             }
 
+            sqlCmd.Clear();
             sqlCmd.Append("  if exists (select name from sys.procedures  ");
             sqlCmd.Append("  where (name like '%sp_DynamicFormsGetByFormType%' )  ");
             sqlCmd.Append("  )  ");
@@ -60,6 +61,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
             }
 
+            sqlCmd.Clear();
             sqlCmd.Append("  if exists (select name from sys.procedures  ");
             sqlCmd.Append("  where (name like '%sp_DeleteDynamicForms%' )  ");
             sqlCmd.Append("  )  ");
@@ -77,6 +79,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
             }
             
+            sqlCmd.Clear();
             sqlCmd.Append("  if exists (select name from sys.procedures  ");
             sqlCmd.Append("  where (name like '%sp_DynamicFormGroupInsert%' )  ");
             sqlCmd.Append("  )  ");
@@ -94,6 +97,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
             }
 
+            sqlCmd.Clear();
             sqlCmd.Append("  if exists (select name from sys.procedures  ");
             sqlCmd.Append("  where (name like '%sp_DynamicFormGroupGet%' )  ");
             sqlCmd.Append("  )  ");
@@ -111,6 +115,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
             }
 
+            sqlCmd.Clear();
             sqlCmd.Append("  if exists (select name from sys.procedures  ");
             sqlCmd.Append("  where (name like '%sp_DynamicFormGroupDelete%' )  ");
             sqlCmd.Append("  )  ");

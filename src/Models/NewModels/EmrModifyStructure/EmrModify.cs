@@ -39,6 +39,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_admissionRecord_Select%' )  ");
             sb.Append("  )  ");
@@ -53,6 +54,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_EmrAdmissionRecordsDetailInsert%' )  ");
             sb.Append("  )  ");
@@ -67,6 +69,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_EmrAdmissionRecordsDetailSelect%' )  ");
             sb.Append("  )  ");
@@ -82,6 +85,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_EmrAdmissionRecordsDetailSelectByIpdno%' )  ");
             sb.Append("  )  ");
@@ -97,6 +101,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_EmrAdmissionRecordsDetailGet%' )  ");
             sb.Append("  )  ");
@@ -112,6 +117,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_UpdateAdmissionDetails%' )  ");
             sb.Append("  )  ");
@@ -127,6 +133,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_DeleteAdmissionDetails%' )  ");
             sb.Append("  )  ");
@@ -143,6 +150,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
             }
 
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_EMRPatientHistoryByHospid%' )  ");
             sb.Append("  )  ");

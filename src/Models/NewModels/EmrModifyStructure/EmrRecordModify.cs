@@ -19,9 +19,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
         /// </summary>
         public void DropProc()
         {
-            // One builder is shared by every step and is never cleared. Each execute therefore
-            // re-sends all the earlier drop blocks along with the new one, and the if-exists
-            // guards let those repeated drops pass without error.
             StringBuilder cmd = new StringBuilder();
 
             // The guard checks sys.procedures first, so a missing procedure is skipped instead of
@@ -48,6 +45,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrClinicalProgressRecordInsert%' )  ");
             cmd.Append("  )  ");
@@ -65,6 +63,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrEmergencyRecordInsert%' )  ");
             cmd.Append("  )  ");
@@ -88,6 +87,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrEvaluationRecordInsert%' )  ");
             cmd.Append("  )  ");
@@ -107,6 +107,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrNursingRecordInsert%' )  ");
             cmd.Append("  )  ");
@@ -126,6 +127,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
         }
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrHistoryRecordInsert%' )  ");
             cmd.Append("  )  ");
@@ -145,6 +147,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
             }
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrAnesthesiaInsert%' )  ");
             cmd.Append("  )  ");
@@ -165,6 +168,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrIntakeOutputInsert%' )  ");
             cmd.Append("  )  ");
@@ -184,6 +188,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
             }
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrBillingInsert%' )  ");
             cmd.Append("  )  ");
@@ -205,6 +210,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrTreatmentInsert%' )  ");
             cmd.Append("  )  ");
@@ -225,6 +231,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrOperationInsert%' )  ");
             cmd.Append("  )  ");
@@ -245,6 +252,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrHistopathologyInsert%' )  ");
             cmd.Append("  )  ");
@@ -265,6 +273,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrIpdInsert%' )  ");
             cmd.Append("  )  ");
@@ -285,6 +294,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrBsiInsert%' )  ");
             cmd.Append("  )  ");
@@ -304,6 +314,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
             }
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrChecklistInsert%' )  ");
             cmd.Append("  )  ");
@@ -322,6 +333,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
             }
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrExaminationSheetInsert%' )  ");
             cmd.Append("  )  ");
@@ -341,6 +353,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrEmergencyExaminationSheetInsert%' )  ");
             cmd.Append("  )  ");
@@ -359,6 +372,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
             }
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrEmergencyExaminationSheetGet%' )  ");
             cmd.Append("  )  ");
@@ -380,6 +394,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
             // The temporary-sheet insert procedure has to be gone before
             // TempEmrExaminationSheetInsert can create it again.
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_TempEmergencyExaminationSheetInsert%' )  ");
             cmd.Append("  )  ");
@@ -399,6 +414,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmergencyExaminationSheetInsert%' )  ");
             cmd.Append("  )  ");
@@ -418,6 +434,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmergencyExaminationSheetSelect%' )  ");
             cmd.Append("  )  ");
@@ -437,6 +454,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrEmergencyExaminationSheetReport%' )  ");
             cmd.Append("  )  ");
@@ -457,6 +475,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmergencyExaminationSheetGetByTitle%' )  ");
             cmd.Append("  )  ");
@@ -476,6 +495,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_PatientReport%' )  ");
             cmd.Append("  )  ");
@@ -495,6 +515,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrDoctorsRoundInsert%' )  ");
             cmd.Append("  )  ");
@@ -514,6 +535,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrICUNursingRecordInsert%' )  ");
             cmd.Append("  )  ");
@@ -534,6 +556,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrConsentFormRecordInsert%' )  ");
             cmd.Append("  )  ");
@@ -556,6 +579,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrConsultationNoteInsert%' )  ");
             cmd.Append("  )  ");
@@ -577,6 +601,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrPainScoringChartInsert%' )  ");
             cmd.Append("  )  ");
@@ -599,6 +624,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrPainScoringChartMasterSelect%' )  ");
             cmd.Append("  )  ");
@@ -621,6 +647,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_PainScoringChartInsert%' )  ");
             cmd.Append("  )  ");
@@ -643,6 +670,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_PainScoringChartSelect%' )  ");
             cmd.Append("  )  ");
@@ -665,6 +693,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_PainScoringChartReport%' )  ");
             cmd.Append("  )  ");
@@ -685,6 +714,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.EmrModifyStructure
 
 
 
+            cmd.Clear();
             cmd.Append("  if exists (select name from sys.procedures  ");
             cmd.Append("  where (name like '%sp_EmrEncounterFormInsert%' )  ");
             cmd.Append("  )  ");

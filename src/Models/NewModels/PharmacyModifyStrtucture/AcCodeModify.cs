@@ -42,6 +42,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
                 Console.Write("Error info:" + ex.Message);
             }
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_GetAccodeByFirmPagination%' ) ");
             str.Append(" ) ");
@@ -57,6 +58,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_SelectBankByAc_Code%' ) ");
             str.Append(" ) ");
@@ -72,6 +74,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_ac_codeSelectBank%' ) ");
             str.Append(" ) ");

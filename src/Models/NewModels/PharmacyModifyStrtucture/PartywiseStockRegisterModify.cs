@@ -32,8 +32,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
                 Console.Write("Error info:" + ex.Message);
             }
 
-            // The builder is not cleared, so the second batch still begins with the first drop
-            // statement. Because of the existence test, running that statement again is harmless.
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_PartyWiseStockRegisterGet%' ) ");
             sb.Append(" ) ");

@@ -36,6 +36,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_GeneralLedgerCompanySelect%' ) ");
             sb.Append(" ) ");
@@ -52,6 +53,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
                 Console.Write("Error info:" + ex.Message);
             }
             
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_SBCurrentSPrice%' ) ");
             sb.Append(" ) ");
@@ -68,6 +70,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_SBCurrentSPriceSum%' ) ");
             sb.Append(" ) ");

@@ -32,8 +32,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
                 Console.Write("Error info:" + ex.Message);
             }
 
-            // The builder is not cleared, so this batch also carries the table-drop text appended
-            // above and runs it again before the procedure drop.
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_StockMISProduct%' ) ");
             sb.Append(" ) ");
@@ -49,7 +48,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
                 Console.Write("Error info:" + ex.Message);
             }
 
-            // This batch holds all three drop statements built so far, in the same order.
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_StockMISProductSum%' ) ");
             sb.Append(" ) ");

@@ -34,8 +34,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             {
                 Console.Write("Error info:" + ex.Message);
             }
-            // The builder is not cleared between batches. This batch therefore runs the first drop
-            // again before the second, and the IF EXISTS guard keeps that repeat harmless.
+            _Sql.Clear();
             _Sql.Append(@" if exists (select name from sys.procedures ");
             _Sql.Append(@" where (name like '%sp_StockMISSector%' ) ");
             _Sql.Append(@" ) ");
@@ -50,8 +49,9 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             {
                 Console.Write("Error info:" + ex.Message);
             }
-            // This batch holds all three drop blocks. The pattern '%sp_StockMISSector%' above also
-            // matches sp_StockMISSectorSum, so the second batch can already see it exists.
+            // The pattern '%sp_StockMISSector%' above also matches sp_StockMISSectorSum, so the
+            // second batch can already see it exists.
+            _Sql.Clear();
             _Sql.Append(@" if exists (select name from sys.procedures ");
             _Sql.Append(@" where (name like '%sp_StockMISSectorSum%' ) ");
             _Sql.Append(@" ) ");

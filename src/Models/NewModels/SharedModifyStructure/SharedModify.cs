@@ -35,6 +35,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure
 			DapperHelper.ExecuteSqlStatement(query.ToString());
 			}
 			catch (Exception ex) { Console.Write(" Error info:"+ ex.Message); }
+			  query.Clear();
 			  query.Append("  if exists (select name from sys.procedures  ")
 		          .Append("  where (name like '%sp_GetNewBarcode%' )  ")
 		          .Append("  )  ")
@@ -46,6 +47,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure
 			DapperHelper.ExecuteSqlStatement(query.ToString());
 			}
 			catch (Exception ex) { Console.Write(" Error info:"+ ex.Message); }
+            query.Clear();
             query.Append("  if exists (select name from sys.procedures  ")
                 .Append("  where (name like '%sp_ErrorLogInsert%' )  ")
                 .Append("  )  ")
@@ -58,6 +60,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure
             }
             catch (Exception ex) { Console.Write(" Error info:" + ex.Message); }
 
+            query.Clear();
             query.Append("  IF EXISTS(SELECT TABLE_NAME FROM INFORMATION_SCHEMA.TABLES ")
                 .Append("  WHERE TABLE_NAME = 'modifyStructureHistory')")
                 .Append(" drop table  modifyStructureHistory ");

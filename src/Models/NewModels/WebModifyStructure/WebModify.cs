@@ -18,9 +18,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.WebModifyStructure
         /// </summary>
         public void DropProc()
         {
-            // Sb is never cleared between executions. Each call therefore resends every earlier
-            // block as well. Each block checks existence before dropping, so a repeated drop of a
-            // procedure that is already gone does nothing.
             StringBuilder Sb = new StringBuilder();
             Sb.Append("  if exists (select name from sys.procedures  ");
             Sb.Append("  where (name like '%sp_GetWebSpeciality%' )  ");
@@ -31,6 +28,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.WebModifyStructure
             // Failures are only written to the console and then the next drop is tried, so one
             // failing drop does not stop the rest.
             try { DapperHelper.ExecuteSqlStatement(Sb.ToString()); } catch (Exception ex) { Console.Write(" Error info:" + ex.Message); }
+            Sb.Clear();
             Sb.Append("  if exists (select name from sys.procedures  ");
             Sb.Append("  where (name like '%sp_UsersRoles%' )  ");
             Sb.Append("  )  ");
@@ -38,6 +36,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.WebModifyStructure
             Sb.Append("  drop proc sp_UsersRoles   ");
             Sb.Append("  end  ");
             try { DapperHelper.ExecuteSqlStatement(Sb.ToString()); } catch (Exception ex) { Console.Write(" Error info:" + ex.Message); }
+            Sb.Clear();
             Sb.Append("  if exists (select name from sys.procedures  ");
             Sb.Append("  where (name like '%sp_GetWebReferer%' )  ");
             Sb.Append("  )  ");
@@ -45,6 +44,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.WebModifyStructure
             Sb.Append("  drop proc sp_GetWebReferer   ");
             Sb.Append("  end  ");
             try { DapperHelper.ExecuteSqlStatement(Sb.ToString()); } catch (Exception ex) { Console.Write(" Error info:" + ex.Message); }
+            Sb.Clear();
             Sb.Append("  if exists (select name from sys.procedures  ");
             Sb.Append("  where (name like '%sp_SelectRefererBySpid%' )  ");
             Sb.Append("  )  ");
@@ -52,6 +52,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.WebModifyStructure
             Sb.Append("  drop proc sp_SelectRefererBySpid   ");
             Sb.Append("  end  ");
             try { DapperHelper.ExecuteSqlStatement(Sb.ToString()); } catch (Exception ex) { Console.Write(" Error info:" + ex.Message); }
+            Sb.Clear();
             Sb.Append("  if exists (select name from sys.procedures  ");
             Sb.Append("  where (name like '%sp_SpecialityPublished%' )  ");
             Sb.Append("  )  ");
@@ -59,6 +60,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.WebModifyStructure
             Sb.Append("  drop proc sp_SpecialityPublished   ");
             Sb.Append("  end  ");
             try { DapperHelper.ExecuteSqlStatement(Sb.ToString()); } catch (Exception ex) { Console.Write(" Error info:" + ex.Message); }
+            Sb.Clear();
             Sb.Append("  if exists (select name from sys.procedures  ");
             Sb.Append("  where (name like '%sp_RefererPublished%' )  ");
             Sb.Append("  )  ");
@@ -66,6 +68,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.WebModifyStructure
             Sb.Append("  drop proc sp_RefererPublished   ");
             Sb.Append("  end  ");
             try { DapperHelper.ExecuteSqlStatement(Sb.ToString()); } catch (Exception ex) { Console.Write(" Error info:" + ex.Message); }
+            Sb.Clear();
             Sb.Append("  if exists (select name from sys.procedures  ");
             Sb.Append("  where (name like '%sp_DeletePageContent%' )  ");
             Sb.Append("  )  ");
@@ -73,6 +76,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.WebModifyStructure
             Sb.Append("  drop proc sp_DeletePageContent   ");
             Sb.Append("  end  ");
             try { DapperHelper.ExecuteSqlStatement(Sb.ToString()); } catch (Exception ex) { Console.Write(" Error info:" + ex.Message); }
+            Sb.Clear();
             Sb.Append("  if exists (select name from sys.procedures  ");
             Sb.Append("  where (name like '%sp_PhotoDelete%' )  ");
             Sb.Append("  )  ");
@@ -80,6 +84,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.WebModifyStructure
             Sb.Append("  drop proc sp_PhotoDelete   ");
             Sb.Append("  end  ");
             try { DapperHelper.ExecuteSqlStatement(Sb.ToString()); } catch (Exception ex) { Console.Write(" Error info:" + ex.Message); }
+            Sb.Clear();
             Sb.Append("  if exists (select name from sys.procedures  ");
             // LIKE with wildcards on both sides also matches sp_SettingsGetByName,
             // sp_SettingsInsert, sp_SettingsUpdate and sp_SettingsPublished. The drop itself names
@@ -90,6 +95,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.WebModifyStructure
             Sb.Append("  drop proc sp_Settings   ");
             Sb.Append("  end  ");
             try { DapperHelper.ExecuteSqlStatement(Sb.ToString()); } catch (Exception ex) { Console.Write(" Error info:" + ex.Message); }
+            Sb.Clear();
             Sb.Append("  if exists (select name from sys.procedures  ");
             Sb.Append("  where (name like '%sp_SettingsGetByName%' )  ");
             Sb.Append("  )  ");
@@ -97,6 +103,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.WebModifyStructure
             Sb.Append("  drop proc sp_SettingsGetByName   ");
             Sb.Append("  end  ");
             try { DapperHelper.ExecuteSqlStatement(Sb.ToString()); } catch (Exception ex) { Console.Write(" Error info:" + ex.Message); }
+            Sb.Clear();
             Sb.Append("  if exists (select name from sys.procedures  ");
             Sb.Append("  where (name like '%sp_SettingsInsert%' )  ");
             Sb.Append("  )  ");
@@ -104,6 +111,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.WebModifyStructure
             Sb.Append("  drop proc sp_SettingsInsert   ");
             Sb.Append("  end  ");
             try { DapperHelper.ExecuteSqlStatement(Sb.ToString()); } catch (Exception ex) { Console.Write(" Error info:" + ex.Message); }
+            Sb.Clear();
             Sb.Append("  if exists (select name from sys.procedures  ");
             Sb.Append("  where (name like '%sp_SettingsUpdate%' )  ");
             Sb.Append("  )  ");
@@ -111,6 +119,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.WebModifyStructure
             Sb.Append("  drop proc sp_SettingsUpdate   ");
             Sb.Append("  end  ");
             try { DapperHelper.ExecuteSqlStatement(Sb.ToString()); } catch (Exception ex) { Console.Write(" Error info:" + ex.Message); }
+            Sb.Clear();
             Sb.Append("  if exists (select name from sys.procedures  ");
             Sb.Append("  where (name like '%sp_SettingsPublished%' )  ");
             Sb.Append("  )  ");

@@ -22,9 +22,6 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
         /// </summary>
         public void DropProc()
         {
-            // This builder is never cleared, so each ExecuteSqlStatement call resends every
-            // statement appended so far. Each statement is guarded by an existence check, so
-            // running it again when the object is already gone does nothing.
             StringBuilder sql = new StringBuilder();
             // The table check compares only TABLE_NAME, so a tmpopdrec table in any schema
             // satisfies it.
@@ -42,6 +39,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             // LIKE with wildcards on both sides also matches longer names that contain this one.
             // The check can be true while the DROP PROC names only the exact procedure.
@@ -58,6 +56,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_opdbill_infoInsert%' ) ");
             sql.Append(" ) ");
@@ -74,6 +73,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_tmpOpdRecSelect%' ) ");
             sql.Append(" ) ");
@@ -90,6 +90,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_tmpOpdRecDelete%' ) ");
             sql.Append(" ) ");
@@ -106,6 +107,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_tmpOpdRecInsert%' ) ");
             sql.Append(" ) ");
@@ -122,6 +124,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_tmpOpdRecUpdate%' ) ");
             sql.Append(" ) ");
@@ -138,6 +141,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             // This pattern also matches sp_Opdbill_InsertNew, so the check is true whenever either
             // procedure exists.
@@ -156,6 +160,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_Opdbill_InsertNew%' ) ");
             sql.Append(" ) ");
@@ -172,6 +177,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_tMPopdRECSum%' ) ");
             sql.Append(" ) ");
@@ -188,6 +194,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_tmpOpdRecDeleteById%' ) ");
             sql.Append(" ) ");
@@ -204,6 +211,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_tmpOpdRecDeleteByUserid%' ) ");
             sql.Append(" ) ");
@@ -220,6 +228,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_OPDRecPostAuto%' ) ");
             sql.Append(" ) ");
@@ -237,6 +246,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_PanelRecPostAuto%' ) ");
             sql.Append(" ) ");
@@ -253,6 +263,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_TestReqPostAuto%' ) ");
             sql.Append(" ) ");
@@ -269,6 +280,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_OpdbillAllInsert%' ) ");
             sql.Append(" ) ");
@@ -285,6 +297,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_OPDBillPrintById%' ) ");
             sql.Append(" ) ");
@@ -301,6 +314,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_ChangeInsert%' ) ");
             sql.Append(" ) ");

@@ -35,6 +35,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             }
 
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_OpdbillGetdata%' ) ");
             str.Append(" ) ");
@@ -51,6 +52,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             }
 
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_prescriptionselect%' ) ");
             str.Append(" ) ");
@@ -67,6 +69,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             }
 
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_DeleteProcedure%' ) ");
             str.Append(" ) ");
@@ -84,6 +87,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
 
 
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_PrescriptionTemplatesInsert%' ) ");
             str.Append(" ) ");
@@ -101,6 +105,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
 
 
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_PrescriptionInsert%' ) ");
             str.Append(" ) ");
@@ -117,6 +122,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             }
 
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_PrescriptionUpdate%' ) ");
             str.Append(" ) ");
@@ -133,6 +139,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             }
 
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_PrescriptionTemplatesById%' ) ");
             str.Append(" ) ");
@@ -149,6 +156,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             }
 
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_PrescriptionTemplatesSelect%' ) ");
             str.Append(" ) ");

@@ -42,8 +42,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
                 System.Console.Write(" Error info:" + ex.Message);
 
             }
-            // The builder keeps its earlier text, so this batch still holds the first drop, and
-            // each drop is guarded by its own existence check.
+            sbA.Clear();
             sbA.Append("  if exists (select name from sys.procedures  ");
             sbA.Append("  where (name like '%sp_CategoryInsert%' )  ");
             sbA.Append("  )  ");
@@ -61,6 +60,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
                 System.Console.Write(" Error info:" + ex.Message);
 
             }
+            sbA.Clear();
             sbA.Append("  if exists (select name from sys.procedures  ");
             sbA.Append("  where (name like '%sp_CategoryUpdate%' )  ");
             sbA.Append("  )  ");

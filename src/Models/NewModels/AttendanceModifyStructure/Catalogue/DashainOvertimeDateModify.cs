@@ -39,6 +39,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
             }
 
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_DashainOvertimeDateInsert%' )  ");
             sb.Append("  )  ");
@@ -54,6 +55,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_DashainOvertimeDateDelete%' )  ");
             sb.Append("  )  ");

@@ -38,6 +38,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
             }
 
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_DesignationInsert%' )  ");
             sb.Append("  )  ");
@@ -53,6 +54,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_DesignationUpdate%' )  ");
             sb.Append("  )  ");

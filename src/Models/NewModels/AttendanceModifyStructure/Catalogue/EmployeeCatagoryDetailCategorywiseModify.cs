@@ -37,6 +37,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_EmployeeCategoryDetailCategorywiseList%' )  ");
             sb.Append("  )  ");
@@ -53,6 +54,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
             }
 
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_EmployeeCategoryDetailCategorywiseAddAll%' )  ");
             sb.Append("  )  ");
@@ -70,6 +72,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
 
 
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_EmployeeCategoryDetailCategorywiseUpdate%' )  ");
             sb.Append("  )  ");
@@ -85,6 +88,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_EmployeeCategoryDetailCategorywiseDelete%' )  ");
             sb.Append("  )  ");

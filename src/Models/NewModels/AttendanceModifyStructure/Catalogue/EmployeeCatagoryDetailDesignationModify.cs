@@ -40,6 +40,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_EmployeeCatagoryDetailDesignationList%' )  ");
             sb.Append("  )  ");
@@ -56,6 +57,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_EmployeeCatagoryDetailDesignationUpdateAll%' )  ");
             sb.Append("  )  ");
@@ -72,6 +74,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_EmployeeCatagoryDetailDesignationDeleteAll%' )  ");
             sb.Append("  )  ");

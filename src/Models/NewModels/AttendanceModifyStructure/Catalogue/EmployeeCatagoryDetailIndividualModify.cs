@@ -35,6 +35,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_EmployeeCategoryDetailIndividualInsert%' )  ");
             sb.Append("  )  ");
@@ -51,6 +52,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_EmployeeCategoryDetailIndividualUpdate%' )  ");
             sb.Append("  )  ");
@@ -67,6 +69,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_EmployeeCategoryDetailIndividualDelete%' )  ");
             sb.Append("  )  ");

@@ -14,9 +14,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
         /// </summary>
         public void DropProc()
         {
-            // One builder is shared by all three drops and is never cleared. Each execution
-            // therefore sends every block appended so far. Earlier drops rerun harmlessly because
-            // each is still wrapped in its own "if exists" guard.
             StringBuilder strBuild = new StringBuilder();
 
             //---------------------------------DropProc sp_employee_category-----------------------
@@ -39,6 +36,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
             }
 
 
+            strBuild.Clear();
             strBuild.Append("  if exists (select name from sys.procedures  ");
             strBuild.Append("  where (name like '%sp_EmployeeCategoryInsert%' )  ");
             strBuild.Append("  )  ");
@@ -56,6 +54,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
             }
 
 
+            strBuild.Clear();
             strBuild.Append("  if exists (select name from sys.procedures  ");
             strBuild.Append("  where (name like '%sp_EmployeeCategoryUpdate%' )  ");
             strBuild.Append("  )  ");

@@ -17,9 +17,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
         /// </summary>
         public void DropProc()
         {
-            // The builder accumulates across all three drops without being cleared. The second
-            // execution sends the first and second blocks, and the third sends all three. Repeated
-            // drops are harmless because each is still guarded by its own existence check.
             StringBuilder strBuild = new StringBuilder();
 
             //---------------------------------DropProc sp_employee-----------------------
@@ -42,6 +39,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
             }
 
 
+            strBuild.Clear();
             strBuild.Append("  if exists (select name from sys.procedures  ");
             strBuild.Append("  where (name like '%sp_EmployeeInsert%' )  ");
             strBuild.Append("  )  ");
@@ -59,6 +57,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
             }
 
 
+            strBuild.Clear();
             strBuild.Append("  if exists (select name from sys.procedures  ");
             strBuild.Append("  where (name like '%sp_EmployeeUpdate%' )  ");
             strBuild.Append("  )  ");

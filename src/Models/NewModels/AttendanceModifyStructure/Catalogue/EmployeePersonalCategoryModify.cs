@@ -39,6 +39,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
             {
                 System.Console.Write(" Error info:" + ex.Message);
             }
+            sqlCommand.Clear();
             sqlCommand.Append("  if exists (select name from sys.procedures  ");
             sqlCommand.Append("  where (name like '%sp_EmployeePersonalCategoryInsert%' )  ");
             sqlCommand.Append("  )  ");
@@ -53,6 +54,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
             {
                 System.Console.Write(" Error info:" + ex.Message);
             }
+            sqlCommand.Clear();
             sqlCommand.Append("  if exists (select name from sys.procedures  ");
             sqlCommand.Append("  where (name like '%sp_EmployeePersonalCategoryUpdate%' )  ");
             sqlCommand.Append("  )  ");
@@ -67,6 +69,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
             {
                 System.Console.Write(" Error info:" + ex.Message);
             }
+            sqlCommand.Clear();
             sqlCommand.Append("  if exists (select name from sys.procedures  ");
             sqlCommand.Append("  where (name like '%sp_EmployeePersonalCategoryDelete%' )  ");
             sqlCommand.Append("  )  ");

@@ -34,6 +34,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
             {
                 System.Console.Write(" Error info:" + ex.Message);
             }
+            sqlCommand.Clear();
             sqlCommand.Append("  if exists (select name from sys.procedures  ");
             sqlCommand.Append("  where (name like '%sp_HolidayInsert%' )  ");
             sqlCommand.Append("  )  ");
@@ -48,6 +49,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
             {
                 System.Console.Write(" Error info:" + ex.Message);
             }
+            sqlCommand.Clear();
             sqlCommand.Append("  if exists (select name from sys.procedures  ");
             sqlCommand.Append("  where (name like '%sp_HolidayUpdate%' )  ");
             sqlCommand.Append("  )  ");

@@ -40,6 +40,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            stringBuilder.Clear();
             stringBuilder.Append("  if exists (select name from sys.procedures  ");
             stringBuilder.Append("  where (name like '%sp_PayrollTypeInsert%' )  ");
             stringBuilder.Append("  )  ");
@@ -54,6 +55,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            stringBuilder.Clear();
             stringBuilder.Append("  if exists (select name from sys.procedures  ");
             stringBuilder.Append("  where (name like '%sp_PayrollTypeUpdate%' )  ");
             stringBuilder.Append("  )  ");

@@ -36,6 +36,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AttendanceModifyStructure.Catal
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            stringBuilder.Clear();
             stringBuilder.Append("  if exists (select name from sys.procedures  ");
             stringBuilder.Append("  where (name like '%sp_ViewSalaryDisplay%' )  ");
             stringBuilder.Append("  )  ");

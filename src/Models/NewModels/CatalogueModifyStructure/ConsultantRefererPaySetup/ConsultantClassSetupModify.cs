@@ -32,6 +32,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_ConsultantClassAdd%' )  ");
             sb.Append("  )  ");
@@ -46,6 +47,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_ConsultantClassUpdate%' )  ");
             sb.Append("  )  ");

@@ -33,6 +33,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_OpdSetupGetDepartment%' )  ");
             sb.Append("  )  ");
@@ -47,6 +48,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_RefererDepartmentGet%' )  ");
             sb.Append("  )  ");
@@ -61,6 +63,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_RefererDepartmentTypeUpdate%' )  ");
             sb.Append("  )  ");
@@ -75,6 +78,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_DepartmentRefererGet%' )  ");
             sb.Append("  )  ");

@@ -24,6 +24,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            StrB.Clear();
             StrB.Append("  if exists (select name from sys.procedures  ");
             StrB.Append("  where (name like '%sp_RefererTemplateNameAdd%' )  ");
             StrB.Append("  )  ");
@@ -38,6 +39,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            StrB.Clear();
             StrB.Append("  if exists (select name from sys.procedures  ");
             StrB.Append("  where (name like '%sp_RefererTemplateNameUpdate%' )  ");
             StrB.Append("  )  ");
@@ -52,6 +54,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            StrB.Clear();
             StrB.Append("  if exists (select name from sys.procedures  ");
             StrB.Append("  where (name like '%sp_TemplateNameSelect%' )  ");
             StrB.Append("  )  ");
@@ -66,6 +69,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            StrB.Clear();
             StrB.Append("  if exists (select name from sys.procedures  ");
             StrB.Append("  where (name like '%sp_referer_analysis_template_service_detailInsertSingle%' )  ");
             StrB.Append("  )  ");

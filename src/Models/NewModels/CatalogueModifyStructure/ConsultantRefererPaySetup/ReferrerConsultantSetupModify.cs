@@ -28,6 +28,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             #endregion
 
             #region sp_RefererInsert
+            StrB.Clear();
             StrB.Append("  if exists (select name from sys.procedures  ");
             StrB.Append("  where (name like '%sp_RefererInsert%' )  ");
             StrB.Append("  )  ");
@@ -45,6 +46,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             #endregion
 
             #region sp_TemplateIdGetByTypeid
+            StrB.Clear();
             StrB.Append("  if exists (select name from sys.procedures  ");
             StrB.Append("  where (name like '%sp_TemplateIdGetByTypeid%' )  ");
             StrB.Append("  )  ");
@@ -62,6 +64,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             #endregion
 
             #region sp_RefererSetupUpdate
+            StrB.Clear();
             StrB.Append("  if exists (select name from sys.procedures  ");
             StrB.Append("  where (name like '%sp_RefererSetupUpdate%' )  ");
             StrB.Append("  )  ");
@@ -79,6 +82,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             #endregion
 
             #region sp_RefererSetupAcCodeSelect
+            StrB.Clear();
             StrB.Append("  if exists (select name from sys.procedures  ");
             StrB.Append("  where (name like '%sp_RefererSetupAcCodeSelect%' )  ");
             StrB.Append("  )  ");
@@ -96,6 +100,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             #endregion
 
             #region sp_SalesmanGet
+            StrB.Clear();
             StrB.Append("  if exists (select name from sys.procedures  ");
             StrB.Append("  where (name like '%sp_SalesmanGet%' )  ");
             StrB.Append("  )  ");
@@ -113,6 +118,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             #endregion
 
             #region sp_SpecialityGet
+            StrB.Clear();
             StrB.Append("  if exists (select name from sys.procedures  ");
             StrB.Append("  where (name like '%sp_SpecialityGet%' )  ");
             StrB.Append("  )  ");
@@ -130,6 +136,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             #endregion
 
             #region sp_AmbulanceExport
+            StrB.Clear();
             StrB.Append("  if exists (select name from sys.procedures  ");
             StrB.Append("  where (name like '%sp_AmbulanceExport%' )  ");
             StrB.Append("  )  ");

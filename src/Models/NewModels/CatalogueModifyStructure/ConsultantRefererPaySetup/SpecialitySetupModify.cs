@@ -42,8 +42,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
 
             #region deleting already created proc sp_SPECIALITYInsert
 
-            // sb_9 is not cleared, so this batch also carries the earlier drop text. That text is
-            // harmless on a second run because its exists guard no longer matches.
+            sb_9.Clear();
             sb_9.Append(" if exists (select name from sys.procedures ");
             sb_9.Append(" where (name like '%sp_SPECIALITYInsert%' ) ");
             sb_9.Append(" ) ");
@@ -63,8 +62,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
 
             #region deleting already created proc sp_SpecialityUpdate
 
-            // The batch now holds all three guarded drops, and each drop runs only when its check
-            // matches.
+            sb_9.Clear();
             sb_9.Append(" if exists (select name from sys.procedures ");
             sb_9.Append(" where (name like '%sp_SpecialityUpdate%' ) ");
             sb_9.Append(" ) ");

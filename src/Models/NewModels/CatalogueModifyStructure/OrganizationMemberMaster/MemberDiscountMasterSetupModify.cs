@@ -35,6 +35,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sbsql.Clear();
             sbsql.Append(" if exists (select name from sys.procedures ");
             sbsql.Append(" where (name like '%sp_MemberDiscountMasterSetupList%' ) ");
             sbsql.Append(" ) ");
@@ -50,6 +51,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sbsql.Clear();
             sbsql.Append(" if exists (select name from sys.procedures ");
             sbsql.Append(" where (name like '%sp_MemberDiscountMasterSetupInsert%' ) ");
             sbsql.Append(" ) ");
@@ -65,6 +67,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sbsql.Clear();
             sbsql.Append(" if exists (select name from sys.procedures ");
             sbsql.Append(" where (name like '%sp_MemberDiscountMasterSetupUpdate%' ) ");
             sbsql.Append(" ) ");
@@ -80,6 +83,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sbsql.Clear();
             sbsql.Append(" if exists (select name from sys.procedures ");
             sbsql.Append(" where (name like '%sp_MemberDiscountMasterSetupDelete%' ) ");
             sbsql.Append(" ) ");

@@ -19,9 +19,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
         /// </summary>
         public void DropProc()
         {
-            // One builder is reused for every drop step, so each batch sent below also holds all
-            // the earlier drop blocks. The blocks before it rerun their checks, and by then those
-            // procedures are gone, so they add no second drop.
             StringBuilder sb = new StringBuilder();
             sb.Append(" if exists (select name from sys.procedures ");
             // LIKE with surrounding wildcards matches any procedure whose name contains this text,
@@ -43,6 +40,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
                 System.Console.Write("Error info:" + ex.Message);
 
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ORGANIZ_Insert%' ) ");
             sb.Append(" ) ");
@@ -59,6 +57,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
                 System.Console.Write("Error info:" + ex.Message);
 
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ORGANIZ_Update%' ) ");
             sb.Append(" ) ");
@@ -75,6 +74,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
                 System.Console.Write("Error info:" + ex.Message);
 
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_MemberOrgSelect%' ) ");
             sb.Append(" ) ");
@@ -91,6 +91,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
                 System.Console.Write("Error info:" + ex.Message);
 
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_MemberOrgnameReport%' ) ");
             sb.Append(" ) ");

@@ -14,8 +14,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
 
         public void DropProc()
         {
-            // As in the organization drops, this builder keeps every earlier block, so each later
-            // batch repeats the earlier existence checks before its own drop.
             StringBuilder sb = new StringBuilder();
 
             sb.Append(" if exists (select name from sys.procedures ");
@@ -36,6 +34,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
                 System.Console.Write("Error info:" + ex.Message);
 
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_MEMBER_SALES_TEMPLATEUpdate%' ) ");
             sb.Append(" ) ");
@@ -52,6 +51,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
                 System.Console.Write("Error info:" + ex.Message);
 
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_MEMBER_SALES_TEMPLATESelect%' ) ");
             sb.Append(" ) ");
@@ -68,6 +68,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
                 System.Console.Write("Error info:" + ex.Message);
 
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_member_sales_template_detailSelect%' ) ");
             sb.Append(" ) ");
@@ -85,6 +86,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
 
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_member_sales_template_detailInsert%' ) ");
             sb.Append(" ) ");
@@ -102,6 +104,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
 
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_member_sales_template_detail_delete%' ) ");
             sb.Append(" ) ");

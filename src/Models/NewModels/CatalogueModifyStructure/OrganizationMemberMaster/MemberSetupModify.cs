@@ -39,8 +39,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
                 Console.Write("Error info:" + ex.Message);
             }
 
-            // These lines are added to the same builder, so the batch sent below still holds the
-            // text from the earlier blocks as well.
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_Member_Update%' ) ");
             sb.Append(" ) ");
@@ -56,6 +55,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_memberSearchall%' ) ");
             sb.Append(" ) ");
@@ -71,6 +71,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_MemberSetupList%' ) ");
             sb.Append(" ) ");
@@ -86,6 +87,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_MemberSetupReportDbClick%' ) ");
             sb.Append(" ) ");
@@ -101,6 +103,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             // The LIKE pattern has wildcards on both sides, so it also matches
             // sp_MemberSetupReportDbClick.
@@ -118,6 +121,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_SubMemberSetupList%' ) ");
             sb.Append(" ) ");

@@ -38,6 +38,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_EmpdeptInsert%' ) ");
             sb.Append(" ) ");
@@ -52,6 +53,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_EmpdeptUpdate%' ) ");
             sb.Append(" ) ");
@@ -66,6 +68,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_EmpdeptSelect%' ) ");
             sb.Append(" ) ");
@@ -80,6 +83,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_OrgDeptSetupReport%' ) ");
             sb.Append(" ) ");
@@ -94,6 +98,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_OrgDeptSetupDetailReport%' ) ");
             sb.Append(" ) ");

@@ -41,6 +41,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Patien
             }
 
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_DistrictDetailSelect%' ) ");
             sql.Append(" ) ");
@@ -56,6 +57,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Patien
             {
                 Console.Write("Error info:" + ee.Message);
             }
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_NagarVDCInsertUpdate%' ) ");
             sql.Append(" ) ");
@@ -72,6 +74,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Patien
                 Console.Write("Error info:" + ee.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_NagarVdcDetailsSelect%' ) ");
             sql.Append(" ) ");
@@ -86,6 +89,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Patien
             {
                 Console.Write("Error info:" + ee.Message);
             }
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_ProvinceSelect%' ) ");
             sql.Append(" ) ");

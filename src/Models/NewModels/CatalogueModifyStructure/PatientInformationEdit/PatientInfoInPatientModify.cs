@@ -37,6 +37,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Patien
             {
                 Console.Write("Error info:" + ee.Message);
             }
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_PatientEditInPatientUpdate%' ) ");
             sql.Append(" ) ");
@@ -52,6 +53,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Patien
             {
                 Console.Write("Error info:" + ee.Message);
             }
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_InpatientInsert%' ) ");
             sql.Append(" ) ");

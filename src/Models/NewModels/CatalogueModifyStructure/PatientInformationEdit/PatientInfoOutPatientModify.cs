@@ -38,6 +38,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Patien
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sbsql.Clear();
             sbsql.Append(" if exists (select name from sys.procedures ");
             sbsql.Append(" where (name like '%sp_PatientInfoOutPatientReport%' ) ");
             sbsql.Append(" ) ");
@@ -53,6 +54,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Patien
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sbsql.Clear();
             sbsql.Append(" if exists (select name from sys.procedures ");
             sbsql.Append(" where (name like '%sp_OutPatientReportWithDaterange%' ) ");
             sbsql.Append(" ) ");
@@ -68,6 +70,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Patien
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sbsql.Clear();
             sbsql.Append(" if exists (select name from sys.procedures ");
             sbsql.Append(" where (name like '%sp_DiscountMemberList%' ) ");
             sbsql.Append(" ) ");

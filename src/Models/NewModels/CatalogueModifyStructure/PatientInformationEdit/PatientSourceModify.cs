@@ -34,6 +34,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Patien
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sbsql.Clear();
             sbsql.Append(" if exists (select name from sys.procedures ");
             sbsql.Append(" where (name like '%sp_PatientSourceUpdate%' ) ");
             sbsql.Append(" ) ");
@@ -49,6 +50,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Patien
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sbsql.Clear();
             sbsql.Append(" if exists (select name from sys.procedures ");
             sbsql.Append(" where (name like '%sp_PatientSourceSelect%' ) ");
             sbsql.Append(" ) ");

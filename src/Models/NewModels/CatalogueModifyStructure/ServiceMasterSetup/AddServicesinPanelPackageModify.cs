@@ -40,6 +40,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 System.Console.Write("Error info:" + ex.Message);
             }
 
+            strSql.Clear();
             strSql.Append(" if exists (select name from sys.procedures ");
             strSql.Append(" where (name like '%sp_GetServicePanelDetails%' ) ");
             strSql.Append(" ) ");
@@ -56,6 +57,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             }
 
 
+            strSql.Clear();
             strSql.Append(" if exists (select name from sys.procedures ");
             strSql.Append(" where (name like '%sp_GetServiceDetailsSum%' ) ");
             strSql.Append(" ) ");
@@ -72,6 +74,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             }
 
 
+            strSql.Clear();
             strSql.Append(" if exists (select name from sys.procedures ");
             strSql.Append(" where (name like '%ServiceRptServGet%' ) ");
             strSql.Append(" ) ");
@@ -87,6 +90,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 System.Console.Write("Error info:" + ex.Message);
             }
 
+            strSql.Clear();
             strSql.Append(" if exists (select name from sys.procedures ");
             strSql.Append(" where (name like '%sp_ServicePanelAdd%' ) ");
             strSql.Append(" ) ");
@@ -102,6 +106,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 System.Console.Write("Error info:" + ex.Message);
             }
 
+            strSql.Clear();
             strSql.Append(" if exists (select name from sys.procedures ");
             strSql.Append(" where (name like '%sp_ServicePanelEdit%' ) ");
             strSql.Append(" ) ");
@@ -117,6 +122,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 System.Console.Write("Error info:" + ex.Message);
             }
 
+            strSql.Clear();
             strSql.Append(" if exists (select name from sys.procedures ");
             strSql.Append(" where (name like '%sp_ServicePanelDelete%' ) ");
             strSql.Append(" ) ");
@@ -133,6 +139,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             }
 
 
+            strSql.Clear();
             strSql.Append(" if exists (select name from sys.procedures ");
             strSql.Append(" where (name like '%sp_ServicePanelReport%' ) ");
             strSql.Append(" ) ");

@@ -40,6 +40,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 System.Console.Write("Error info:" + ex.Message);
             }
 
+            strSql.Clear();
             strSql.Append(" if exists (select name from sys.procedures ");
             strSql.Append(" where (name like '%sp_DivisionInsert%' ) ");
             strSql.Append(" ) ");
@@ -55,6 +56,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 System.Console.Write("Error info:" + ex.Message);
             }
 
+            strSql.Clear();
             strSql.Append(" if exists (select name from sys.procedures ");
             strSql.Append(" where (name like '%sp_DivisionUpdate%' ) ");
             strSql.Append(" ) ");
@@ -70,6 +72,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 System.Console.Write("Error info:" + ex.Message);
             }
 
+            strSql.Clear();
             strSql.Append(" if exists (select name from sys.procedures ");
             strSql.Append(" where (name like '%sp_DivisionReport%' ) ");
             strSql.Append(" ) ");

@@ -37,6 +37,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             }
 
 
+            query.Clear();
             query.Append("  if exists (select name from sys.procedures  ");
             query.Append("  where (name like '%sp_DiscountNameInsert%' )  ");
             query.Append("  )  ");
@@ -54,6 +55,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            query.Clear();
             query.Append("  if exists (select name from sys.procedures  ");
             query.Append("  where (name like '%sp_DiscountNameUpdate%' )  ");
             query.Append("  )  ");
@@ -71,6 +73,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            query.Clear();
             query.Append("  if exists (select name from sys.procedures  ");
             query.Append("  where (name like '%sp_SchemeDiscountReport%' )  ");
             query.Append("  )  ");
@@ -88,6 +91,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            query.Clear();
             query.Append("  if exists (select name from sys.procedures  ");
             query.Append("  where (name like '%sp_GrpnameSelect%' )  ");
             query.Append("  )  ");
@@ -104,6 +108,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            query.Clear();
             query.Append("  if exists (select name from sys.procedures  ");
             query.Append("  where (name like '%sp_DiscountPlanDetailGet%' )  ");
             query.Append("  )  ");
@@ -121,6 +126,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            query.Clear();
             query.Append("  if exists (select name from sys.procedures  ");
             query.Append("  where (name like '%sp_DiscountPlanSetupAdd%' )  ");
             query.Append("  )  ");
@@ -137,6 +143,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            query.Clear();
             query.Append("  if exists (select name from sys.procedures  ");
             query.Append("  where (name like '%sp_DiscountPlanSetupUpdate%' )  ");
             query.Append("  )  ");
@@ -154,6 +161,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            query.Clear();
             query.Append("  if exists (select name from sys.procedures  ");
             query.Append("  where (name like '%sp_DiscountPlanSetupDelete%' )  ");
             query.Append("  )  ");
@@ -171,6 +179,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            query.Clear();
             query.Append("  if exists (select name from sys.procedures  ");
             query.Append("  where (name like '%sp_DiscountPlanSetupReport%' )  ");
             query.Append("  )  ");

@@ -34,6 +34,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_servgroupinsert%' ) ");
             sb.Append(" ) ");
@@ -42,14 +43,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             sb.Append(" end ");
             try
             {
-                // The builder is not cleared between steps, so this batch also contains the text
-                // of the earlier drop.
                 DapperHelper.ExecuteSqlStatement(sb.ToString(), null);
             }
             catch (Exception ex)
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_servgroupupdate%' ) ");
             sb.Append(" ) ");
@@ -64,6 +64,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_servgroupSelect%' ) ");
             sb.Append(" ) ");
@@ -78,6 +79,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ServiceGroupSetupReport%' ) ");
             sb.Append(" ) ");
@@ -92,6 +94,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_GroupwiseServiceExport%' ) ");
             sb.Append(" ) ");

@@ -31,6 +31,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ServiceInclusionGet%' ) ");
             sb.Append(" ) ");
@@ -45,6 +46,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ServiceInclusionAdd%' ) ");
             sb.Append(" ) ");
@@ -59,6 +61,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_ServiceInclusionDelete%' ) ");
             sb.Append(" ) ");

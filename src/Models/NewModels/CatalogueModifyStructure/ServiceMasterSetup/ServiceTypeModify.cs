@@ -30,6 +30,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Servic
             catch (Exception ex)
             { Console.Write("Error info:" + ex.Message); }
 
+            strb.Clear();
             strb.Append(" if exists (select name from sys.procedures ");
             strb.Append(" where (name like '%sp_ServiceTypeSelect%' ) ");
             strb.Append(" ) ");

@@ -12,10 +12,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.WardBe
     /// </summary>
     public class BedRackDefineModify
     {
-        /// <summary>
-        /// All three drop blocks append to the same builder, so each execute sends every block
-        /// appended so far.
-        /// </summary>
         public void DropProc()
         {
             StringBuilder sb = new StringBuilder();
@@ -34,6 +30,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.WardBe
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_bedInsert%' ) ");
             sb.Append(" ) ");
@@ -49,6 +46,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.WardBe
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_bedEdit%' ) ");
             sb.Append(" ) ");

@@ -12,10 +12,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.WardBe
     /// </summary>
     public class HospitalWardSetupModify
     {
-        /// <summary>
-        /// All three drop blocks append to the same builder, so each execute sends every block
-        /// appended so far.
-        /// </summary>
         public void DropProc()
         {
             StringBuilder sb = new StringBuilder();
@@ -35,6 +31,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.WardBe
             }
 
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_wardInsert%' ) ");
             sb.Append(" ) ");
@@ -50,6 +47,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.WardBe
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_wardEdit%' ) ");
             sb.Append(" ) ");

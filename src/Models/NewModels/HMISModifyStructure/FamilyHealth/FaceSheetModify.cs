@@ -42,6 +42,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
                 Console.Write(" Error info:" + ex.Message);
             } 
             #endregion
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_FaceSheetInsert%' )  ");
             #region 
@@ -58,6 +59,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
                 Console.Write(" Error info:" + ex.Message);
             } 
             #endregion
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_FaceSheetTreatmentDetailsGet%' )  ");
             #region 
@@ -74,6 +76,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
                 Console.Write(" Error info:" + ex.Message);
             } 
             #endregion
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_FaceSheetTreatmentInsert%' )  ");
             #region

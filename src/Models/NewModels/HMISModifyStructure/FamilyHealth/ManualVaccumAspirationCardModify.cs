@@ -40,6 +40,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
                 Console.Write(" Error info:" + ex.Message);
             }
             #endregion
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_MVAAbortionUpdate%' )  ");
             #region 
@@ -56,6 +57,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
                 Console.Write(" Error info:" + ex.Message);
             }
             #endregion
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_MVAAbortionGet%' )  ");
             #region

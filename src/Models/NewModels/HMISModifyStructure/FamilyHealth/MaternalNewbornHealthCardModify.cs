@@ -22,8 +22,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
         /// </summary>
         public void DropProc()
         {
-            // All ten drop batches append to this one builder, and each Execute call sends
-            // whatever the builder holds at that point.
             StringBuilder sbSql = new StringBuilder();
             sbSql.Append("  if exists (select name from sys.procedures  ");
             sbSql.Append("  where (name like '%sp_PreviousPregnancyDetailsInsert%' )  ");
@@ -43,6 +41,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
                 // written through PostModifyLog.
                 Console.Write(" Error info:" + ex.Message);
             }
+            sbSql.Clear();
             sbSql.Append("  if exists (select name from sys.procedures  ");
             sbSql.Append("  where (name like '%sp_PreviousPregnancyDetailsGet%' )  ");
             sbSql.Append("  )  ");
@@ -57,6 +56,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sbSql.Clear();
             sbSql.Append("  if exists (select name from sys.procedures  ");
             sbSql.Append("  where (name like '%sp_LabTestInsert%' )  ");
             sbSql.Append("  )  ");
@@ -71,6 +71,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sbSql.Clear();
             sbSql.Append("  if exists (select name from sys.procedures  ");
             sbSql.Append("  where (name like '%sp_LabTestGet%' )  ");
             sbSql.Append("  )  ");
@@ -85,6 +86,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sbSql.Clear();
             sbSql.Append("  if exists (select name from sys.procedures  ");
             sbSql.Append("  where (name like '%sp_PregnancyDetailsInsert%' )  ");
             sbSql.Append("  )  ");
@@ -99,6 +101,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sbSql.Clear();
             sbSql.Append("  if exists (select name from sys.procedures  ");
             sbSql.Append("  where (name like '%sp_PregnancyDetailsGet%' )  ");
             sbSql.Append("  )  ");
@@ -113,6 +116,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sbSql.Clear();
             sbSql.Append("  if exists (select name from sys.procedures  ");
             sbSql.Append("  where (name like '%sp_ChildbirthDetailsInsert%' )  ");
             sbSql.Append("  )  ");
@@ -127,6 +131,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sbSql.Clear();
             sbSql.Append("  if exists (select name from sys.procedures  ");
             sbSql.Append("  where (name like '%sp_ChildBirthDetailsUpdate%' )  ");
             sbSql.Append("  )  ");
@@ -141,6 +146,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sbSql.Clear();
             sbSql.Append("  if exists (select name from sys.procedures  ");
             sbSql.Append("  where (name like '%sp_ChildbirthDetailsGet%' )  ");
             sbSql.Append("  )  ");
@@ -155,6 +161,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sbSql.Clear();
             sbSql.Append("  if exists (select name from sys.procedures  ");
             sbSql.Append("  where (name like '%sp_PNCDetailsInsert%' )  ");
             sbSql.Append("  )  ");
@@ -169,6 +176,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sbSql.Clear();
             sbSql.Append("  if exists (select name from sys.procedures  ");
             sbSql.Append("  where (name like '%sp_PNCDetailsGet%' )  ");
             sbSql.Append("  )  ");

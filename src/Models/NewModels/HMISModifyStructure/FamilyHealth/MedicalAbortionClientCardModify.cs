@@ -34,6 +34,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            myQuery.Clear();
             myQuery.Append("  if exists (select name from sys.procedures  ");
             myQuery.Append("  where (name like '%sp_AbortionDetailsUpdate%' )  ");
             myQuery.Append("  )  ");
@@ -51,6 +52,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
 
                 Console.Write(" Error info:" + ex.Message);
             }
+            myQuery.Clear();
             myQuery.Append("  if exists (select name from sys.procedures  ");
             myQuery.Append("  where (name like '%sp_AbortionDetailsGet%' )  ");
             myQuery.Append("  )  ");
@@ -69,6 +71,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            myQuery.Clear();
             myQuery.Append("  if exists (select name from sys.procedures  ");
             myQuery.Append("  where (name like '%sp_MedicalAbortionInsert%' )  ");
             myQuery.Append("  )  ");
@@ -87,6 +90,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            myQuery.Clear();
             myQuery.Append("  if exists (select name from sys.procedures  ");
             myQuery.Append("  where (name like '%sp_MedicalAbortionUpdate%' )  ");
             myQuery.Append("  )  ");
@@ -105,6 +109,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            myQuery.Clear();
             myQuery.Append("  if exists (select name from sys.procedures  ");
             myQuery.Append("  where (name like '%sp_MedicalAbortionGet%' )  ");
             myQuery.Append("  )  ");
@@ -123,6 +128,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            myQuery.Clear();
             myQuery.Append("  if exists (select name from sys.procedures  ");
             myQuery.Append("  where (name like '%sp_AbortionFollowupInsert%' )  ");
             myQuery.Append("  )  ");
@@ -141,6 +147,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            myQuery.Clear();
             myQuery.Append("  if exists (select name from sys.procedures  ");
             myQuery.Append("  where (name like '%sp_AbortionFollowupUpdate%' )  ");
             myQuery.Append("  )  ");
@@ -158,6 +165,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
 
                 Console.Write(" Error info:" + ex.Message);
             }
+            myQuery.Clear();
             myQuery.Append("  if exists (select name from sys.procedures  ");
             myQuery.Append("  where (name like '%sp_AbortionFollowupGet%' )  ");
             myQuery.Append("  )  ");

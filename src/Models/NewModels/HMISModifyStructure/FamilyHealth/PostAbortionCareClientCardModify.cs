@@ -43,8 +43,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
                 Console.Write(" Error info:" + e.Message);
             }
 
-            // The builder is not cleared, so this batch runs the earlier drop block again before
-            // this one. The if-exists guard turns that repeat into a no-op.
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_PACDetailsUpdate%' )  ");
             sb.Append("  )  ");
@@ -61,8 +60,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
                 Console.Write(" Error info:" + e.Message);
             }
 
-            // This batch holds all three drop blocks. Each is guarded, so the ones already done
-            // skip.
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_PACDetailsSelctByHospid%' )  ");
             sb.Append("  )  ");

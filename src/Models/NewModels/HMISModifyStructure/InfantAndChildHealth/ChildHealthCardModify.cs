@@ -19,9 +19,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
         /// </summary>
         public void DropProc()
         {
-            // This builder is never cleared. Each ExecuteSqlStatement call resends every drop
-            // block appended so far, plus the new one. The earlier blocks do nothing on a repeat
-            // because their if-exists guard is then false.
             StringBuilder CreateProc = new StringBuilder();
 
             CreateProc.Append("  if exists (select name from sys.procedures  ");
@@ -46,8 +43,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
                 Console.Write(" Error info:" + ex.Message);
             }
 
-            // Appended after the previous batch ran, so the next call sends both the previous
-            // block and this one.
+            CreateProc.Clear();
             CreateProc.Append("  if exists (select name from sys.procedures  ");
             CreateProc.Append("  where (name like '%sp_ChildHealthCardGet%' )  ");
             CreateProc.Append("  )  ");
@@ -64,6 +60,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            CreateProc.Clear();
             CreateProc.Append("  if exists (select name from sys.procedures  ");
             CreateProc.Append("  where (name like '%sp_ChildManagementInsert%' )  ");
             CreateProc.Append("  )  ");
@@ -80,6 +77,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            CreateProc.Clear();
             CreateProc.Append("  if exists (select name from sys.procedures  ");
             CreateProc.Append("  where (name like '%sp_ChildManagementGet%' )  ");
             CreateProc.Append("  )  ");
@@ -95,8 +93,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
             {
                 Console.Write(" Error info:" + ex.Message);
             }
- // From here on, the batch also carries all the ChildHealthCard and ChildManagement drop blocks
- // appended earlier.
+ CreateProc.Clear();
  CreateProc.Append("  if exists (select name from sys.procedures  ");
             CreateProc.Append("  where (name like '%sp_ChildVaccineInsert%' )  ");
             CreateProc.Append("  )  ");
@@ -113,6 +110,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            CreateProc.Clear();
             CreateProc.Append("  if exists (select name from sys.procedures  ");
             CreateProc.Append("  where (name like '%sp_ChildVaccineGet%' )  ");
             CreateProc.Append("  )  ");
@@ -128,6 +126,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            CreateProc.Clear();
             CreateProc.Append("  if exists (select name from sys.procedures  ");
             CreateProc.Append("  where (name like '%sp_ChildVaccineEffectInsert%' )  ");
             CreateProc.Append("  )  ");
@@ -144,6 +143,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            CreateProc.Clear();
             CreateProc.Append("  if exists (select name from sys.procedures  ");
             CreateProc.Append("  where (name like '%sp_ChildVaccineEffectGet%' )  ");
             CreateProc.Append("  )  ");
@@ -159,8 +159,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
             {
                 Console.Write(" Error info:" + ex.Message);
             }
- // Vaccine and vaccine-effect blocks are still in the builder, so this batch resends them ahead of
- // the intake-info drop.
+ CreateProc.Clear();
  CreateProc.Append("  if exists (select name from sys.procedures  ");
             CreateProc.Append("  where (name like '%sp_ChildIntakeInfoInsert%' )  ");
             CreateProc.Append("  )  ");
@@ -177,6 +176,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            CreateProc.Clear();
             CreateProc.Append("  if exists (select name from sys.procedures  ");
             CreateProc.Append("  where (name like '%sp_ChildIntakeInfoUpdate%' )  ");
             CreateProc.Append("  )  ");
@@ -194,6 +194,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
             }
 
 
+             CreateProc.Clear();
              CreateProc.Append("  if exists (select name from sys.procedures  ");
             CreateProc.Append("  where (name like '%sp_ChildIntakeInfoGet%' )  ");
             CreateProc.Append("  )  ");
@@ -209,6 +210,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            CreateProc.Clear();
             CreateProc.Append("  if exists (select name from sys.procedures  ");
             CreateProc.Append("  where (name like '%sp_ChildNutritionInsert%' )  ");
             CreateProc.Append("  )  ");
@@ -225,6 +227,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            CreateProc.Clear();
             CreateProc.Append("  if exists (select name from sys.procedures  ");
             CreateProc.Append("  where (name like '%sp_ChildNutritionGet%' )  ");
             CreateProc.Append("  )  ");
@@ -240,8 +243,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
             {
                 Console.Write(" Error info:" + ex.Message);
             }
-            // By this point the batch holds every earlier drop block. Only this newly appended
-            // block can still find something to drop on a repeat run.
+            CreateProc.Clear();
             CreateProc.Append("  if exists (select name from sys.procedures  ");
             CreateProc.Append("  where (name like '%sp_ChildVaccineDetailsInsert%' )  ");
             CreateProc.Append("  )  ");
@@ -258,6 +260,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            CreateProc.Clear();
             CreateProc.Append("  if exists (select name from sys.procedures  ");
             CreateProc.Append("  where (name like '%sp_ChildVaccineDetailsUpdate%' )  ");
             CreateProc.Append("  )  ");
@@ -274,6 +277,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            CreateProc.Clear();
             CreateProc.Append("  if exists (select name from sys.procedures  ");
             CreateProc.Append("  where (name like '%sp_ChildVaccineDetailsGet%' )  ");
             CreateProc.Append("  )  ");

@@ -19,11 +19,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
 
         #region drop procedures
 
-        /// <summary>
-        /// Each block appends to the same StringBuilder without clearing it, so every later batch
-        /// re-runs the earlier drop statements before its own. The "if exists" guards keep those
-        /// repeats harmless once the earlier procedures are gone.
-        /// </summary>
         public void DropProc()
         {
             StringBuilder sb = new StringBuilder();
@@ -46,8 +41,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
             {
                 Console.Write(" Error info:" + ex.Message);
             }
-            // Appended after the first batch, so this call sends the sp_ImamChildInsert drop again
-            // followed by this one.
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_ImamChildGet%' )  ");
             sb.Append("  )  ");
@@ -65,6 +59,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
             }
 
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_ImamChildDetailsInsert%' )  ");
             sb.Append("  )  ");
@@ -80,6 +75,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_ImamChildDetailsUpdate%' )  ");
             sb.Append("  )  ");
@@ -95,6 +91,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
             {
                 Console.Write(" Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_ImamChildDetailsGet%' )  ");
             sb.Append("  )  ");

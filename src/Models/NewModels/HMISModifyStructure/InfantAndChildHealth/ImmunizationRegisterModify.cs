@@ -19,10 +19,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
 
         #region drop procedures
 
-        /// <summary>
-        /// Each block reuses one growing StringBuilder, so later calls repeat the earlier guarded
-        /// drops before adding their own.
-        /// </summary>
         public void DropProc()
         {
             StringBuilder sb = new StringBuilder();
@@ -44,6 +40,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
 
             // The LIKE '%sp_td_details%' check also matches any longer name containing this text.
             // Only sp_td_details itself is dropped.
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_td_details%' )  ");
             sb.Append("  )  ");
@@ -60,6 +57,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.InfantAndCh
                 Console.Write(" Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_ChildVaccineEffectRegister%' )  ");
             sb.Append("  )  ");

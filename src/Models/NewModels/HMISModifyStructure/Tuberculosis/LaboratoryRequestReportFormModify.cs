@@ -33,9 +33,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.Tuberculosi
                 Console.Write(" Error info:" + Excp.Message);
             }
 
-            // The builder is not cleared, so this run sends the earlier drop block again ahead of
-            // this one; the if-exists guard around each block lets the repeated drop pass when
-            // that procedure is already gone.
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_ImamChildGet%' )  ");
             sb.Append("  )  ");
@@ -53,8 +51,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.Tuberculosi
             }
 
 
-            // By this point the batch holds all three drop blocks, in order: insert, get, then
-            // details insert.
+            sb.Clear();
             sb.Append("  if exists (select name from sys.procedures  ");
             sb.Append("  where (name like '%sp_ImamChildDetailsInsert%' )  ");
             sb.Append("  )  ");

@@ -18,9 +18,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.Disch
         public void DropProc()
         {
             
-            // The builder is never cleared, so the second batch resends the first drop check
-            // before adding its own; that check is harmless to repeat because it tests existence
-            // first.
             StringBuilder sb = new StringBuilder();
             sb.Append(" if exists (select name from sys.procedures ");
             // The pattern is a substring match, so any procedure whose name merely contains this
@@ -38,6 +35,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.Disch
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_DeathCertificateInsert%' ) ");
             sb.Append(" ) ");

@@ -11,9 +11,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.Disch
     public class DischargeModify
     {
         /// <summary>
-        /// Drops every discharge procedure before recreation. The builder accumulates, so each
-        /// later batch repeats all earlier checks; they are idempotent, and an error in one batch
-        /// also fails every batch after it.
+        /// Drops every discharge procedure before recreation.
         /// </summary>
         public void DropProc()
         {
@@ -33,6 +31,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.Disch
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_DischargeAmountByIpdno%' ) ");
             sb.Append(" ) ");
@@ -47,6 +46,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.Disch
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_DischargeTotal%' ) ");
             sb.Append(" ) ");
@@ -61,6 +61,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.Disch
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_DischargeGetDiscount%' ) ");
             sb.Append(" ) ");
@@ -75,6 +76,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.Disch
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_DischargeGetDeposit%' ) ");
             sb.Append(" ) ");
@@ -89,6 +91,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.Disch
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_DischargeGetRefund%' ) ");
             sb.Append(" ) ");
@@ -103,6 +106,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.Disch
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_DischargeIcdcodeSelect%' ) ");
             sb.Append(" ) ");
@@ -117,6 +121,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.Disch
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_Discharge_Insert%' ) ");
             sb.Append(" ) ");

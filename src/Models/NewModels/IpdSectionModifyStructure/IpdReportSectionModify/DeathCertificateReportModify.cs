@@ -39,6 +39,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdRe
 
             //Crystal Report
             //sp_DeathCertificateCrystalReport
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_DeathCertificateCrystalReport%' ) ");
             sb.Append(" ) ");
@@ -56,6 +57,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdRe
 
             // Db Click Report
             // sp_DeathCertificateDbClick
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_DeathCertificateDbClick%' ) ");
             sb.Append(" ) ");

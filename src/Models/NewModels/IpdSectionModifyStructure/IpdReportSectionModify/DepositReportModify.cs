@@ -33,6 +33,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdRe
             }
 
             //drop proc sp_DepositReportSelectTotal
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_DepositReportSelectTotal%' ) ");
             sb.Append(" ) ");
@@ -49,6 +50,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdRe
             }
 
             //drop proc sp_DepositReportCrystalRep 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_DepositReportCrystalRep%' ) ");
             sb.Append(" ) ");

@@ -30,8 +30,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdRe
                 Console.Write("Error info:" + dropSpError.Message);
             }
 
-            // The builder is not cleared, so this batch repeats the first drop check before
-            // dropping the total procedure.
+            mySQL.Clear();
             mySQL.Append(" if exists (select name from sys.procedures ");
             mySQL.Append(" where (name like '%sp_IpdTrialGetTotal%' ) ");
             mySQL.Append(" ) ");

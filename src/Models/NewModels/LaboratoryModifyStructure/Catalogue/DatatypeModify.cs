@@ -33,6 +33,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.LaboratoryModifyStructure.Catal
             Console.Write("Error info:" + ex.Message);  
         }
       
+      sb.Clear();
       sb.Append(" if exists (select name from sys.procedures ");
       sb.Append(" where (name like '%sp_DatatypeUpdate%' ) ");
       sb.Append(" ) ");
@@ -50,6 +51,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.LaboratoryModifyStructure.Catal
             Console.Write("Error info:" + ex.Message);
         }
 
+      sb.Clear();
       sb.Append(" if exists (select name from sys.procedures ");
       sb.Append(" where (name like '%sp_Datatype1Insert%' ) ");
       sb.Append(" ) ");
@@ -67,6 +69,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.LaboratoryModifyStructure.Catal
             Console.Write("Error info:" + ex.Message);
         }
 
+      sb.Clear();
       sb.Append(" if exists (select name from sys.procedures ");
       sb.Append(" where (name like '%sp_Datatype1Update%' ) ");
       sb.Append(" ) ");

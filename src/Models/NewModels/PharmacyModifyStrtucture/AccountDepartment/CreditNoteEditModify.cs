@@ -34,6 +34,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
                 Console.Write("Error info:" + e.Message);
             }
 
+            procSPBalance.Clear();
             procSPBalance.Append(" if exists (select name from sys.procedures ");
             procSPBalance.Append(" where (name like '%sp_CreditNoteUpdate%' ) ");
             procSPBalance.Append(" ) ");
@@ -50,6 +51,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
                 Console.Write("Error info:" + e.Message);
             }
 
+            procSPBalance.Clear();
             procSPBalance.Append(" if exists (select name from sys.procedures ");
             procSPBalance.Append(" where (name like '%sp_CreditNoteDelete%' ) ");
             procSPBalance.Append(" ) ");

@@ -17,9 +17,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
         /// </summary>
         public void DropProc()
         {
-            // The builder is never cleared, so the second batch resends the first drop ahead of
-            // its own and the third batch resends all three. Each repeat is harmless because every
-            // drop is guarded by its if exists check.
             var builder = new StringBuilder();
             builder.Append(" if exists (select name from sys.procedures ");
             // The LIKE pattern matches any procedure whose name contains this text, so a longer
@@ -39,6 +36,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             }
 
 
+            builder.Clear();
             builder.Append(" if exists (select name from sys.procedures ");
             builder.Append(" where (name like '%sp_DebitNoteUpdate%' ) ");
             builder.Append(" ) ");
@@ -54,6 +52,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
                 Console.Write("Error info:" + e.Message);
             }
 
+            builder.Clear();
             builder.Append(" if exists (select name from sys.procedures ");
             builder.Append(" where (name like '%sp_DebitNoteDelete%' ) ");
             builder.Append(" ) ");

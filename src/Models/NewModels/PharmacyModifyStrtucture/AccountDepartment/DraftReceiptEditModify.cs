@@ -12,8 +12,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
     public class DraftReceiptEditModify
     {
         /// <summary>
-        /// Same pattern as the debit note drops: the builder accumulates, so later batches repeat
-        /// earlier guarded drops, and failures go only to the console.
+        /// Same pattern as the debit note drops: failures go only to the console.
         /// </summary>
         public void DropProc()
         {
@@ -34,6 +33,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             }
 
 
+            builder.Clear();
             builder.Append(" if exists (select name from sys.procedures ");
             builder.Append(" where (name like '%sp_DraftReceiptUpdate%' ) ");
             builder.Append(" ) ");
@@ -49,6 +49,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
                 Console.Write("Error info:" + e.Message);
             }
 
+            builder.Clear();
             builder.Append(" if exists (select name from sys.procedures ");
             builder.Append(" where (name like '%sp_DraftReceiptDelete%' ) ");
             builder.Append(" ) ");

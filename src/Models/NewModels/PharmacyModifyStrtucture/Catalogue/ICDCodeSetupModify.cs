@@ -16,9 +16,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
         /// </summary>
         public void DropProc()
         {
-            // This builder keeps growing: each execution resends every earlier block as well, so
-            // the ninth call runs all nine if exists checks. Each drop is guarded, so repeating a
-            // block after its procedure is gone does nothing.
             StringBuilder drop_proc_sql = new StringBuilder();
             drop_proc_sql.Append(" if exists (select name from sys.procedures ");
             // The pattern matches any procedure name that contains this text. For example, a check
@@ -38,6 +35,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
                 // The error is swallowed so that the later drops still run.
                 Console.Write("Error info:" + ex.Message);
             }
+            drop_proc_sql.Clear();
             drop_proc_sql.Append(" if exists (select name from sys.procedures ");
             drop_proc_sql.Append(" where (name like '%sp_IcdCodeGroupUpdate%' ) ");
             drop_proc_sql.Append(" ) ");
@@ -52,6 +50,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            drop_proc_sql.Clear();
             drop_proc_sql.Append(" if exists (select name from sys.procedures ");
             drop_proc_sql.Append(" where (name like '%sp_IcdCodeGroupDelete%' ) ");
             drop_proc_sql.Append(" ) ");
@@ -66,6 +65,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            drop_proc_sql.Clear();
             drop_proc_sql.Append(" if exists (select name from sys.procedures ");
             drop_proc_sql.Append(" where (name like '%sp_icdcodegroupSelect%' ) ");
             drop_proc_sql.Append(" ) ");
@@ -80,6 +80,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            drop_proc_sql.Clear();
             drop_proc_sql.Append(" if exists (select name from sys.procedures ");
             drop_proc_sql.Append(" where (name like '%sp_icdcodeSelect%' ) ");
             drop_proc_sql.Append(" ) ");
@@ -94,6 +95,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            drop_proc_sql.Clear();
             drop_proc_sql.Append(" if exists (select name from sys.procedures ");
             drop_proc_sql.Append(" where (name like '%sp_IcdCodeInsert%' ) ");
             drop_proc_sql.Append(" ) ");
@@ -108,6 +110,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            drop_proc_sql.Clear();
             drop_proc_sql.Append(" if exists (select name from sys.procedures ");
             drop_proc_sql.Append(" where (name like '%sp_IcdCodeUpdate%' ) ");
             drop_proc_sql.Append(" ) ");
@@ -122,6 +125,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            drop_proc_sql.Clear();
             drop_proc_sql.Append(" if exists (select name from sys.procedures ");
             drop_proc_sql.Append(" where (name like '%sp_IcdCodeDelete%' ) ");
             drop_proc_sql.Append(" ) ");
@@ -136,6 +140,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            drop_proc_sql.Clear();
             drop_proc_sql.Append(" if exists (select name from sys.procedures ");
             drop_proc_sql.Append(" where (name like '%sp_ICDCodeSelectByGroup%' ) ");
             drop_proc_sql.Append(" ) ");

@@ -34,6 +34,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sqlStatement.Clear();
             sqlStatement.Append(" if exists (select name from sys.procedures ");
             sqlStatement.Append(" where (name like '%sp_product_division_Update%' ) ");
             sqlStatement.Append(" ) ");
@@ -49,6 +50,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sqlStatement.Clear();
             sqlStatement.Append(" if exists (select name from sys.procedures ");
             sqlStatement.Append(" where (name like '%sp_product_division_Insert%' ) ");
             sqlStatement.Append(" ) ");

@@ -34,6 +34,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sqlStatement.Clear();
             sqlStatement.Append(" if exists (select name from sys.procedures ");
             sqlStatement.Append(" where (name like '%sp_drugrackgroupinsert%' ) ");
             sqlStatement.Append(" ) ");
@@ -50,6 +51,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             }
 
 
+            sqlStatement.Clear();
             sqlStatement.Append(" if exists (select name from sys.procedures ");
             sqlStatement.Append(" where (name like '%sp_drugrackgroupselect%' ) ");
             sqlStatement.Append(" ) ");
@@ -64,6 +66,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sqlStatement.Clear();
             sqlStatement.Append(" if exists (select name from sys.procedures ");
             sqlStatement.Append(" where (name like '%sp_drugrackinsert%' ) ");
             sqlStatement.Append(" ) ");

@@ -33,8 +33,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + err.Message);
             }
-            // The builder still holds the first block, so this execute runs the guarded select
-            // drop a second time before the delete drop.
+            stmt.Clear();
             stmt.Append(" if exists (select name from sys.procedures ");
             stmt.Append(" where (name like '%sp_transporterDelete%' ) ");
             stmt.Append(" ) ");

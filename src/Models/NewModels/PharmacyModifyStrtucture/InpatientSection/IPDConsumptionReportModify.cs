@@ -35,6 +35,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Inpati
 
 
             /* 2 sp_IPDConsumptionReportSummary */
+            str_sql_drop.Clear();
             str_sql_drop.Append(" if exists (select name from sys.procedures ");
             str_sql_drop.Append(" where (name like '%sp_IPDConsumptionReportSummary%' ) ");
             str_sql_drop.Append(" ) ");
@@ -48,6 +49,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Inpati
             catch (Exception ex) { Console.Write("Error info:" + ex.Message); }
 
             /* 3 sp_IPDConsumptionReportSum */
+            str_sql_drop.Clear();
             str_sql_drop.Append(" if exists (select name from sys.procedures ");
             str_sql_drop.Append(" where (name like '%sp_IPDConsumptionReportSum%' ) ");
             str_sql_drop.Append(" ) ");

@@ -34,6 +34,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Inpati
 
 
             /* 2 sp_WardSelect */
+            str_sql_drop.Clear();
             str_sql_drop.Append(" if exists (select name from sys.procedures ");
             str_sql_drop.Append(" where (name like '%sp_WardSelect%' ) ");
             str_sql_drop.Append(" ) ");

@@ -13,9 +13,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
     public class UserwiseCashSummarySelectModify
     {
         /// <summary>
-        /// Drops both procedures so the CREATE PROC batches below can run again. The builder is not
-        /// cleared between the two drops, so the second batch runs the first drop text again,
-        /// followed by the second.
+        /// Drops both procedures so the CREATE PROC batches below can run again.
         /// </summary>
         public void DropProc()
         {
@@ -38,6 +36,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            builder.Clear();
             builder.Append(" if exists (select name from sys.procedures ");
             builder.Append(" where (name like '%sp_UserwiseCashSummarySum%' ) ");
             builder.Append(" ) ");

@@ -42,6 +42,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             }
 
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_tPurchDetInsert%' ) ");
             str.Append(" ) ");
@@ -61,6 +62,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             }
 
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_tPurchdetUpdate%' ) ");
             str.Append(" ) ");
@@ -79,6 +81,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             }
 
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_tPurchdetSelectByUserid%' ) ");
             str.Append(" ) ");
@@ -97,6 +100,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
 
             }
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_PurchaseInsertAllFromtpurchdet%' ) ");
             str.Append(" ) ");
@@ -116,6 +120,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             }
 
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_tPurchDetEdit%' ) ");
             str.Append(" ) ");
@@ -134,6 +139,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
 
             }
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_tPurchdetDeletebysn%' ) ");
             str.Append(" ) ");
@@ -154,6 +160,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
 
 
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_DeleteAllFromtPurchdet%' ) ");
             str.Append(" ) ");
@@ -172,6 +179,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
 
             }
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_LEDGER_Insert%' ) ");
             str.Append(" ) ");
@@ -190,6 +198,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
 
             }
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_GeneralLedgerReport%' ) ");
             str.Append(" ) ");
@@ -209,6 +218,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             }
 
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_SelectPartyByAc_Code%' ) ");
             str.Append(" ) ");
@@ -227,6 +237,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
 
             }
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_ac_code_tds_code_Select%' ) ");
             str.Append(" ) ");
@@ -245,6 +256,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
 
             }
 
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_PurchaseEntryReport%' ) ");
             str.Append(" ) ");

@@ -38,6 +38,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
                 Console.Write("Error info:" + exception.Message);
             }
 
+            ModifiedTableQuery.Clear();
             ModifiedTableQuery.Append(" if exists (select name from sys.procedures ");
             ModifiedTableQuery.Append(" where (name like '%sp_LedgerBalanceByAc_code%' ) ");
             ModifiedTableQuery.Append(" ) ");
@@ -53,6 +54,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
                 Console.Write("Error info:" + exception.Message);
             }
 
+            ModifiedTableQuery.Clear();
             ModifiedTableQuery.Append(" if exists (select name from sys.procedures ");
             ModifiedTableQuery.Append(" where (name like '%sp_PurchaseReturnReport%' ) ");
             ModifiedTableQuery.Append(" ) ");

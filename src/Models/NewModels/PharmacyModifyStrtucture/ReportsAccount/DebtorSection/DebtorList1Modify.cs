@@ -13,10 +13,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
     /// </summary>
     public class DebtorList1Modify
     {
-        /// <summary>
-        /// The builder is never cleared, so each later batch repeats the earlier drops; each is
-        /// guarded by its own exists check and skipped once the procedure is gone.
-        /// </summary>
         public void DropProc()
         {
             var sql = new StringBuilder();
@@ -36,6 +32,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
                 Console.Write("Error info:" + e.Message);
             }
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_DebtorList1Summary%' ) ");
             sql.Append(" ) ");
@@ -52,6 +49,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             }
 
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             // This pattern also matches sp_DebtorList1Summary, but by this point that procedure
             // has already been dropped above.

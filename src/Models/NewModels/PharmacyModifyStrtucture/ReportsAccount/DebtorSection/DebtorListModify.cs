@@ -32,8 +32,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
                 Console.Write("Error info:" + e.Message);
             }
 
-            // The builder still holds the first drop, so this batch runs both drops, and each
-            // later one repeats all earlier ones.
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_DebtorListSummary%' ) ");
             sql.Append(" ) ");
@@ -50,6 +49,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             }
 
 
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             // This pattern also matches sp_DebtorListSummary, which is already dropped by now.
             sql.Append(" where (name like '%sp_DebtorListSum%' ) ");

@@ -40,8 +40,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
                 System.Console.Write("Error info:" + e.Message);
             }
 
-            // strSql is not cleared here, so this statement is appended to the first drop batch
-            // and that batch runs again.
+            strSql.Clear();
             strSql.Append(" if exists (select name from sys.procedures ");
             strSql.Append(" where (name like '%sp_NearExpiryProductSum%' ) ");
             strSql.Append(" ) ");

@@ -40,9 +40,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
                 Console.Write("Error info:" + ex.Message);
             }
 
-            // The builder is not cleared, so the second batch also carries the first drop text.
-            // That text is guarded by IF EXISTS, so after the first drop it finds nothing and does
-            // nothing.
+            stringBuilder.Clear();
             stringBuilder.Append(" if exists (select name from sys.procedures ");
             stringBuilder.Append(" where (name like '%sp_ItemwiseDepartmentStockSummary%' ) ");
             stringBuilder.Append(" ) ");

@@ -38,8 +38,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
                 Console.Write("Error info:" + ex.Message);
             }
 
-            // The builder keeps growing, so each batch repeats the earlier drop statements. Their
-            // IF EXISTS guards make the repeats do nothing once a procedure is gone.
+            stringBuilder.Clear();
             stringBuilder.Append(" if exists (select name from sys.procedures ");
             stringBuilder.Append(" where (name like '%sp_StockBalanceInsert%' ) ");
             stringBuilder.Append(" ) ");
@@ -56,6 +55,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
                 Console.Write("Error info:" + ex.Message);
             }
 
+            stringBuilder.Clear();
             stringBuilder.Append(" if exists (select name from sys.procedures ");
             stringBuilder.Append(" where (name like '%sp_StockBalanceSummary%' ) ");
             stringBuilder.Append(" ) ");
@@ -72,6 +72,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
                 Console.Write("Error info:" + ex.Message);
             }
 
+            stringBuilder.Clear();
             stringBuilder.Append(" if exists (select name from sys.procedures ");
             stringBuilder.Append(" where (name like '%sp_StockBalanceSum%' ) ");
             stringBuilder.Append(" ) ");

@@ -14,10 +14,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
         /// </summary>
         public void DropProc()
         {
-            // This builder is never cleared, so every execute below re-sends all the blocks
-            // appended before it. For example, the third call runs the Insert, Update and Delete
-            // checks together. Each block re-checks existence, so a repeated drop only fires if
-            // the procedure still exists.
             StringBuilder sqlCommand1 = new StringBuilder();
             sqlCommand1.Append(" if exists (select name from sys.procedures ");
             // LIKE with wildcards on both sides also matches longer names that contain this text.
@@ -38,6 +34,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
                 Console.Write("Error info:" + error.Message);
             }
 
+            sqlCommand1.Clear();
             sqlCommand1.Append(" if exists (select name from sys.procedures ");
             sqlCommand1.Append(" where (name like '%sp_AcCodeUpdate%' ) ");
             sqlCommand1.Append(" ) ");
@@ -53,6 +50,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
                 Console.Write("Error info:" + error.Message);
             }
 
+            sqlCommand1.Clear();
             sqlCommand1.Append(" if exists (select name from sys.procedures ");
             sqlCommand1.Append(" where (name like '%sp_AcCodeDelete%' ) ");
             sqlCommand1.Append(" ) ");
@@ -68,6 +66,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
                 Console.Write("Error info:" + error.Message);
             }
 
+            sqlCommand1.Clear();
             sqlCommand1.Append(" if exists (select name from sys.procedures ");
             sqlCommand1.Append(" where (name like '%sp_GetCategory%' ) ");
             sqlCommand1.Append(" ) ");
@@ -83,6 +82,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
                 Console.Write("Error info:" + error.Message);
             }
 
+            sqlCommand1.Clear();
             sqlCommand1.Append(" if exists (select name from sys.procedures ");
             sqlCommand1.Append(" where (name like '%sp_ac_codeSelectbyItem%' ) ");
             sqlCommand1.Append(" ) ");
@@ -98,6 +98,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
                 Console.Write("Error info:" + error.Message);
             }
 
+            sqlCommand1.Clear();
             sqlCommand1.Append(" if exists (select name from sys.procedures ");
             sqlCommand1.Append(" where (name like '%sp_ac_code_SelectGroupCode%' ) ");
             sqlCommand1.Append(" ) ");
@@ -113,6 +114,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
                 Console.Write("Error info:" + error.Message);
             }
 
+            sqlCommand1.Clear();
             sqlCommand1.Append(" if exists (select name from sys.procedures ");
             sqlCommand1.Append(" where (name like '%sp_ac_codeSelectSector%' ) ");
             sqlCommand1.Append(" ) ");
@@ -128,6 +130,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
                 Console.Write("Error info:" + error.Message);
             }
 
+            sqlCommand1.Clear();
             sqlCommand1.Append(" if exists (select name from sys.procedures ");
             sqlCommand1.Append(" where (name like '%sp_ac_codeSelectDepreciation_Maintainance%' ) ");
             sqlCommand1.Append(" ) ");
@@ -143,6 +146,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
                 Console.Write("Error info:" + error.Message);
             }
 
+            sqlCommand1.Clear();
             sqlCommand1.Append(" if exists (select name from sys.procedures ");
             sqlCommand1.Append(" where (name like '%sp_accodeInsertUpdate%' ) ");
             sqlCommand1.Append(" ) ");

@@ -40,6 +40,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
 
 
 
+            Querymain.Clear();
             Querymain.Append(" if exists (select name from sys.procedures ");
             Querymain.Append(" where (name like '%sp_cardlistselect%' ) ");
             Querymain.Append(" ) ");

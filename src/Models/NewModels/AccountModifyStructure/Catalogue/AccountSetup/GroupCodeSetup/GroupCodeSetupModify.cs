@@ -45,6 +45,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
 
 
 
+            Querymain.Clear();
             Querymain.Append(" if exists (select name from sys.procedures ");
             Querymain.Append(" where (name like '%sp_gr_codeUpdate%' ) ");
             Querymain.Append(" ) ");
@@ -66,6 +67,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
 
 
 
+            Querymain.Clear();
             Querymain.Append(" if exists (select name from sys.procedures ");
             Querymain.Append(" where (name like '%sp_gr_code_Select%' ) ");
             Querymain.Append(" ) ");
@@ -85,6 +87,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
 
 
 
+            Querymain.Clear();
             Querymain.Append(" if exists (select name from sys.procedures ");
             Querymain.Append(" where (name like '%sp_gr_code_InsertSelect%' ) ");
             Querymain.Append(" ) ");
@@ -105,6 +108,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
 
 
 
+            Querymain.Clear();
             Querymain.Append(" if exists (select name from sys.procedures ");
             Querymain.Append(" where (name like '%sp_GrCodeDbClickReport%' ) ");
             Querymain.Append(" ) ");
@@ -130,6 +134,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
 
 
 
+            Querymain.Clear();
             Querymain.Append(" if exists (select name from sys.procedures ");
             Querymain.Append(" where (name like '%sp_gr_codeDelete%' ) ");
             Querymain.Append(" ) ");

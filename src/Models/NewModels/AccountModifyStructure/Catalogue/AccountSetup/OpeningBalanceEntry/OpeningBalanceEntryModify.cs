@@ -30,8 +30,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
                 Console.Write("Error info:" + Ex.Message);
             }
 
-            // The builder keeps the earlier statements, so each later batch resends the previous
-            // drops ahead of its own.
+            Sql.Clear();
             Sql.Append(" if exists (select name from sys.procedures ");
             Sql.Append(" where (name like '%sp_OP_BALUpdate%' ) ");
             Sql.Append(" ) ");
@@ -46,6 +45,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
                 Console.Write("Error info:" + Ex.Message);
             }
 
+            Sql.Clear();
             Sql.Append(" if exists (select name from sys.procedures ");
             Sql.Append(" where (name like '%sp_OP_BALSelect%' ) ");
             Sql.Append(" ) ");
@@ -60,6 +60,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
                 Console.Write("Error info:" + Ex.Message);
             }
 
+            Sql.Clear();
             Sql.Append(" if exists (select name from sys.procedures ");
             Sql.Append(" where (name like '%sp_OP_BAL_InsertSelectbyBalanceandFirm%' ) ");
             Sql.Append(" ) ");
@@ -74,6 +75,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
                 Console.Write("Error info:" + Ex.Message);
             }
 
+            Sql.Clear();
             Sql.Append(" if exists (select name from sys.procedures ");
             Sql.Append(" where (name like '%sp_TotalDebitbyFirm%' ) ");
             Sql.Append(" ) ");
@@ -88,6 +90,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
                 Console.Write("Error info:" + Ex.Message);
             }
 
+            Sql.Clear();
             Sql.Append(" if exists (select name from sys.procedures ");
             Sql.Append(" where (name like '%sp_TotalCreditByFirm%' ) ");
             Sql.Append(" ) ");
@@ -102,6 +105,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
                 Console.Write("Error info:" + Ex.Message);
             }
 
+            Sql.Clear();
             Sql.Append(" if exists (select name from sys.procedures ");
             Sql.Append(" where (name like '%sp_OP_BALDelete%' ) ");
             Sql.Append(" ) ");

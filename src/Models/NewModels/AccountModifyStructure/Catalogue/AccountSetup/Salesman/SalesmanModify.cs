@@ -37,8 +37,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
                 Console.Write("Error info:" + Ex.Message);
             }
 
-            // The builder is not cleared here, so this batch is sent together with the statements
-            // appended above it.
+            Sql.Clear();
             Sql.Append(" if exists (select name from sys.procedures ");
             Sql.Append(" where (name like '%sp_SALESMANUpdate%' ) ");
             Sql.Append(" ) ");
@@ -53,6 +52,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
                 Console.Write("Error info:" + Ex.Message);
             }
 
+            Sql.Clear();
             Sql.Append(" if exists (select name from sys.procedures ");
             Sql.Append(" where (name like '%sp_SALESMANSelect%' ) ");
             Sql.Append(" ) ");

@@ -37,6 +37,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.AccountModifyStructure.Catalogu
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            stringBuilder.Clear();
             stringBuilder.Append(" if exists (select name from sys.procedures ");
             stringBuilder.Append(" where (name like '%sp_SECTORUpdate%' ) ");
             stringBuilder.Append(" ) ");

@@ -36,6 +36,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_DatewiseCashReceiptSum%' ) ");
             sb.Append(" ) ");
@@ -143,6 +144,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_PartywiseCashReceiptDetailsSum%' ) ");
             sb.Append(" ) ");

@@ -29,8 +29,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             {
                 Console.Write("Error info:" + ex.Message);
             }
-            // The builder still holds the first drop block, so the first drop runs again ahead of
-            // this one.
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_AreawiseCreditNoteSum%' ) ");
             sb.Append(" ) ");

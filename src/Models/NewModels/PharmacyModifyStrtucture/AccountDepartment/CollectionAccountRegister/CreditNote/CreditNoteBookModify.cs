@@ -14,8 +14,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
     public class CreditNoteBookModify
     {
         /// <summary>
-        /// Drops three procedures. The builder is never reset, so each later batch repeats the
-        /// earlier drop blocks ahead of its own.
+        /// Drops three procedures.
         /// </summary>
         public void DropProc()
         {
@@ -34,6 +33,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_CreditNoteBookSummary%' ) ");
             sb.Append(" ) ");
@@ -48,6 +48,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_CreditNoteBookSum%' ) ");
             sb.Append(" ) ");

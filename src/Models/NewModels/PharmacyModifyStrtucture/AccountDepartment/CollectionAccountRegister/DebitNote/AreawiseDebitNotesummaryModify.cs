@@ -29,8 +29,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
                 Console.Write("Error info:" + e.Message);
             }
 
-            // The builder was not cleared, so this batch repeats the first drop block before its
-            // own.
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             // This pattern also matches sp_AreawiseDebitNoteSummary. If only that procedure
             // exists, the DROP fails and the error is caught here.

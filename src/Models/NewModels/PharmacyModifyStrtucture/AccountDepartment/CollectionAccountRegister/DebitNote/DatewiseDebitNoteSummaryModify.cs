@@ -29,7 +29,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
                 Console.Write("Error info:" + e.Message);
             }
 
-            // The builder still holds the first drop text, so this batch runs both drop blocks.
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             // This pattern also matches sp_DatewiseDebitNoteSummary. If only that procedure
             // exists, the DROP fails and the error is caught here.

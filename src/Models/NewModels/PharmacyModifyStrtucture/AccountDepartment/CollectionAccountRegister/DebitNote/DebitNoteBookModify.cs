@@ -33,8 +33,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             {
                 Console.Write("Error info:" + ex.Message);
             }
-            // The builder is not cleared, so this second batch also carries the first drop block
-            // ahead of the new one.
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_DebitNoteBookSum%' ) ");
             sb.Append(" ) ");

@@ -12,10 +12,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
     /// </summary>
     public class AreawiseDraftReceiptSummaryModify
     {
-        /// <summary>
-        /// The second batch repeats the first drop block, because the builder is not reset between
-        /// steps.
-        /// </summary>
         public void DropProc()
         {
             StringBuilder sqlQuery = new StringBuilder();
@@ -35,6 +31,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             {
                 Console.Write("Error info:" + e.Message);
             }
+            sqlQuery.Clear();
             sqlQuery.Append(" if exists (select name from sys.procedures ");
             sqlQuery.Append(" where (name like '%sp_AreawiseDraftReceiptSum%' ) ");
             sqlQuery.Append(" ) ");

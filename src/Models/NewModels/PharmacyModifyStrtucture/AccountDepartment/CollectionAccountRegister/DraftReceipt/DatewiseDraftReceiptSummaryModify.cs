@@ -35,9 +35,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
                 Console.Write("Error info:" + e.Message);
             }
 
-            // The builder is not cleared, so this batch runs the first drop block again and then
-            // the second. Because the first block is wrapped in IF EXISTS, running it again after
-            // the drop does nothing.
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             // This pattern also matches sp_DatewiseDraftReceiptSummary. If only that procedure
             // exists, the DROP below raises an error, which the catch writes to the console.

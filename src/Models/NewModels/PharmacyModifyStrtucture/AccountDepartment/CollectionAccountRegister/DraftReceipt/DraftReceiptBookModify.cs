@@ -29,8 +29,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
                 Console.Write("Error info:" + e.Message);
             }
 
-            // The builder still holds the earlier drop text, so each later batch runs all previous
-            // drop blocks again before its own.
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_DraftReceiptBookSummary%' ) ");
             sb.Append(" ) ");
@@ -45,6 +44,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             {
                 Console.Write("Error info:" + e.Message);
             }
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             // This pattern also matches sp_DraftReceiptBookSummary. If only that procedure
             // remains, the exact-name DROP fails and is caught here.

@@ -11,10 +11,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
     /// </summary>
     public class DebitNoteEntryModify
     {
-        /// <summary>
-        /// The builder is never cleared, so the second batch resends the first drop block ahead of
-        /// its own. The guard makes the repeat a no-op, but the batch grows with each step.
-        /// </summary>
         public void DropProc()
         {
             StringBuilder sqlQuery = new StringBuilder();
@@ -34,6 +30,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             {
                 Console.Write("Error info:" + e.Message);
             }
+            sqlQuery.Clear();
             sqlQuery.Append(" if exists (select name from sys.procedures ");
             sqlQuery.Append(" where (name like '%sp_DebitNoteEntry%' ) ");
             sqlQuery.Append(" ) ");

@@ -31,6 +31,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             {
                 Console.Write("Error info:" + exception.Message);
             }
+            ModifiedTableQuery.Clear();
             ModifiedTableQuery.Append(" if exists (select name from sys.procedures ");
             ModifiedTableQuery.Append(" where (name like '%sp_CompanywisePurchaseSummarySumGet%' ) ");
             ModifiedTableQuery.Append(" ) ");

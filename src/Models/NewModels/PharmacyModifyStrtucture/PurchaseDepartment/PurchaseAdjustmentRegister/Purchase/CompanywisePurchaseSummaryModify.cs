@@ -29,6 +29,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             {
                 Console.Write("Error info:" + exception.Message);
             }
+            ModifiedTableQuery.Clear();
             ModifiedTableQuery.Append(" if exists (select name from sys.procedures ");
             // This wildcard pattern also matches any name that contains
             // sp_CompanywisePurchaseSummarySum, such as the ...SumGet procedure created elsewhere.

@@ -29,9 +29,9 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             {
                 System.Console.Write("Error info:" + ex.Message);
             }
+            sbComm.Clear();
             sbComm.Append(" if exists (select name from sys.procedures ");
-            // This pattern also matches sp_PurchaseReturnRegister; the batch re-sends the first
-            // drop as well because the builder is not cleared.
+            // This pattern also matches sp_PurchaseReturnRegister.
             sbComm.Append(" where (name like '%sp_PurchaseReturnRegisterSum%' ) ");
             sbComm.Append(" ) ");
             sbComm.Append(" begin ");

@@ -28,9 +28,9 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             {
                 System.Console.Write("Error info:" + ex.Message);
             }
+            sbComm.Clear();
             sbComm.Append(" if exists (select name from sys.procedures ");
-            // The pattern also matches sp_SupplierwisePurchaseReturnDetail, and the uncleared
-            // builder re-sends the first drop.
+            // The pattern also matches sp_SupplierwisePurchaseReturnDetail.
             sbComm.Append(" where (name like '%sp_SupplierwisePurchaseReturnDetailSum%' ) ");
             sbComm.Append(" ) ");
             sbComm.Append(" begin ");

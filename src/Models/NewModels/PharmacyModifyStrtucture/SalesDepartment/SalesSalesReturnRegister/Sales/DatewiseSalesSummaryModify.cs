@@ -11,10 +11,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
     /// </summary>
     public class DatewiseSalesSummaryModify
     {
-        /// <summary>
-        /// The builder is not cleared between the two drops, so the second batch runs the first
-        /// drop text again before the second.
-        /// </summary>
         public void DropProc()
         {
             StringBuilder builder = new StringBuilder();
@@ -32,6 +28,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            builder.Clear();
             builder.Append(" if exists (select name from sys.procedures ");
             builder.Append(" where (name like '%sp_UserWiseSalesSummarySum%' ) ");
             builder.Append(" ) ");

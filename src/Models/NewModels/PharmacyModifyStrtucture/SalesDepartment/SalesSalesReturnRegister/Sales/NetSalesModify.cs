@@ -37,9 +37,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
-            // The builder is not cleared, so this second batch also carries the first drop script
-            // ahead of it. Rerunning that part is harmless only because of its own existence
-            // check.
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_NetSalesCreditCashPartyLedgerselect%' ) ");
             sb.Append(" ) ");

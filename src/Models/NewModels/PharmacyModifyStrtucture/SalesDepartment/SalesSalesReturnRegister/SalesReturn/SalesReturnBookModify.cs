@@ -42,6 +42,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + exc.Message);
             }
 
+            queryBuilder.Clear();
             queryBuilder.Append(" if exists (select name from sys.procedures ");
             queryBuilder.Append(" where (name like '%sp_SalesReturnBookSelect%' ) ");
             queryBuilder.Append(" ) ");
@@ -60,6 +61,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + exc.Message);
             }
 
+            queryBuilder.Clear();
             queryBuilder.Append(" if exists (select name from sys.procedures ");
             queryBuilder.Append(" where (name like '%sp_SalesReturnBookSum%' ) ");
             queryBuilder.Append(" ) ");

@@ -39,6 +39,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            objSB.Clear();
             objSB.Append(" if exists (select name from sys.procedures ");
             objSB.Append(" where (name like '%sp_SalesRetunInvoiceDetails%' ) ");
             objSB.Append(" ) ");
