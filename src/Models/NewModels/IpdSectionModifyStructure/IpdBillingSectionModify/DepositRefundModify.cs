@@ -33,8 +33,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdBi
                 Console.Write("Error info:" + ex.Message);
             }
 
-            // sbSql is not cleared, so this batch repeats the first drop check before the second
-            // one. Once the first procedure is gone, its exists guard does nothing.
+            sbSql.Clear();
             sbSql.Append(" if exists (select name from sys.procedures ");
             sbSql.Append(" where (name like '%sp_DepositRefundBalance%' ) ");
             sbSql.Append(" ) ");
