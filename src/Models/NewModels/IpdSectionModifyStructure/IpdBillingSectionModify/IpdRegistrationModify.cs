@@ -43,6 +43,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdBi
 
             //Refererr Select Wef Referal Start
 
+            v_sqlScript.Clear();
             v_sqlScript.Append(" if exists (select name from sys.procedures ");
             v_sqlScript.Append(" where (name like '%sp_RefererSelectIpdReg%' ) ");
             v_sqlScript.Append(" ) ");
@@ -61,6 +62,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdBi
 
             //IpdRegistration Insert Drop Start
 
+            v_sqlScript.Clear();
             v_sqlScript.Append(" if exists (select name from sys.procedures ");
             v_sqlScript.Append(" where (name like '%sp_IpdRegistrationInsert%' ) ");
             v_sqlScript.Append(" ) ");
@@ -79,6 +81,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdBi
 
             //InpatientSelect Wef Register Date Range Drop Start 
 
+            v_sqlScript.Clear();
             v_sqlScript.Append(" if exists (select name from sys.procedures ");
             v_sqlScript.Append(" where (name like '%sp_InpatientSelectByDateRange%' ) ");
             v_sqlScript.Append(" ) ");
@@ -97,6 +100,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdBi
 
             //sp_DischargedInpatientSelectByDateRange Drop Start 
 
+            v_sqlScript.Clear();
             v_sqlScript.Append(" if exists (select name from sys.procedures ");
             v_sqlScript.Append(" where (name like '%sp_DischargedInpatientSelectByDateRange%' ) ");
             v_sqlScript.Append(" ) ");
@@ -114,6 +118,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdBi
             }
             //IpdInsuranceInsert Drop Start
 
+            v_sqlScript.Clear();
             v_sqlScript.Append(" if exists (select name from sys.procedures ");
             v_sqlScript.Append(" where (name like '%sp_IpdInsuranceInsert%' ) ");
             v_sqlScript.Append(" ) ");
