@@ -76,6 +76,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdRe
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            query.Clear();
             query.Append(" if exists (select name from sys.procedures ");
             query.Append(" where (name like '%sp_DailyCensusWardSummary%' ) ");
             query.Append(" ) ");
@@ -90,6 +91,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdRe
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            query.Clear();
             query.Append(" if exists (select name from sys.procedures ");
             query.Append(" where (name like '%sp_GetTotalBed%' ) ");
             query.Append(" ) ");
@@ -104,6 +106,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdRe
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            query.Clear();
             query.Append(" if exists (select name from sys.procedures ");
             query.Append(" where (name like '%sp_DailyCensusWardwiseDbClick%' ) ");
             query.Append(" ) ");
@@ -118,6 +121,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdRe
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            query.Clear();
             query.Append(" if exists (select name from sys.procedures ");
             query.Append(" where (name like '%sp_DailyCensusRefererDbClick%' ) ");
             query.Append(" ) ");
