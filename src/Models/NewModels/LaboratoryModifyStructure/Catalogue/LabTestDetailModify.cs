@@ -30,6 +30,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.LaboratoryModifyStructure.Catal
         Console.Write("Error info:" + ex.Message);
       }
 
+      sb.Clear();
       sb.Append(" if exists (select name from sys.procedures ");
       sb.Append(" where (name like '%sp_datatypeSelect%' ) ");
       sb.Append(" ) ");
@@ -47,6 +48,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.LaboratoryModifyStructure.Catal
         Console.Write("Error info:" + ex.Message);
       }
 
+      sb.Clear();
       sb.Append(" if exists (select name from sys.procedures ");
       sb.Append(" where (name like '%sp_datatype1SelectById%' ) ");
       sb.Append(" ) ");
@@ -64,6 +66,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.LaboratoryModifyStructure.Catal
         Console.Write("Error info:" + ex.Message);
       }
 
+      sb.Clear();
       sb.Append(" if exists (select name from sys.procedures ");
       sb.Append(" where (name like '%sp_LabDetailGet%' ) ");
       sb.Append(" ) ");
@@ -81,6 +84,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.LaboratoryModifyStructure.Catal
         Console.Write("Error info:" + ex.Message);
       }
 
+      sb.Clear();
       sb.Append(" if exists (select name from sys.procedures ");
       sb.Append(" where (name like '%sp_LabDetailInsert%' ) ");
       sb.Append(" ) ");
@@ -98,6 +102,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.LaboratoryModifyStructure.Catal
         Console.Write("Error info:" + ex.Message);
       }
 
+      sb.Clear();
       sb.Append(" if exists (select name from sys.procedures ");
       sb.Append(" where (name like '%sp_LabDetailUpdate%' ) ");
       sb.Append(" ) ");
