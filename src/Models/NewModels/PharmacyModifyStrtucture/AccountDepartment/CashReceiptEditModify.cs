@@ -39,6 +39,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             }
 
 
+            procSPBalance.Clear();
             procSPBalance.Append(" if exists (select name from sys.procedures ");
             procSPBalance.Append(" where (name like '%sp_CashReceiptUpdate%' ) ");
             procSPBalance.Append(" ) ");
@@ -55,6 +56,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
                 Console.Write("Error info:" + e.Message);
             }
 
+            procSPBalance.Clear();
             procSPBalance.Append(" if exists (select name from sys.procedures ");
             procSPBalance.Append(" where (name like '%sp_CashReceiptDelete%' ) ");
             procSPBalance.Append(" ) ");
