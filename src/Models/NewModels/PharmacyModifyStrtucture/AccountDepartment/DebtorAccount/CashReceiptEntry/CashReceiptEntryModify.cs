@@ -11,10 +11,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
     /// </summary>
     public class CashReceiptEntryModify
     {
-        /// <summary>
-        /// The builder accumulates across all three steps, so the last batch repeats every earlier
-        /// drop block.
-        /// </summary>
         public void DropProc()
         {
             StringBuilder sqlQuery = new StringBuilder();
@@ -32,6 +28,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             {
                 Console.Write("Error info:" + e.Message);
             }
+            sqlQuery.Clear();
             sqlQuery.Append(" if exists (select name from sys.procedures ");
             sqlQuery.Append(" where (name like '%sp_PartyBalance%' ) ");
             sqlQuery.Append(" ) ");
@@ -46,6 +43,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Accoun
             {
                 Console.Write("Error info:" + e.Message);
             }
+            sqlQuery.Clear();
             sqlQuery.Append(" if exists (select name from sys.procedures ");
             sqlQuery.Append(" where (name like '%sp_ReceiptEntryInsert%' ) ");
             sqlQuery.Append(" ) ");
