@@ -33,6 +33,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
 
 
             /* 2 sp_CashPartyEntry */
+            str_sql_drop.Clear();
             str_sql_drop.Append(" if exists (select name from sys.procedures ");
             str_sql_drop.Append(" where (name like '%sp_CashPartyEntry%' ) ");
             str_sql_drop.Append(" ) ");
@@ -46,6 +47,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             catch (Exception ex) { Console.Write("Error info:" + ex.Message); }
 
             /* 3 sp_CashPartyEdit */
+            str_sql_drop.Clear();
             str_sql_drop.Append(" if exists (select name from sys.procedures ");
             str_sql_drop.Append(" where (name like '%sp_CashPartyEdit%' ) ");
             str_sql_drop.Append(" ) ");
