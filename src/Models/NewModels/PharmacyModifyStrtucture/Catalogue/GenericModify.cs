@@ -18,10 +18,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
         /// </summary>
         public void DropProc()
         {
-            // The same builder is appended to for every drop and is never cleared. The second
-            // execution therefore resends the first block too, and the fourth execution sends all
-            // four. Each block is guarded by its own if exists, so rerunning an earlier block is
-            // harmless once that procedure is gone.
             StringBuilder drop_proc_sql = new StringBuilder();
             drop_proc_sql.Append(" if exists (select name from sys.procedures ");
             // LIKE with wildcards on both sides matches any procedure whose name contains this
@@ -42,6 +38,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
                 // The error is only written to the console. The remaining drops still run.
                 Console.Write("Error info:" + ex.Message);
             }
+            drop_proc_sql.Clear();
             drop_proc_sql.Append(" if exists (select name from sys.procedures ");
             drop_proc_sql.Append(" where (name like '%sp_GenericGetdata%' ) ");
             drop_proc_sql.Append(" ) ");
@@ -56,6 +53,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            drop_proc_sql.Clear();
             drop_proc_sql.Append(" if exists (select name from sys.procedures ");
             drop_proc_sql.Append(" where (name like '%sp_GenericUpdate%' ) ");
             drop_proc_sql.Append(" ) ");
@@ -70,6 +68,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + ex.Message);
             }
+            drop_proc_sql.Clear();
             drop_proc_sql.Append(" if exists (select name from sys.procedures ");
             drop_proc_sql.Append(" where (name like '%sp_GenericInsert%' ) ");
             drop_proc_sql.Append(" ) ");
