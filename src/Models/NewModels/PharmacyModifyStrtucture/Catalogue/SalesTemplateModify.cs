@@ -37,9 +37,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + err.Message);
             }
-            // The same builder is reused without clearing, so each later execute resends every
-            // earlier drop block as well. Those blocks are guarded by "if exists", so rerunning
-            // them finds nothing to drop.
+            stmt.Clear();
             stmt.Append(" if exists (select name from sys.procedures ");
             stmt.Append(" where (name like '%sp_sales_template_nameUpdate%' ) ");
             stmt.Append(" ) ");
@@ -54,6 +52,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + err.Message);
             }
+            stmt.Clear();
             stmt.Append(" if exists (select name from sys.procedures ");
             stmt.Append(" where (name like '%sp_sales_template_nameSelect%' ) ");
             stmt.Append(" ) ");
@@ -68,6 +67,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + err.Message);
             }
+            stmt.Clear();
             stmt.Append(" if exists (select name from sys.procedures ");
             stmt.Append(" where (name like '%sp_sales_template_nameDelete%' ) ");
             stmt.Append(" ) ");
@@ -82,6 +82,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + err.Message);
             }
+            stmt.Clear();
             stmt.Append(" if exists (select name from sys.procedures ");
             stmt.Append(" where (name like '%sp_SalesTemplateItemInsert%' ) ");
             stmt.Append(" ) ");
@@ -96,6 +97,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + err.Message);
             }
+            stmt.Clear();
             stmt.Append(" if exists (select name from sys.procedures ");
             stmt.Append(" where (name like '%sp_SalesTemplateItemList%' ) ");
             stmt.Append(" ) ");
@@ -110,6 +112,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             {
                 Console.Write("Error info:" + err.Message);
             }
+            stmt.Clear();
             stmt.Append(" if exists (select name from sys.procedures ");
             stmt.Append(" where (name like '%sp_SalesTemplateItemDel%' ) ");
             stmt.Append(" ) ");
