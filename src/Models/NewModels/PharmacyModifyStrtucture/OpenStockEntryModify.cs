@@ -37,8 +37,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
 
 
 
-            // The builder is not cleared, so this second batch holds both drop scripts together.
-            // The first drop is therefore attempted again, guarded by its own existence test.
+            builder.Clear();
             builder.Append(" if exists (select name from sys.procedures ");
             builder.Append(" where (name like '%sp_OpenStockEntryInsert%' ) ");
             builder.Append(" ) ");
