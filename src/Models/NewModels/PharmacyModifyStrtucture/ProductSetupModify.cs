@@ -32,6 +32,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             try { DapperHelper.ExecuteSqlStatement(strQuery.ToString()); }
             catch (Exception e) { Console.Write("Error info:" + e.Message); }
 
+            strQuery.Clear();
             strQuery.Append(" if exists (select name from sys.procedures ");
             strQuery.Append(" where (name like '%sp_DrugInsert%' ) ");
             strQuery.Append(" ) ");
@@ -41,6 +42,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             try { DapperHelper.ExecuteSqlStatement(strQuery.ToString()); }
             catch (Exception e) { Console.Write("Error info:" + e.Message); }
 
+            strQuery.Clear();
             strQuery.Append(" if exists (select name from sys.procedures ");
             strQuery.Append(" where (name like '%sp_DrugUpdate%' ) ");
             strQuery.Append(" ) ");
@@ -50,6 +52,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             try { DapperHelper.ExecuteSqlStatement(strQuery.ToString()); }
             catch (Exception e) { Console.Write("Error info:" + e.Message); }
 
+            strQuery.Clear();
             strQuery.Append(" if exists (select name from sys.procedures ");
             strQuery.Append(" where (name like '%sp_DrugDelete%' ) ");
             strQuery.Append(" ) ");
