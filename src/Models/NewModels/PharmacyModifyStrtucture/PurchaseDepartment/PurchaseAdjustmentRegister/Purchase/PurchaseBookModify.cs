@@ -35,9 +35,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
                 Console.Write("Error info:" + ex.Message);
             }
 
-            // The builder is not cleared between steps, so each batch resends every earlier drop
-            // ahead of the new one. Those repeats are harmless because each is guarded by "if
-            // exists".
+            sql_qry.Clear();
             sql_qry.Append(" if exists (select name from sys.procedures ");
             sql_qry.Append(" where (name like '%sp_PurchaseBookSelect%' ) ");
             sql_qry.Append(" ) ");
@@ -54,6 +52,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql_qry.Clear();
             sql_qry.Append(" if exists (select name from sys.procedures ");
             sql_qry.Append(" where (name like '%sp_PurchaseBookTotalSelect%' ) ");
             sql_qry.Append(" ) ");
@@ -70,6 +69,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql_qry.Clear();
             sql_qry.Append(" if exists (select name from sys.procedures ");
             sql_qry.Append(" where (name like '%sp_DeleteByUseridFromtPurchBook%' ) ");
             sql_qry.Append(" ) ");
@@ -86,6 +86,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql_qry.Clear();
             sql_qry.Append(" if exists (select name from sys.procedures ");
             sql_qry.Append(" where (name like '%sp_PurchStockHighLowPrice%' ) ");
             sql_qry.Append(" ) ");
@@ -102,6 +103,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql_qry.Clear();
             sql_qry.Append(" if exists (select name from sys.procedures ");
             sql_qry.Append(" where (name like '%sp_PurchaseDetailExportSelect%' ) ");
             sql_qry.Append(" ) ");
@@ -118,6 +120,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql_qry.Clear();
             sql_qry.Append(" if exists (select name from sys.procedures ");
             sql_qry.Append(" where (name like '%sp_purcdetAll%' ) ");
             sql_qry.Append(" ) ");
@@ -134,6 +137,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sql_qry.Clear();
             sql_qry.Append(" if exists (select name from sys.procedures ");
             sql_qry.Append(" where (name like '%sp_PurchaseReport1%' ) ");
             sql_qry.Append(" ) ");
