@@ -34,6 +34,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             }
 
             // Second 
+            a.Clear();
             a.Append(" if exists (select name from sys.procedures ");
             a.Append(" where (name like '%sp_SupplierwisePurchaseSummarySum%' ) ");
             a.Append(" ) ");
