@@ -29,8 +29,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             {
                 System.Console.Write("Error info:" + ex.Message);
             }
-            // The builder is not cleared, so this second batch re-sends the first drop too; after
-            // the first drop the guard is false and that part does nothing.
+            sbComm.Clear();
             sbComm.Append(" if exists (select name from sys.procedures ");
             // The LIKE pattern also matches sp_CompanywisePurchaseReturnSummary, so the guard can
             // be true when only that procedure exists, and the drop then fails; the catch below
