@@ -28,9 +28,9 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
             {
                 System.Console.Write("Error info:" + ex.Message);
             }
+            sbComm.Clear();
             sbComm.Append(" if exists (select name from sys.procedures ");
-            // The pattern also matches sp_SupplierwisePurchaseReturnSummary, and the uncleared
-            // builder re-sends the first drop.
+            // The pattern also matches sp_SupplierwisePurchaseReturnSummary.
             sbComm.Append(" where (name like '%sp_SupplierwisePurchaseReturnSum%' ) ");
             sbComm.Append(" ) ");
             sbComm.Append(" begin ");
