@@ -32,8 +32,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
                 Console.Write("Error info:" + ex.Message);
             }
 
-            // str is not cleared, so this second batch still begins with the first drop text. When
-            // the first procedure is gone its guard is false and this still runs.
+            str.Clear();
             str.Append(" if exists (select name from sys.procedures ");
             str.Append(" where (name like '%sp_StockAdjustmentShortReport%' ) ");
             str.Append(" ) ");
