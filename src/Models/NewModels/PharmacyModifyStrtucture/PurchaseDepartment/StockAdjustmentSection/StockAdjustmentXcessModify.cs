@@ -38,6 +38,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
                 Console.Write("Error info:" + ex.Message);
             }
 
+            _Sql.Clear();
             _Sql.Append(" if exists (select name from sys.procedures ");
             _Sql.Append(" where (name like '%sp_tAdjrecinsert%' ) ");
             _Sql.Append(" ) ");
@@ -53,6 +54,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
                 Console.Write("Error info:" + ex.Message);
             }
 
+            _Sql.Clear();
             _Sql.Append(" if exists (select name from sys.procedures ");
             _Sql.Append(" where (name like '%sp_tAdjrecGet%' ) ");
             _Sql.Append(" ) ");
@@ -68,6 +70,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
                 Console.Write("Error info:" + ex.Message);
             }
 
+            _Sql.Clear();
             _Sql.Append(" if exists (select name from sys.procedures ");
             _Sql.Append(" where (name like '%sp_tAdjrecDeleteBySn%' ) ");
             _Sql.Append(" ) ");
@@ -83,6 +86,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
                 Console.Write("Error info:" + ex.Message);
             }
 
+            _Sql.Clear();
             _Sql.Append(" if exists (select name from sys.procedures ");
             _Sql.Append(" where (name like '%sp_DeleteAllFromtAdjrec%' ) ");
             _Sql.Append(" ) ");
@@ -98,6 +102,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Purcha
                 Console.Write("Error info:" + ex.Message);
             }
 
+            _Sql.Clear();
             _Sql.Append(" if exists (select name from sys.procedures ");
             _Sql.Append(" where (name like '%sp_StockAdjustmentXcessInsert%' ) ");
             _Sql.Append(" ) ");
