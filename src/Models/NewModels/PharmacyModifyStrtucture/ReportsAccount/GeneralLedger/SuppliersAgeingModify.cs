@@ -36,8 +36,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
                 Console.Write("Error info:" + e.Message);
             }
 
-            // The builder is not cleared, so this second batch also carries the first drop
-            // statement, which is skipped by its exists check once that procedure is gone.
+            sql.Clear();
             sql.Append(" if exists (select name from sys.procedures ");
             sql.Append(" where (name like '%sp_SupplierAgeingsSummary%' ) ");
             sql.Append(" ) ");
