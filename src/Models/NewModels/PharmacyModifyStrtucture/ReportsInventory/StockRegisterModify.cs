@@ -35,6 +35,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
                 Console.Write("Error info:" + e.Message);
             }
 
+            builder.Clear();
             builder.Append(" if exists (select name from sys.procedures ");
             builder.Append(" where (name like '%sp_StockRegisterSummary%' ) ");
             builder.Append(" ) ");
@@ -52,6 +53,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
                 Console.Write("Error info:" + e.Message);
             }
 
+            builder.Clear();
             builder.Append(" if exists (select name from sys.procedures ");
             builder.Append(" where (name like '%sp_StockRegisterSum%' ) ");
             builder.Append(" ) ");
