@@ -18,9 +18,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
         public void DropProc()
         {
 
-            // The builder is never cleared between the three executions. Each later batch also
-            // carries the earlier drop statements, whose exists checks make them do nothing once
-            // the procedure is gone.
             StringBuilder sb = new StringBuilder();
 
             sb.Append(" if exists (select name from sys.procedures ");
@@ -43,6 +40,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
 
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_StkSalesSummary%' ) ");
             sb.Append(" ) ");
@@ -60,6 +58,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
 
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_stksummaryPriceUpdate%' ) ");
             sb.Append(" ) ");
