@@ -36,8 +36,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
-            // Appends to the same builder, so this batch also carries the earlier drop text ahead
-            // of the new one.
+            build.Clear();
             build.Append(" if exists (select name from sys.procedures ");
             build.Append(" where (name like '%sp_CashToTellerInsert%' ) ");
             build.Append(" ) ");
@@ -53,6 +52,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            build.Clear();
             build.Append(" if exists (select name from sys.procedures ");
             build.Append(" where (name like '%sp_CashToTellerSelect%' ) ");
             build.Append(" ) ");
