@@ -28,8 +28,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             sb.Append(" drop proc sp_Batchselect   ");
             sb.Append(" end ");
 
-            // sb is never cleared, so each call resends all the drop blocks built so far. The
-            // earlier blocks are guarded by if exists and do nothing once their procedure is gone.
             try
             {
                 DapperHelper.ExecuteSqlStatement(sb.ToString());
@@ -42,6 +40,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             }
 
             // sp_tempSalrecInsert
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_tempSalrecInsert%' ) ");
             sb.Append(" ) ");
@@ -60,6 +59,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             }
 
             // sp_tempsalrecFetchInsert
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_tempsalrecFetchInsert%' ) ");
             sb.Append(" ) ");
@@ -78,6 +78,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             }
 
             // sp_tempSalrecSelect
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_tempSalrecSelect%' ) ");
             sb.Append(" ) ");
@@ -96,6 +97,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             }
 
             // sp_TempSalrecTotal
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_TempSalrecTotal%' ) ");
             sb.Append(" ) ");
@@ -114,6 +116,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             }
 
             // sp_tempSalrecEditbySn
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_tempSalrecEditbySn%' ) ");
             sb.Append(" ) ");
@@ -132,6 +135,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             }
 
             // sp_tempSalrecFetchEdit
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_tempSalrecFetchEdit%' ) ");
             sb.Append(" ) ");
@@ -151,6 +155,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
 
 
             // sp_tempsalrecDeletebysn
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_tempsalrecDeletebysn%' ) ");
             sb.Append(" ) ");
@@ -169,6 +174,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             }
 
             // sp_tempsalrecDeletebyMdcode
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_tempsalrecDeletebyMdcode%' ) ");
             sb.Append(" ) ");
@@ -187,6 +193,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             }
 
             // sp_tempsalrecDeleteByUserid
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_tempsalrecDeleteByUserid%' ) ");
             sb.Append(" ) ");
@@ -205,6 +212,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             }
 
             // sp_SalesInsertFromtempSalrec
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_SalesInsertFromtempSalrec%' ) ");
             sb.Append(" ) ");
@@ -223,6 +231,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             }
 
             // sp_GoodSalesReport
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_GoodSalesReport%' ) ");
             sb.Append(" ) ");
