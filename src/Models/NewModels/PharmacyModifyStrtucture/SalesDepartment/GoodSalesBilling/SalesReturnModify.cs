@@ -45,6 +45,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             }
 
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_TsalretuDetUpdate%' ) ");
             sb.Append(" ) ");
@@ -63,6 +64,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_TsalretuDetGet%' ) ");
             sb.Append(" ) ");
@@ -82,6 +84,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             }
 
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_DeleteAllFromtsalretuDet%' ) ");
             sb.Append(" ) ");
@@ -101,6 +104,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             }
 
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_TsalretuDetDeleteBySn%' ) ");
             sb.Append(" ) ");
@@ -119,6 +123,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_SalesReturnInsert%' ) ");
             sb.Append(" ) ");
@@ -137,6 +142,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + e.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_SalesReturnReport%' ) ");
             sb.Append(" ) ");
