@@ -33,7 +33,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
-            // Appends to the builder that still holds the previous drop batch.
+            build.Clear();
             build.Append(" if exists (select name from sys.procedures ");
             build.Append(" where (name like '%sp_InvoicewiseProfitLossSummary%' ) ");
             build.Append(" ) ");
@@ -49,6 +49,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            build.Clear();
             build.Append(" if exists (select name from sys.procedures ");
             build.Append(" where (name like '%sp_InvoicewiseProfitLossSum%' ) ");
             build.Append(" ) ");
