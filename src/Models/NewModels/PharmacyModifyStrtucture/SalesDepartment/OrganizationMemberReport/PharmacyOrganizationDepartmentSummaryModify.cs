@@ -38,6 +38,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            objSB.Clear();
             objSB.Append(" if exists (select name from sys.procedures ");
             objSB.Append(" where (name like '%sp_OrganizationDepartmentSum%' ) ");
             objSB.Append(" ) ");
