@@ -15,8 +15,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
     {
         public void DropProc()
         {
-            // Both drop batches share this builder and it is never cleared, so the second batch
-            // also repeats the first drop. The "if exists" guard makes that repeat do nothing.
             StringBuilder Qry = new StringBuilder();
             Qry.Append(" if exists (select name from sys.procedures ");
             Qry.Append(" where (name like '%" + "sp_OrganizationMemberStatementSummary" + "%' ) ");
@@ -34,6 +32,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             {
                 Console.Write("Error info:" + e.Message);
             }
+            Qry.Clear();
             Qry.Append(" if exists (select name from sys.procedures ");
             Qry.Append(" where (name like '%" + "sp_OrganizationMemberStatementSum" + "%' ) ");
             Qry.Append(" ) ");
