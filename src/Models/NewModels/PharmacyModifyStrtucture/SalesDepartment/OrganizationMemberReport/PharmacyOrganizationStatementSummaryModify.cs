@@ -13,8 +13,6 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
     {
         public void DropProc()
         {
-            // Both drop batches share this builder and it is never cleared, so the second batch
-            // repeats the first drop. The existence check keeps that repeat harmless.
             StringBuilder Qry = new StringBuilder();
             Qry.Append(" if exists (select name from sys.procedures ");
             Qry.Append(" where (name like '%" + "sp_OrganizationStatementSummary" + "%' ) ");
@@ -31,6 +29,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + e.Message);
             }
 
+            Qry.Clear();
             Qry.Append(" if exists (select name from sys.procedures ");
             Qry.Append(" where (name like '%" + "sp_OrganizationStatementSum" + "%' ) ");
             Qry.Append(" ) ");
