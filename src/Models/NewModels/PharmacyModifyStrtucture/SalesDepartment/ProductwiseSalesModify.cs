@@ -37,8 +37,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + EX.Message);
             }
 
-            // These statements are appended to the same builder without clearing it, so the second
-            // execution also contains the first drop batch.
+            DropProcedure.Clear();
             DropProcedure.Append(" if exists (select name from sys.procedures ");
             DropProcedure.Append(" where (name like '%sp_ProductWiseSalesSum%' ) ");
             DropProcedure.Append(" ) ");
