@@ -39,6 +39,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            Query.Clear();
             Query.Append(" if exists (select name from sys.procedures ");
             Query.Append(" where (name like '%sp_CrNoteInsertFromSales%' ) ");
             Query.Append(" ) ");
@@ -54,6 +55,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            Query.Clear();
             Query.Append(" if exists (select name from sys.procedures ");
             Query.Append(" where (name like '%sp_SalesReverseEntry%' ) ");
             Query.Append(" ) ");
