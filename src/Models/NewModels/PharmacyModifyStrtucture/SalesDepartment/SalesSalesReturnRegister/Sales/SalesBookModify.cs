@@ -36,6 +36,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb1.Clear();
             sb1.Append(" if exists (select name from sys.procedures ");
             sb1.Append(" where (name like '%sp_SalesBookSelect%' ) ");
             sb1.Append(" ) ");
@@ -52,6 +53,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb1.Clear();
             sb1.Append(" if exists (select name from sys.procedures ");
             sb1.Append(" where (name like '%sp_SalesBookSumSelect%' ) ");
             sb1.Append(" ) ");
@@ -68,6 +70,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb1.Clear();
             sb1.Append(" if exists (select name from sys.procedures ");
             sb1.Append(" where (name like '%sp_MemberCount%' ) ");
             sb1.Append(" ) ");
@@ -84,6 +87,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb1.Clear();
             sb1.Append(" if exists (select name from sys.procedures ");
             sb1.Append(" where (name like '%sp_GroupWiseReport%' ) ");
             sb1.Append(" ) ");
@@ -100,6 +104,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb1.Clear();
             sb1.Append(" if exists (select name from sys.procedures ");
             sb1.Append(" where (name like '%sp_GroupwiseDiscountExport%' ) ");
             sb1.Append(" ) ");
@@ -116,6 +121,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb1.Clear();
             sb1.Append(" if exists (select name from sys.procedures ");
             sb1.Append(" where (name like '%sp_RefererSalesReport%' ) ");
             sb1.Append(" ) ");
@@ -132,6 +138,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb1.Clear();
             sb1.Append(" if exists (select name from sys.procedures ");
             sb1.Append(" where (name like '%sp_SalesReportByOrgid%' ) ");
             sb1.Append(" ) ");
@@ -148,6 +155,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb1.Clear();
             sb1.Append(" if exists (select name from sys.procedures ");
             sb1.Append(" where (name like '%sp_IssueCompareWithLastYear%' ) ");
             sb1.Append(" ) ");
@@ -164,6 +172,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb1.Clear();
             sb1.Append(" if exists (select name from sys.procedures ");
             sb1.Append(" where (name like '%sp_TokenNumberByDate%' ) ");
             sb1.Append(" ) ");
@@ -180,6 +189,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb1.Clear();
             sb1.Append(" if exists (select name from sys.procedures ");
             sb1.Append(" where (name like '%sp_IssueStockReport%' ) ");
             sb1.Append(" ) ");
@@ -196,6 +206,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb1.Clear();
             sb1.Append(" if exists (select name from sys.procedures ");
             sb1.Append(" where (name like '%sp_IssueStockSummaryReport%' ) ");
             sb1.Append(" ) ");
@@ -212,6 +223,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb1.Clear();
             sb1.Append(" if exists (select name from sys.procedures ");
             sb1.Append(" where (name like '%sp_SalesSummaryCopay%' ) ");
             sb1.Append(" ) ");
