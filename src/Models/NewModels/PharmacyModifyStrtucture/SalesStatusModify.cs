@@ -38,6 +38,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_SalesDetailsByDateRange%' ) ");
             sb.Append(" ) ");
@@ -54,6 +55,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
                 Console.Write("Error info:" + ex.Message);
             }
 
+            sb.Clear();
             sb.Append(" if exists (select name from sys.procedures ");
             sb.Append(" where (name like '%sp_SalrecDetailsByInvno%' ) ");
             sb.Append(" ) ");
