@@ -41,8 +41,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
                 Console.Write("Error info:" + ex.Message);
             }
 
-            // These appends extend the same builder, so the second execution sends the first drop
-            // block again. Its IF EXISTS guard makes it a no-op once the first procedure is gone.
+            query.Clear();
             query.Append(" if exists (select name from sys.procedures ");
             query.Append(" where (name like '%sp_StockBalanceGet%' ) ");
             query.Append(" ) ");
