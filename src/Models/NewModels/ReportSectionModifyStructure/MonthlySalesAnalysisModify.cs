@@ -41,6 +41,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure
                 Console.Write("Error info:" + ee.Message);
             }
 
+            strsql.Clear();
             strsql.Append(" if exists (select name from sys.procedures ");
             strsql.Append(" where (name like '%sp_MonthlywiseSalesSummaryDisplay%' ) ");
             strsql.Append(" ) ");
@@ -56,6 +57,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure
                 Console.Write("Error info:" + ee.Message);
             }
 
+            strsql.Clear();
             strsql.Append(" if exists (select name from sys.procedures ");
             strsql.Append(" where (name like '%sp_MonthlywiseSalesSummarySum%' ) ");
             strsql.Append(" ) ");
