@@ -34,6 +34,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure
 
             #region 
 
+            _queryText.Clear();
             _queryText.Append("  if exists (select name from sys.procedures  ");
             _queryText.Append("  where (name like '%sp_SalesRegistrationbyInvoice%' )  ");
             _queryText.Append("  )  ");
@@ -50,6 +51,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure
             #endregion
             #region 
 
+            _queryText.Clear();
             _queryText.Append("  if exists (select name from sys.procedures  ");
             _queryText.Append("  where (name like '%sp_SalesRegisterTotal%' )  ");
             _queryText.Append("  )  ");
@@ -66,6 +68,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure
             #endregion
             #region 
 
+            _queryText.Clear();
             _queryText.Append("  if exists (select name from sys.procedures  ");
             _queryText.Append("  where (name like '%sp_NewAndOldPatientList%' )  ");
             _queryText.Append("  )  ");
@@ -82,6 +85,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure
             #endregion
             #region 
 
+            _queryText.Clear();
             _queryText.Append("  if exists (select name from sys.procedures  ");
             _queryText.Append("  where (name like '%sp_OpdbillFormatExport%' )  ");
             _queryText.Append("  )  ");
@@ -98,6 +102,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure
             #endregion
             #region 
 
+            _queryText.Clear();
             _queryText.Append("  if exists (select name from sys.procedures  ");
             _queryText.Append("  where (name like '%sp_opdbillDetail%' )  ");
             _queryText.Append("  )  ");
@@ -114,6 +119,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure
             #endregion
             #region 
 
+            _queryText.Clear();
             _queryText.Append("  if exists (select name from sys.procedures  ");
             _queryText.Append("  where (name like '%sp_OPDVatSummary%' )  ");
             _queryText.Append("  )  ");
@@ -130,6 +136,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure
             #endregion
             #region 
 
+            _queryText.Clear();
             _queryText.Append("  if exists (select name from sys.procedures  ");
             _queryText.Append("  where (name like '%sp_OPDVatReturnSummary%' )  ");
             _queryText.Append("  )  ");
@@ -147,6 +154,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.ReportSectionModifyStructure
 
             #region
 
+            _queryText.Clear();
             _queryText.Append("  if exists (select name from sys.procedures  ");
             _queryText.Append("  where (name like '%sp_crystalreportcallselect%' )  ");
             _queryText.Append("  )  ");
