@@ -171,7 +171,7 @@ namespace ClientServerApi.SSF
         {
             string res = Get1234(patientid);
 
-            return Ok(new aa<string>(res));
+            return Ok(new DataAnswer<string>(res));
         }
 
         [HttpGetAttribute]
@@ -255,7 +255,7 @@ namespace ClientServerApi.SSF
                     };
                 }
             }
-			return Ok(new ab<EligiblilitysDt>(returnDt));
+			return Ok(new DataAnswer<EligiblilitysDt>(returnDt));
 		}
 
 		public class Eligibility
