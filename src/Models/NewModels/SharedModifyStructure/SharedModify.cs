@@ -7,11 +7,11 @@ namespace belmedor.api.Belmedor.Models.NewModels.SharedModifyStructure
 {
     public class SharedModify
     {
-        /// <summary>The webmenusys forms whose install logs name them by role.</summary>
-        public static class PostingRole
+        /// <summary>The webmenusys forms (form_id) that install logs name.</summary>
+        public static class WebMenuForm
         {
-            public const int ModifyAdministrator = 704; // Sales Return
-            public const int Sales = 971; // Maximum Sales
+            public const int SalesReturn = 704;
+            public const int MaximumSales = 971;
         }
 
         /// <summary>

@@ -52,13 +52,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
             try
             {
                 DapperHelper.ExecuteSqlStatement(sb.ToString());
-                SharedModify.PostModifyLog("sp_MaximumSalesReport", 1, "Success", "api/MaximumSalesReport", SharedModify.PostingRole.Sales);
+                SharedModify.PostModifyLog("sp_MaximumSalesReport", 1, "Success", "api/MaximumSalesReport", SharedModify.WebMenuForm.MaximumSales);
 
             }
             catch (Exception e)
             {
                 Console.Write("Error info:" + e.Message);
-                SharedModify.PostModifyLog("sp_MaximumSalesReport", 0, e.Message, "api/MaximumSalesReport", SharedModify.PostingRole.Sales);
+                SharedModify.PostModifyLog("sp_MaximumSalesReport", 0, e.Message, "api/MaximumSalesReport", SharedModify.WebMenuForm.MaximumSales);
 
             }
         }

@@ -288,13 +288,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             try
             {
                 DapperHelper.ExecuteSqlStatement(sb.ToString());
-                SharedModify.PostModifyLog("sp_TsalretuDetInsert", 1, "Success", "api/TsalretuDetInsert", SharedModify.PostingRole.ModifyAdministrator);
+                SharedModify.PostModifyLog("sp_TsalretuDetInsert", 1, "Success", "api/TsalretuDetInsert", SharedModify.WebMenuForm.SalesReturn);
 
             }
             catch (Exception e)
             {
                 Console.Write("Error info:" + e.Message);
-                SharedModify.PostModifyLog("sp_TsalretuDetInsert", 0, e.Message, "api/TsalretuDetInsert", SharedModify.PostingRole.ModifyAdministrator);
+                SharedModify.PostModifyLog("sp_TsalretuDetInsert", 0, e.Message, "api/TsalretuDetInsert", SharedModify.WebMenuForm.SalesReturn);
 
             }
 
@@ -345,13 +345,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             try
             {
                 DapperHelper.ExecuteSqlStatement(sb.ToString());
-                SharedModify.PostModifyLog("sp_TsalretuDetUpdate", 1, "Success", "api/TsalretuDetUpdate", SharedModify.PostingRole.ModifyAdministrator);
+                SharedModify.PostModifyLog("sp_TsalretuDetUpdate", 1, "Success", "api/TsalretuDetUpdate", SharedModify.WebMenuForm.SalesReturn);
 
             }
             catch (Exception e)
             {
                 Console.Write("Error info:" + e.Message);
-                SharedModify.PostModifyLog("sp_TsalretuDetUpdate", 0, e.Message, "api/TsalretuDetUpdate", SharedModify.PostingRole.ModifyAdministrator);
+                SharedModify.PostModifyLog("sp_TsalretuDetUpdate", 0, e.Message, "api/TsalretuDetUpdate", SharedModify.WebMenuForm.SalesReturn);
 
             }
 
@@ -376,13 +376,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             try
             {
                 DapperHelper.ExecuteSqlStatement(sb.ToString());
-                SharedModify.PostModifyLog("sp_TsalretuDetGet", 1, "Success", "api/TsalretuDetSelectByUserid", SharedModify.PostingRole.ModifyAdministrator);
+                SharedModify.PostModifyLog("sp_TsalretuDetGet", 1, "Success", "api/TsalretuDetSelectByUserid", SharedModify.WebMenuForm.SalesReturn);
 
             }
             catch (Exception e)
             {
                 Console.Write("Error info:" + e.Message);
-                SharedModify.PostModifyLog("sp_TsalretuDetGet", 0, e.Message, "api/TsalretuDetSelectByUserid", SharedModify.PostingRole.ModifyAdministrator);
+                SharedModify.PostModifyLog("sp_TsalretuDetGet", 0, e.Message, "api/TsalretuDetSelectByUserid", SharedModify.WebMenuForm.SalesReturn);
 
             }
 
@@ -415,13 +415,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             try
             {
                 DapperHelper.ExecuteSqlStatement(sb.ToString());
-                SharedModify.PostModifyLog("sp_DeleteAllFromtsalretuDet", 1, "Success", "api/DeleteAllFromtsalretuDet", SharedModify.PostingRole.ModifyAdministrator);
+                SharedModify.PostModifyLog("sp_DeleteAllFromtsalretuDet", 1, "Success", "api/DeleteAllFromtsalretuDet", SharedModify.WebMenuForm.SalesReturn);
 
             }
             catch (Exception e)
             {
                 Console.Write("Error info:" + e.Message);
-                SharedModify.PostModifyLog("sp_DeleteAllFromtsalretuDet", 0, e.Message, "api/DeleteAllFromtsalretuDet", SharedModify.PostingRole.ModifyAdministrator);
+                SharedModify.PostModifyLog("sp_DeleteAllFromtsalretuDet", 0, e.Message, "api/DeleteAllFromtsalretuDet", SharedModify.WebMenuForm.SalesReturn);
 
             }
         }
@@ -457,13 +457,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             try
             {
                 DapperHelper.ExecuteSqlStatement(sb.ToString());
-                SharedModify.PostModifyLog("sp_TsalretuDetDeleteBySn", 1, "Success", "api/TsalretuDet/DeleteBySn", SharedModify.PostingRole.ModifyAdministrator);
+                SharedModify.PostModifyLog("sp_TsalretuDetDeleteBySn", 1, "Success", "api/TsalretuDet/DeleteBySn", SharedModify.WebMenuForm.SalesReturn);
 
             }
             catch (Exception e)
             {
                 Console.Write("Error info:" + e.Message);
-                SharedModify.PostModifyLog("sp_TsalretuDetDeleteBySn", 0, e.Message, "api/TsalretuDet/DeleteBySn", SharedModify.PostingRole.ModifyAdministrator);
+                SharedModify.PostModifyLog("sp_TsalretuDetDeleteBySn", 0, e.Message, "api/TsalretuDet/DeleteBySn", SharedModify.WebMenuForm.SalesReturn);
 
             }
 
@@ -560,13 +560,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             try
             {
                 DapperHelper.ExecuteSqlStatement(sb.ToString());
-                SharedModify.PostModifyLog("sp_SalesReturnInsert", 1, "Success", "api/SalesReturnInsert", SharedModify.PostingRole.ModifyAdministrator);
+                SharedModify.PostModifyLog("sp_SalesReturnInsert", 1, "Success", "api/SalesReturnInsert", SharedModify.WebMenuForm.SalesReturn);
 
             }
             catch (Exception e)
             {
                 Console.Write("Error info:" + e.Message);
-                SharedModify.PostModifyLog("sp_SalesReturnInsert", 0, e.Message, "api/SalesReturnInsert", SharedModify.PostingRole.ModifyAdministrator);
+                SharedModify.PostModifyLog("sp_SalesReturnInsert", 0, e.Message, "api/SalesReturnInsert", SharedModify.WebMenuForm.SalesReturn);
 
             }
 
@@ -616,13 +616,13 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             try
             {
                 DapperHelper.ExecuteSqlStatement(sb.ToString());
-                SharedModify.PostModifyLog("sp_SalesReturnReport", 1, "Success", "api/SalesReturnReport", SharedModify.PostingRole.ModifyAdministrator);
+                SharedModify.PostModifyLog("sp_SalesReturnReport", 1, "Success", "api/SalesReturnReport", SharedModify.WebMenuForm.SalesReturn);
 
             }
             catch (Exception e)
             {
                 Console.Write("Error info:" + e.Message);
-                SharedModify.PostModifyLog("sp_SalesReturnReport", 0, e.Message, "api/SalesReturnReport", SharedModify.PostingRole.ModifyAdministrator);
+                SharedModify.PostModifyLog("sp_SalesReturnReport", 0, e.Message, "api/SalesReturnReport", SharedModify.WebMenuForm.SalesReturn);
 
             }
 
