@@ -118,7 +118,7 @@ namespace ClientServerApi.SSF
 
         }
 
-        public static string Get1234(string patientid)
+        public static string RequestEligibility(string patientid)
         {
             var claim_system = ConfigSettings.Current.claim_system;
             var api_url = claim_system == "HIB" ? ConfigSettings.Current.hib_api_url : ConfigSettings.Current.ssf_api_url;
@@ -169,7 +169,7 @@ namespace ClientServerApi.SSF
         [RouteAttribute("api/CoverageEligibilityCheck")]
         public IHttpActionResult CoverageEligibilityCheck(string patientid)
         {
-            string res = Get1234(patientid);
+            string res = RequestEligibility(patientid);
 
             return Ok(new DataAnswer<string>(res));
         }

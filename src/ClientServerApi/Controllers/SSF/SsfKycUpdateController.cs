@@ -19,7 +19,7 @@ namespace ClientServerApi.Controllers.SSF
 {
     public class SsfKycUpdateController : ApiController
     {
-        public static void Get1(string patientid, int userid, Boolean posted)
+        public static void UpdateKyc(string patientid, int userid, Boolean posted)
         {
         string claimsystems = ConfigSettings.Current.claim_system;
         string urlke = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url : ConfigSettings.Current.ssf_api_url;
@@ -182,12 +182,12 @@ namespace ClientServerApi.Controllers.SSF
         [Route("api/CoverageEligibilityKYC")]
         public IHttpActionResult post(string patientid, int userid)
         {
-            Get1(patientid, userid, true);
+            UpdateKyc(patientid, userid, true);
             return Ok();
         }
 
         //Eligibility Check
-        public static string Get1234(string patientid) {
+        public static string RequestEligibility(string patientid) {
 
             string claimsystems = ConfigSettings.Current.claim_system;
             string urlke = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url : ConfigSettings.Current.ssf_api_url;
@@ -232,7 +232,7 @@ namespace ClientServerApi.Controllers.SSF
         [HttpGet]
         [Route("api/CoverageEligibilityCheckKYC")]
         public IHttpActionResult CoverageEligibilityCheck(string patientid) {
-            var response = Get1234(patientid);
+            var response = RequestEligibility(patientid);
             return Ok(new { data = response });
         }
 
