@@ -51,7 +51,7 @@ namespace ClientServerApi.Controllers.HIB
         public IHttpActionResult Get(string chfid, int userid)
         {
                 string claimsystems = "HIB";
-                string urlke = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url : ConfigSettings.Current.ssf_api_url;
+                string apiUrl = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url : ConfigSettings.Current.ssf_api_url;
             string urlAddress = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url_ : ConfigSettings.Current.ssf_api_url_;
             string headerkey = claimsystems == "HIB" ? ConfigSettings.Current.hib_request_header_key : ConfigSettings.Current.ssf_request_header_key;
             string headervalue = claimsystems == "HIB" ? ConfigSettings.Current.hib_request_header_value : ConfigSettings.Current.ssf_request_header_value;
@@ -60,7 +60,7 @@ namespace ClientServerApi.Controllers.HIB
             using (var client = new HttpClient())
                 {
                     var securityProtocolType = ServicePointManager.SecurityProtocol;
-                    client.BaseAddress = new Uri(urlke);
+                    client.BaseAddress = new Uri(apiUrl);
                     var credentials = Encoding.ASCII.GetBytes(username + ":" + password);
                     client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Basic", Convert.ToBase64String(credentials));
                     client.DefaultRequestHeaders.Add(headerkey, headervalue);

@@ -22,7 +22,7 @@ namespace ClientServerApi.Controllers.SSF
         public static void UpdateKyc(string patientid, int userid, Boolean posted)
         {
         string claimsystems = ConfigSettings.Current.claim_system;
-        string urlke = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url : ConfigSettings.Current.ssf_api_url;
+        string apiUrl = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url : ConfigSettings.Current.ssf_api_url;
         string urlAddress = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url_ : ConfigSettings.Current.ssf_api_url_;
         string headerkey = claimsystems == "HIB" ? ConfigSettings.Current.hib_request_header_key : ConfigSettings.Current.ssf_request_header_key;
         string headervalue = claimsystems == "HIB" ? ConfigSettings.Current.hib_request_header_value : ConfigSettings.Current.ssf_request_header_value;
@@ -31,7 +31,7 @@ namespace ClientServerApi.Controllers.SSF
         using (var client = new HttpClient())
             {
                 var securityProtocolType = ServicePointManager.SecurityProtocol;
-                client.BaseAddress = new Uri(urlke);
+                client.BaseAddress = new Uri(apiUrl);
                 var credentials = Encoding.ASCII.GetBytes(username + ":" + password);
                 client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Basic", Convert.ToBase64String(credentials));
                 client.DefaultRequestHeaders.Add(headerkey, headervalue);
@@ -190,7 +190,7 @@ namespace ClientServerApi.Controllers.SSF
         public static string RequestEligibility(string patientid) {
 
             string claimsystems = ConfigSettings.Current.claim_system;
-            string urlke = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url : ConfigSettings.Current.ssf_api_url;
+            string apiUrl = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url : ConfigSettings.Current.ssf_api_url;
             string urlAddress = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url_ : ConfigSettings.Current.ssf_api_url_;
             string headerkey = claimsystems == "HIB" ? ConfigSettings.Current.hib_request_header_key : ConfigSettings.Current.ssf_request_header_key;
             string headervalue = claimsystems == "HIB" ? ConfigSettings.Current.hib_request_header_value : ConfigSettings.Current.ssf_request_header_value;
@@ -201,7 +201,7 @@ namespace ClientServerApi.Controllers.SSF
             using (var client = new HttpClient())
             {
                 var securityProtocolType = ServicePointManager.SecurityProtocol;
-                client.BaseAddress = new Uri(urlke);
+                client.BaseAddress = new Uri(apiUrl);
                 var credentials = Encoding.ASCII.GetBytes(username + ":" + password);
                 client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Basic", Convert.ToBase64String(credentials));
                 client.DefaultRequestHeaders.Add(headerkey, headervalue);
@@ -242,7 +242,7 @@ namespace ClientServerApi.Controllers.SSF
      
         public IHttpActionResult Get(string patientid) {
             string claimsystems = "SSF";
-            string urlke = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url : ConfigSettings.Current.ssf_api_url;
+            string apiUrl = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url : ConfigSettings.Current.ssf_api_url;
             string urlAddress = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url_ : "api/api_fhir_r4/";
             string headerkey = claimsystems == "HIB" ? ConfigSettings.Current.hib_request_header_key : "remote-user";
             string headervalue = claimsystems == "HIB" ? ConfigSettings.Current.hib_request_header_value : "YOUR_SSF_REMOTE_USER";
@@ -252,7 +252,7 @@ namespace ClientServerApi.Controllers.SSF
             using (var client = new HttpClient())
             {
                 var securityProtocolType = ServicePointManager.SecurityProtocol;
-                client.BaseAddress = new Uri(urlke);
+                client.BaseAddress = new Uri(apiUrl);
                 var credentials = Encoding.ASCII.GetBytes(username + ":" + password);
                 client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Basic", Convert.ToBase64String(credentials));
                 client.DefaultRequestHeaders.Add(headerkey, headervalue);
