@@ -156,7 +156,6 @@ namespace belmedor.api.Belmedor.Controllers
             var resetPasswordcode = Guid.NewGuid().ToString();
             DapperHelper.ExecuteSqlStatement(updateUserStatement, new { UserId = userId, ResetPasswordCode = resetPasswordcode });
 
-            var email_ = new EmailHelper();
             var msg = ConfigSettings.Current.ChangePasswordAppFullUrl + resetPasswordcode;
             var menu = new SendEmail();
             menu.to = model.Email;
