@@ -157,12 +157,12 @@ namespace belmedor.api.Belmedor.Controllers
             DapperHelper.ExecuteSqlStatement(updateUserStatement, new { UserId = userId, ResetPasswordCode = resetPasswordcode });
 
             var msg = ConfigSettings.Current.ChangePasswordAppFullUrl + resetPasswordcode;
-            var menu = new SendEmail();
-            menu.to = model.Email;
-            menu.displayname = ConfigSettings.Current.EmailFromDispaly;
-            menu.subject = "Password Reset";
-            menu.body= "Reset Password using this link: <a href=\"" + msg + "\">" + msg + "</a>";
-            EmailSendFunction.EmailSend(menu);
+            var sendEmail = new SendEmail();
+            sendEmail.to = model.Email;
+            sendEmail.displayname = ConfigSettings.Current.EmailFromDispaly;
+            sendEmail.subject = "Password Reset";
+            sendEmail.body= "Reset Password using this link: <a href=\"" + msg + "\">" + msg + "</a>";
+            EmailSendFunction.EmailSend(sendEmail);
 
             return Ok();
         }

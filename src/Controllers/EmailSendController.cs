@@ -11,12 +11,12 @@ namespace belmedor.api.Belmedor.Controllers
 		[Route("api/EmailSend")]
         public IHttpActionResult GenerateResetPasswordCode(GenerateResetPasswordCodeModel model)
         {
-            var menu = new SendEmail();
-            menu.to = model.Email;
-            menu.displayname = ConfigSettings.Current.EmailFromDispaly;
-            menu.subject = "Password Reset";
-            menu.body = "test";
-            EmailSendFunction.EmailSend(menu);
+            var sendEmail = new SendEmail();
+            sendEmail.to = model.Email;
+            sendEmail.displayname = ConfigSettings.Current.EmailFromDispaly;
+            sendEmail.subject = "Password Reset";
+            sendEmail.body = "test";
+            EmailSendFunction.EmailSend(sendEmail);
 
             return Ok();
         }
