@@ -222,8 +222,7 @@ namespace ClientServerApi.Controllers.SSF
                 var response = client.PostAsync(urlAddress + "CoverageEligibilityRequest/", buffer).Result;
                 response.EnsureSuccessStatusCode();
 
-                var responseString_ = response.Content.ReadAsStringAsync().Result;
-                responseString = responseString_;
+                responseString = response.Content.ReadAsStringAsync().Result;
             }
             return responseString;
         }
