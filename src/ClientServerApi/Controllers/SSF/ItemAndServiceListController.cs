@@ -36,8 +36,7 @@ namespace ClientServerApi.Controllers.SSF
 
             using (var httpClient = new HttpClient())
             {
-                ServicePointManager.ServerCertificateValidationCallback -= ValidateServerCertificate;
-                ServicePointManager.ServerCertificateValidationCallback += ValidateServerCertificate;
+                CertificateValidation.Register();
                 SecurityProtocolType currentProtocol = ServicePointManager.SecurityProtocol;
 
                 httpClient.BaseAddress = new Uri(API_BASE_URL);
@@ -93,11 +92,6 @@ namespace ClientServerApi.Controllers.SSF
                     DapperHelper.ExecuteStoredProcedure("sp_ssf_pricelistInsert", obj);
                 }
             }
-        }
-
-        private static bool ValidateServerCertificate(object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors sslPolicyErrors)
-        {
-            return sslPolicyErrors == SslPolicyErrors.None;
         }
 
         public class Data

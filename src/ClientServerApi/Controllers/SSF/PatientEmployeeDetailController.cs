@@ -17,8 +17,6 @@ namespace ClientServerApi.Controllers.SSF
 {
     public class PatientEmployeeDetailController : ApiController
     {
-        private static readonly RemoteCertificateValidationCallback ValidateServerCertificate = (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
-
         public static List<companyDetail> Get23(string patientid, string claim_system)
         {
             string API_BASE_URL = claim_system == "HIB" ? belmedor.api.Belmedor.ConfigSettings.Current.hib_api_url : belmedor.api.Belmedor.ConfigSettings.Current.ssf_api_url;
@@ -30,8 +28,7 @@ namespace ClientServerApi.Controllers.SSF
 
             using (var httpClient = new HttpClient())
             {
-                ServicePointManager.ServerCertificateValidationCallback -= ValidateServerCertificate;
-                ServicePointManager.ServerCertificateValidationCallback += ValidateServerCertificate;
+                CertificateValidation.Register();
                 SecurityProtocolType currentProtocol = ServicePointManager.SecurityProtocol;
 
                 httpClient.BaseAddress = new Uri(API_BASE_URL);

@@ -22,8 +22,6 @@ namespace ClientServerApi.Controllers.SSF
 {
     public class PatientsImagesController : ApiController
     {
-        private static readonly object CertificateCallbackLock = new object();
-        private static readonly RemoteCertificateValidationCallback CertificateCallback = (sender, cert, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
         [HttpGet]
         [Route("api/PatientsImages")]
         public IHttpActionResult SSFGet(string image_url)
@@ -56,11 +54,7 @@ namespace ClientServerApi.Controllers.SSF
 
             using (var httpClient = new HttpClient())
             {
-                lock (CertificateCallbackLock)
-                {
-                    ServicePointManager.ServerCertificateValidationCallback -= CertificateCallback;
-                    ServicePointManager.ServerCertificateValidationCallback += CertificateCallback;
-                }
+                CertificateValidation.Register();
                 SecurityProtocolType currentProtocol = ServicePointManager.SecurityProtocol;
 
                 httpClient.BaseAddress = new Uri(API_BASE_URL);

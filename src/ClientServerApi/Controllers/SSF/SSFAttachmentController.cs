@@ -34,8 +34,7 @@ namespace ClientServerApi.Controllers.SSF
 
                 using (var httpClient = new HttpClient())
                 {
-                    ServicePointManager.ServerCertificateValidationCallback -= ValidateServerCertificate;
-                    ServicePointManager.ServerCertificateValidationCallback += ValidateServerCertificate;
+                    CertificateValidation.Register();
                     SecurityProtocolType currentProtocol = ServicePointManager.SecurityProtocol;
 
                     httpClient.BaseAddress = new Uri(API_BASE_URL);
@@ -73,11 +72,6 @@ namespace ClientServerApi.Controllers.SSF
             }
 
 
-        }
-
-        private static bool ValidateServerCertificate(object sender, X509Certificate cert, X509Chain chain, SslPolicyErrors sslPolicyErrors)
-        {
-            return sslPolicyErrors == SslPolicyErrors.None;
         }
 
         public class attachments_dt
