@@ -47,15 +47,7 @@ namespace ClientServerApi.Controllers.SSF
 
                 string requestUri = API_BASE_URL_ + "ItemAndServiceList";
 
-                HttpResponseMessage response;
-                try
-                {
-                    response = httpClient.GetAsync(requestUri).Result;
-                }
-                catch
-                {
-                    throw;
-                }
+                HttpResponseMessage response = httpClient.GetAsync(requestUri).Result;
 
                 response.EnsureSuccessStatusCode();
                 var stringResult = response.Content.ReadAsStringAsync().Result;

@@ -40,15 +40,7 @@ namespace ClientServerApi.Controllers.SSF
                 string enpointCall = Uri.EscapeDataString(patientid);
                 string requestUri = API_BASE_URL_ + "Employee/" + enpointCall + "/";
 
-                HttpResponseMessage response;
-                try
-                {
-                    response = httpClient.GetAsync(requestUri).Result;
-                }
-                catch
-                {
-                    throw;
-                }
+                HttpResponseMessage response = httpClient.GetAsync(requestUri).Result;
 
                 response.EnsureSuccessStatusCode();
                 var stringResult = response.Content.ReadAsStringAsync().Result;
