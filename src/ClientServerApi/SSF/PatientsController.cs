@@ -117,15 +117,7 @@ namespace ClientServerApi.SSF
                     patient_idendifier = (patientid.Length > 1) ? "?identifier=" + Uri.EscapeDataString(patientid) : "";
                 }
                 var url = api_url_ + "Patient/" + patient_idendifier;
-                HttpResponseMessage result = null;
-                try
-                {
-                    result = client.GetAsync(url).Result;
-                }
-                catch
-                {
-                    result = null;
-                }
+                HttpResponseMessage result = client.GetAsync(url).Result;
 
                 result.EnsureSuccessStatusCode();
                 var resultContentString = result.Content.ReadAsStringAsync().Result;
@@ -260,15 +252,7 @@ namespace ClientServerApi.SSF
                     patient_idendifier = (patientid.Length > 1) ? "?identifier=" + Uri.EscapeDataString(patientid) : "";
                 }
                 var url = api_url_ + "Patient/" + patient_idendifier;
-                HttpResponseMessage result = null;
-                try
-                {
-                    result = client.GetAsync(url).Result;
-                }
-                catch
-                {
-                    result = null;
-                }
+                HttpResponseMessage result = client.GetAsync(url).Result;
 
                 result.EnsureSuccessStatusCode();
                 var resultContentString = result.Content.ReadAsStringAsync().Result;
