@@ -19,44 +19,37 @@ public static class Api
     private static string token;
 
     /// <summary>A bearer token of the user ADMIN (roles admin and user; stubs/SqlServer/rows/shared.json).</summary>
-    public static string Token => token ??= JsonNode.Parse(Client.PostAsync("token", new FormUrlEncodedContent(new Dictionary<string, string>
-    {
-        ["grant_type"] = "password", ["username"] = "admin", ["password"] = "admin123",
-    })).Result.Content.ReadAsStringAsync().Result)["access_token"].ToString();
+    public static string Token => token ??= SignIn("admin", "admin123");
 
-    public static HttpResponseMessage Get(string path, bool signedIn = false) =>
-        Send(new HttpRequestMessage(HttpMethod.Get, path), signedIn);
-
-    public static HttpResponseMessage Post(string path, object body, bool signedIn = false) =>
-        Send(new HttpRequestMessage(HttpMethod.Post, path)
-        {
-            Content = new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json"),
-        }, signedIn);
-
-    /// <summary>A GET signed in as the given user.</summary>
-    public static HttpResponseMessage GetAs(string path, string user, string password) =>
-        SendAs(new HttpRequestMessage(HttpMethod.Get, path), user, password);
-
-    /// <summary>A POST signed in as the given user.</summary>
-    public static HttpResponseMessage PostAs(string path, object body, string user, string password) =>
-        SendAs(new HttpRequestMessage(HttpMethod.Post, path)
-        {
-            Content = new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json"),
-        }, user, password);
-
-    private static HttpResponseMessage SendAs(HttpRequestMessage request, string user, string password)
-    {
-        var token = JsonNode.Parse(Api.Client.PostAsync("token", new FormUrlEncodedContent(new Dictionary<string, string>
+    private static string SignIn(string user, string password) =>
+        JsonNode.Parse(Client.PostAsync("token", new FormUrlEncodedContent(new Dictionary<string, string>
         {
             ["grant_type"] = "password", ["username"] = user, ["password"] = password,
         })).Result.Content.ReadAsStringAsync().Result)["access_token"].ToString();
-        request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
-        return Api.Client.SendAsync(request).Result;
-    }
 
-    private static HttpResponseMessage Send(HttpRequestMessage request, bool signedIn)
+    public static HttpResponseMessage Get(string path, bool signedIn = false) =>
+        Send(new HttpRequestMessage(HttpMethod.Get, path), signedIn ? Token : null);
+
+    public static HttpResponseMessage Post(string path, object body, bool signedIn = false) =>
+        Send(JsonPost(path, body), signedIn ? Token : null);
+
+    /// <summary>A GET signed in as the given user.</summary>
+    public static HttpResponseMessage GetAs(string path, string user, string password) =>
+        Send(new HttpRequestMessage(HttpMethod.Get, path), SignIn(user, password));
+
+    /// <summary>A POST signed in as the given user.</summary>
+    public static HttpResponseMessage PostAs(string path, object body, string user, string password) =>
+        Send(JsonPost(path, body), SignIn(user, password));
+
+    private static HttpRequestMessage JsonPost(string path, object body) =>
+        new HttpRequestMessage(HttpMethod.Post, path)
+        {
+            Content = new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json"),
+        };
+
+    private static HttpResponseMessage Send(HttpRequestMessage request, string bearer)
     {
-        if (signedIn) request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", Token);
+        if (bearer != null) request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", bearer);
         return Client.SendAsync(request).Result;
     }
 
