@@ -107,6 +107,16 @@ public class P1LedgerTests
         Assert.Equal(expected, (string)Api.Get("api/NewInvoiceNo?" + query).Json());
     }
 
+    [Theory]
+    [InlineData("tablename=sales%3Bdrop%20table%20sales&fieldname=inv_no")]
+    [InlineData("tablename=sales&fieldname=inv_no&cWhere=salestype%3D'SC'%20or%201%3D1")]
+    public void NewInvoiceNoRefusesAFilterThatIsNotPlainConditions(string query)
+    {
+        var log = SqlLog.Start();
+        Assert.Equal(HttpStatusCode.BadRequest, Api.Get("api/NewInvoiceNo?gfypref=B&gfirmtype=1&Salestype=SC&" + query).StatusCode);
+        Assert.Empty(log.Batches());
+    }
+
     [Fact]
     public void JournalVoucherNumberFollowsTheHighestOfTheYearFirmAndType()
     {

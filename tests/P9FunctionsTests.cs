@@ -85,6 +85,16 @@ public class P9FunctionsTests
         Assert.Equal(status == HttpStatusCode.OK ? 1 : 0, log.Batches().Count(b => b == "select  max(hospid)+1 as newcode from member"));
     }
 
+    [Theory]
+    [InlineData("firm=1 and name like 'A''s'", HttpStatusCode.OK)]
+    [InlineData("firm=1; delete from member", HttpStatusCode.BadRequest)]
+    public void MaxNumSendsTheFilterValuesAsParameters(string where, HttpStatusCode status)
+    {
+        var log = SqlLog.Start();
+        Assert.Equal(status, Api.Get($"api/maxNum?tablename=member&fieldname=hospid&where={Uri.EscapeDataString(where)}").StatusCode);
+        Assert.Equal(status == HttpStatusCode.OK ? new[] { "select  max(hospid)+1 as newcode from member where firm = @w0 and name like @w1" } : new string[0], log.Batches());
+    }
+
     [Fact]
     public void DateFunctionsConvertThroughTheirProcedures()
     {

@@ -1,6 +1,9 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Text;
 using System.Text.RegularExpressions;
+using Dapper;
 using belmedor.api.Belmedor.Helpers;
 
 namespace belmedor.api.Belmedor.Functions
@@ -19,6 +22,26 @@ namespace belmedor.api.Belmedor.Functions
         public static bool IsIdentifier(string name)
         {
             return name != null && IdentifierPattern.IsMatch(name);
+        }
+
+        private static readonly Regex ConditionPattern = new Regex(@"\G\s*(and\s+)?([A-Za-z_][A-Za-z0-9_\.]*)\s*(=|<>|<=|>=|<|>|like\b)\s*(?:'((?:[^']|'')*)'|(-?\d+(?:\.\d+)?))\s*", RegexOptions.IgnoreCase);
+
+        /// <summary>
+        /// A caller's filter text, conditions "column op 'text' or number" joined by and, as SQL
+        /// whose values are the parameters @w0, @w1, ... added to parameters; null for any other text.
+        /// </summary>
+        public static string ParameterizedWhere(string where, DynamicParameters parameters)
+        {
+            var sql = new StringBuilder();
+            int end = 0, n = 0;
+            foreach (Match m in ConditionPattern.Matches(where))
+            {
+                if (m.Groups[1].Success != (n > 0)) return null;
+                sql.Append((n > 0 ? " and " : "") + m.Groups[2].Value + " " + m.Groups[3].Value + " @w" + n);
+                parameters.Add("w" + n++, m.Groups[4].Success ? (object)m.Groups[4].Value.Replace("''", "'") : decimal.Parse(m.Groups[5].Value, CultureInfo.InvariantCulture));
+                end = m.Index + m.Length;
+            }
+            return n > 0 && end == where.Length ? sql.ToString() : null;
         }
 
         public static int MaxNum(string tablename, string filedname, string  where)

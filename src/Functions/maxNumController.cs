@@ -1,3 +1,4 @@
+using Dapper;
 using belmedor.api.Belmedor.Functions;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.Function;
@@ -16,14 +17,18 @@ namespace belmedor.api.Belmedor.Functions
                 return BadRequest("Invalid table or field name.");
 
             var line = "";
+            var parameters = new DynamicParameters();
             line = "select  max("+fieldname+")+1 as newcode from "+ tablename;
             if (where.Length>0)
             {
-                line = line + " where " + where;
+                var condition = FunctionsCall.ParameterizedWhere(where, parameters);
+                if (condition == null)
+                    return BadRequest("Invalid filter.");
+                line = line + " where " + condition;
             }
 
             var qry_data = DapperHelper.QuerySqlStatment<newnum_dt>(line,
-                null).ToList();
+                parameters).ToList();
 
             return Ok(qry_data);
         }

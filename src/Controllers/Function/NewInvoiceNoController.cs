@@ -1,3 +1,4 @@
+using Dapper;
 using belmedor.api.Belmedor.Functions;
 using belmedor.api.Belmedor.Helpers;
 using belmedor.api.Belmedor.Models.Function;
@@ -25,14 +26,21 @@ namespace belmedor.api.Belmedor.Controllers.Function
         [Route("api/NewInvoiceNo")]
         public IHttpActionResult Get(string gfypref, string gfirmtype, string Salestype, string tablename, string fieldname,string cWhere="")
         {
+            if (!FunctionsCall.IsIdentifier(tablename) || !FunctionsCall.IsIdentifier(fieldname))
+                return BadRequest("Invalid table or field name.");
+
             string sqlst = "select max(" + fieldname + ") as newcode from " + tablename;
+            var parameters = new DynamicParameters();
 
             if (cWhere.Length > 0)
             {
-                sqlst = sqlst + " where " + cWhere;
+                var condition = FunctionsCall.ParameterizedWhere(cWhere, parameters);
+                if (condition == null)
+                    return BadRequest("Invalid filter.");
+                sqlst = sqlst + " where " + condition;
             }
 
-            IEnumerable<NewInvoiceCode> result = DapperHelper.QuerySqlStatment<NewInvoiceCode>(sqlst, null);
+            IEnumerable<NewInvoiceCode> result = DapperHelper.QuerySqlStatment<NewInvoiceCode>(sqlst, parameters);
 
 
             string maax_no = result.FirstOrDefault().newcode;
