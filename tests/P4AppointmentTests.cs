@@ -81,15 +81,25 @@ public class P4AppointmentTests
     {
         // online_path (Web.config) is /tmp/belmedor-online; the code joins the parts with '\'
         File.WriteAllText("/tmp/belmedor-online\\report\\31\\scan.pdf", "PDF-31");
-        var response = Api.Get("api/OnlineUploadFileDownload?userid=3&sn=31&filenames=scan.pdf&extension=pdf&file_type=report");
+        var response = Api.Get("api/OnlineUploadFileDownload?userid=3&sn=31&filenames=scan.pdf&extension=pdf&file_type=report", signedIn: true);
         Assert.Equal(HttpStatusCode.OK, response.StatusCode);
         Assert.Equal("PDF-31", new StreamReader(response.Content.ReadAsStream()).ReadToEnd());
+    }
+
+    // the file is on disk, but not in the uploads of that user and sn, or the caller is not signed in
+    [Theory]
+    [InlineData("userid=4&sn=31", true, HttpStatusCode.NotFound)]
+    [InlineData("userid=3&sn=31", false, HttpStatusCode.Unauthorized)]
+    public void UploadedFileOfAnotherUserOrWithoutSignInIsNotServed(string owner, bool signedIn, HttpStatusCode status)
+    {
+        File.WriteAllText("/tmp/belmedor-online\\report\\31\\scan.pdf", "PDF-31");
+        Assert.Equal(status, Api.Get($"api/OnlineUploadFileDownload?{owner}&filenames=scan.pdf&extension=pdf&file_type=report", signedIn).StatusCode);
     }
 
     [Fact]
     public void UploadedFileOutsideTheOnlineFolderIsNotFound()
     {
-        var response = Api.Get("api/OnlineUploadFileDownload?userid=3&sn=31&filenames=../../../etc/passwd&extension=pdf&file_type=report");
+        var response = Api.Get("api/OnlineUploadFileDownload?userid=3&sn=31&filenames=../../../etc/passwd&extension=pdf&file_type=report", signedIn: true);
         Assert.Equal(HttpStatusCode.NotFound, response.StatusCode);
     }
 

@@ -1,7 +1,9 @@
 using belmedor.api.Belmedor.Helpers;
+using belmedor.api.Belmedor.Models.opd;
 using System;
 using static ClientServerApi.Controllers.SSF.PatientsImagesController;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -18,12 +20,19 @@ namespace belmedor.api.Belmedor.Controllers.Opd
         private string bookPath_doc = @"C:\Users\Peltarel\Desktop\sample.doc";
         private string bookPath_zip = @"C:\Users\Peltarel\Desktop\sample.zip";
 
+        [Authorize]
         [HttpGet]
         [Route("api/OnlineUploadFileDownload")]
         public IHttpActionResult GetbookFor(int userid, int sn, string filenames, string extension, string file_type)
         {
             try
             {
+                // only a file that the uploads list of this user, sn and file type holds
+                var files = DapperHelper.QueryStoredProcedure<OnlineAppointmentRequestFileDto>("sp_PatientfileUploadSelect", new { userid, sn, file_type });
+                if (!files.Any(f => f.filenames == filenames))
+                {
+                    return NotFound();
+                }
                 var path = online_path + @"\" + file_type + @"\" + sn + @"\" + filenames;
                 var basePath = Path.GetFullPath(online_path + @"\");
                 var FullPath = Path.GetFullPath(path);
