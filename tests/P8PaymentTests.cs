@@ -103,12 +103,28 @@ public class P8PaymentTests
 
     [Theory]
     [InlineData("api/eSewaQrCode/FonePayBankGenerateHash?PID=M1&MD=P&PRN=PR1&AMT=10&CRN=NPR&DT=05/01/2024&R1=a&R2=b&RU=ignored", DevKey, "M1,P,PR1,10,NPR,05/01/2024,a,b,{site}payment/return")]
-    [InlineData("api/eSewaQrCode/FonePayBankVerifyHash?PRN=PR1&PID=M1&PS=true&RC=successful&UID=U1&BC=NIC&INI=98&P_AMT=10&R_AMT=10", DevKey, "PR1,M1,true,successful,U1,NIC,98,10,10")]
     [InlineData("api/eSewaQrCode/FonePayBankVerifyHash1?PID=M1&AMT=10&PRN=PR1&BID=NIC&UID=U1", DevKey, "M1,10,PR1,NIC,U1")]
     [InlineData("api/eSewaDataValidation/?userid=1&refid=2", LiveKey, "")]
     public void HashRoutesSignTheValuesWithTheMerchantSecret(string route, string key, string text)
     {
-        Assert.Equal(P8.Hmac512(key, text.Replace("{site}", Api.Client.BaseAddress.ToString())), (string)Api.Get(route).Json());
+        Assert.Equal(P8.Hmac512(key, text.Replace("{site}", Api.Client.BaseAddress.ToString())), (string)Api.Get(route, signedIn: true).Json());
+    }
+
+    [Fact]
+    public void FonePayBankGenerateHashSignsNothingWithoutSignIn()
+    {
+        Assert.Equal(HttpStatusCode.Unauthorized, Api.Get("api/eSewaQrCode/FonePayBankGenerateHash?PID=M1&MD=P&PRN=PR1&AMT=10&CRN=NPR&DT=05/01/2024&R1=a&R2=b&RU=x").StatusCode);
+    }
+
+    // the response's DV is checked against the merchant secret's hash of its fields: the gateway's
+    // answer of a failed payment passes, the same answer with its status forged to paid fails
+    [Theory]
+    [InlineData("PS=false", true)]
+    [InlineData("PS=true", false)]
+    public void FonePayBankVerifyHashAnswersWhetherTheResponsesHashMatches(string status, bool valid)
+    {
+        string dv = P8.Hmac512(DevKey, "PR1,M1,false,successful,U1,NIC,98,10,10").ToLowerInvariant();
+        Assert.Equal(valid, (bool)Api.Get($"api/eSewaQrCode/FonePayBankVerifyHash?PRN=PR1&PID=M1&{status}&RC=successful&UID=U1&BC=NIC&INI=98&P_AMT=10&R_AMT=10&DV={dv}").Json());
     }
 
     [Fact]

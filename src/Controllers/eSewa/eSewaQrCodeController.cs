@@ -99,6 +99,7 @@ namespace belmedor.api.Belmedor.Controllers.eSewa
             }
         }
 
+        [System.Web.Http.Authorize]
         [System.Web.Http.Route("api/eSewaQrCode/FonePayBankGenerateHash")]
         [System.Web.Http.HttpGet]
         public IHttpActionResult FonePayBankGenerateHash(
@@ -140,7 +141,8 @@ namespace belmedor.api.Belmedor.Controllers.eSewa
             , string BC
             , string INI
             , string P_AMT
-            , string R_AMT)
+            , string R_AMT
+            , string DV)
         {
             string text_hash = "";
             string mode = ConfigurationManager.AppSettings["MODE"];
@@ -156,7 +158,7 @@ namespace belmedor.api.Belmedor.Controllers.eSewa
             string text = PRN + "," + PID + "," + PS + "," + RC + "," + UID + "," + BC + "," + INI + "," + P_AMT + "," + R_AMT;
 
             string hashText = generateHash(text_hash, text);
-            return Ok(hashText);
+            return Ok(string.Equals(hashText, DV, StringComparison.OrdinalIgnoreCase));
         }
         [System.Web.Http.Route("api/eSewaQrCode/FonePayBankVerifyHash1")]
         [System.Web.Http.HttpGet]
