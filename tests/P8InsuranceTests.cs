@@ -111,13 +111,13 @@ public class P8InsuranceTests
     [Theory]
     [InlineData("api/EligibilityCheck/880123")]
     [InlineData("api/EligibilityCheckKYC/880123")]
-    public void EligibilityChecksAnswerTheLastSchemeOfTheSsfServer(string route)
+    public void EligibilityChecksAnswerEverySchemeOfTheSsfServer(string route)
     {
         var outside = OutsideLog.Start();
-        var scheme = Api.Get(route).Json()["data"];
-        Assert.Equal("Accident", (string)scheme["schemeName"]);
-        Assert.Equal(700000.0, (double)scheme["IPDBalance"]);
-        Assert.Equal("SSF", (string)scheme["claim_system"]);
+        var schemes = Api.Get(route).Json()["data"].AsArray();
+        Assert.Equal(new[] { "Medical Treatment", "Accident" }, schemes.Select(s => (string)s["schemeName"]));
+        Assert.Equal(700000.0, (double)schemes[1]["IPDBalance"]);
+        Assert.Equal("SSF", (string)schemes[1]["claim_system"]);
         Assert.Single(outside.Requests($"/ssf{Fhir}CoverageEligibilityRequest"));
     }
 

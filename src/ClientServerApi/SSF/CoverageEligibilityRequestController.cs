@@ -187,6 +187,7 @@ namespace ClientServerApi.SSF
             var ssf_password = "YOUR_PASSWORD";
 
             EligiblilitysDt returnDt = new EligiblilitysDt();
+            List<EligiblilitysDt> returnDts = new List<EligiblilitysDt>();
             using (var httpClient = new HttpClient())
             {
                 var originalSecurityProtocol = ServicePointManager.SecurityProtocol;
@@ -253,9 +254,10 @@ namespace ClientServerApi.SSF
                         OPDBalance = Convert.ToDouble(OPDBalance),
                         IPDBalance = Convert.ToDouble(IPDBalance)
                     };
+                    returnDts.Add(returnDt);
                 }
             }
-			return Ok(new DataAnswer<EligiblilitysDt>(returnDt));
+			return Ok(new DataAnswer<List<EligiblilitysDt>>(returnDts));
 		}
 
 		public class Eligibility

@@ -248,6 +248,7 @@ namespace ClientServerApi.Controllers.SSF
             string username = claimsystems == "HIB" ? ConfigSettings.Current.hib_username : "YOUR_SSF_USERNAME";
             string password = claimsystems == "HIB" ? ConfigSettings.Current.hib_password : "YOUR_SSF_PASSWORD";
             var eligiblilitysDt = new EligiblilitysDt();
+            var eligiblilitysDts = new List<EligiblilitysDt>();
             using (var client = new HttpClient())
             {
                 var securityProtocolType = ServicePointManager.SecurityProtocol;
@@ -310,10 +311,11 @@ namespace ClientServerApi.Controllers.SSF
                     eligiblilitysDt.claim_system = claimsystems;
                     eligiblilitysDt.OPDBalance = Convert.ToDouble(opdBalance);
                     eligiblilitysDt.IPDBalance = Convert.ToDouble(ipdBalance);
+                    eligiblilitysDts.Add(eligiblilitysDt);
                 }
             
             }
-            return Ok(new { data=eligiblilitysDt });
+            return Ok(new { data=eligiblilitysDts });
         }
     }
 }
