@@ -25,6 +25,7 @@ public class P5SampleCollectionTests
         Assert.Contains("select coalesce(max(LabNo),0)+1 as newcode from LabNoGenerate where fy='80'", log.Batches());
         var generated = Assert.Single(log.Rpc("sp_LabNoGenerateInsertOnly"));
         Assert.Equal("C2081", (string)generated["inv_no"]);
+        Assert.Equal("57", (string)generated["labno"]); // the generated number is the one stored
         Assert.Equal("C", (string)generated["formcode"]);
         Assert.Equal(1, (int)generated["LABNO_AUTOGEN"]);
         Assert.Empty(log.Rpc("sp_OpdbillLabNoUpdate"));

@@ -138,8 +138,8 @@ namespace belmedor.api.Belmedor.Controllers.Lab
                     }
                     else
                     {
-                        _ = DapperHelper.ExecuteStoredProcedure("sp_LabNoGenerateInsertOnly", new { inv_no = model.inv_no, labno = model.txtlabno, generationdate = DateTime.Now, formcode = model.inv_no.Substring(0, 1), LABNO_AUTOGEN = 1, Assigned = false, pendingwork = false });
                         model.txtlabno = newlabsamplNo.ToString();
+                        _ = DapperHelper.ExecuteStoredProcedure("sp_LabNoGenerateInsertOnly", new { inv_no = model.inv_no, labno = model.txtlabno, generationdate = DateTime.Now, formcode = model.inv_no.Substring(0, 1), LABNO_AUTOGEN = 1, Assigned = false, pendingwork = false });
                     }
                 }
 
