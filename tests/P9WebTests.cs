@@ -1,3 +1,4 @@
+using System.Net;
 using Xunit;
 
 namespace Backend.Tests;
@@ -29,10 +30,12 @@ public class P9WebTests
         Api.Get("api/PageContent/about");
         Api.Get("api/GetSettingsDetailByName?name=logo");
         Api.Post("api/SettingsInsert", new { id = 2, name = "logo", display_name = "Logo", value = "a.png", published = true, serial = 1, SettingGroup = "WEB" });
+        Assert.Equal(HttpStatusCode.OK, Api.Post("api/SettingsUpdate", new { id = 2, name = "logo", display_name = "Logo", value = "b.png", published = true, serial = 1, SettingGroup = "WEB" }).StatusCode);
         Api.Post("api/InsertDonationInfo", new { donation_date = "2024-01-02", donor_name = "Hari", donation_amount = 500, donation_remarks = "x" });
         Assert.Equal("about", (string)Assert.Single(log.Rpc("sp_page_contentselect"))["title"]);
         Assert.Equal("logo", (string)Assert.Single(log.Rpc("sp_SettingsGetByName"))["name"]);
         Assert.Equal("a.png", (string)Assert.Single(log.Rpc("sp_SettingsInsert"))["value"]);
+        Assert.Equal("b.png", (string)Assert.Single(log.Rpc("sp_SettingsUpdate"))["value"]);
         Assert.Equal(500, (int)Assert.Single(log.Rpc("sp_insert_donation_info"))["donation_amount"]);
     }
 
@@ -55,6 +58,9 @@ public class P9WebTests
         Assert.Contains(batches, b => b.Contains("CREATE PROCEDURE sp_MenuControlByModuleSelect"));
         Assert.Contains(batches, b => b.Contains("CREATE PROCEDURE sp_GetNewCode"));
         Assert.Contains(log.Calls(), c => ((string)c["batch"] ?? "").Contains("insert into modifyStructureHistory"));
+        var formIds = batches.SelectMany(b => System.Text.RegularExpressions.Regex.Matches(b, @"insert into webmenusys \([^)]*\) values \((\d+) ").Select(m => m.Groups[1].Value)).ToList();
+        Assert.NotEmpty(formIds);
+        Assert.Equal(formIds.Count, formIds.Distinct().Count()); // each menu entry its own form_id (the key)
     }
 
     [Fact]

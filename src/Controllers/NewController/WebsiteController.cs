@@ -182,7 +182,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController
         }
 
         [HttpPost]
-        [Route("c")]
+        [Route("api/SettingsUpdate")]
         public IHttpActionResult SettingsUpdate(Settings_dt model)
         {
             try
