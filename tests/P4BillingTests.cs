@@ -109,8 +109,8 @@ public class P4BillingTests
     }
 
     [Theory]
-    [InlineData("17", HttpStatusCode.NotFound, 1)] // the token exists: its call is recorded
-    [InlineData("99", HttpStatusCode.OK, 0)]
+    [InlineData("17", HttpStatusCode.OK, 1)] // the token exists: its call is recorded
+    [InlineData("99", HttpStatusCode.NotFound, 0)]
     public void TokenRecallRecordsACallOfAnExistingToken(string token, HttpStatusCode status, int calls)
     {
         var log = SqlLog.Start();

@@ -115,9 +115,9 @@ namespace belmedor.api.Belmedor.Controllers.Que {
                     @userid = userid,
                     @inqueue_token=""
                 });
-                return NotFound();
-            } else {
                 return Ok();
+            } else {
+                return NotFound();
             }
         }
     }
