@@ -83,7 +83,7 @@ namespace belmedor.api.Belmedor.Controllers.hmis
                     // returns is ignored.
                     if (tt.agebar == 7)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 549], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 549], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 550], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 550], value = tt.male.ToString() }); }
-                    if (tt.agebar == 29)
+                    if (tt.agebar == 28)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 567], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 567], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 568], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 568], value = tt.male.ToString() }); }
                     if (tt.agebar == 1)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 555], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 555], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 556], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 556], value = tt.male.ToString() }); }
@@ -110,8 +110,8 @@ namespace belmedor.api.Belmedor.Controllers.hmis
                 {
                     if (tt.agebar == 7)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 515], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 515], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 516], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 516], value = tt.male.ToString() }); }
-                    if (tt.agebar == 29)
-                    { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 519], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 567], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 520], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 568], value = tt.male.ToString() }); }
+                    if (tt.agebar == 28)
+                    { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 519], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 519], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 520], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 520], value = tt.male.ToString() }); }
                     if (tt.agebar == 1)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 577], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 577], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 578], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 578], value = tt.male.ToString() }); }
                     if (tt.agebar == 4)
@@ -137,7 +137,7 @@ namespace belmedor.api.Belmedor.Controllers.hmis
                 {
                     if (tt.agebar == 7)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 525], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 525], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 526], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 526], value = tt.male.ToString() }); }
-                    if (tt.agebar == 29)
+                    if (tt.agebar == 28)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 543], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 543], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 544], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 544], value = tt.male.ToString() }); }
                     if (tt.agebar == 1)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 531], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 531], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 532], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 532], value = tt.male.ToString() }); }
@@ -164,7 +164,7 @@ namespace belmedor.api.Belmedor.Controllers.hmis
                 {
                     if (tt.agebar == 7)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 509], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 509], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 510], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 510], value = tt.male.ToString() }); }
-                    if (tt.agebar == 29)
+                    if (tt.agebar == 28)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 511], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 511], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 512], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 512], value = tt.male.ToString() }); }
                     if (tt.agebar == 1)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 477], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 477], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 478], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 478], value = tt.male.ToString() }); }
@@ -191,7 +191,7 @@ namespace belmedor.api.Belmedor.Controllers.hmis
                 {
                     if (tt.agebar == 7)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 501], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 501], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 502], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 502], value = tt.male.ToString() }); }
-                    if (tt.agebar == 29)
+                    if (tt.agebar == 28)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 507], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 507], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 508], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 508], value = tt.male.ToString() }); }
                     if (tt.agebar == 1)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 493], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 493], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 494], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 494], value = tt.male.ToString() }); }
@@ -220,7 +220,7 @@ namespace belmedor.api.Belmedor.Controllers.hmis
                 {
                     if (tt.agebar == 7)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 407], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 407], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 408], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 408], value = tt.male.ToString() }); }
-                    if (tt.agebar == 29)
+                    if (tt.agebar == 28)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 419], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 419], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 420], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 420], value = tt.male.ToString() }); }
                     if (tt.agebar == 1)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 421], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 421], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 422], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 422], value = tt.male.ToString() }); }
@@ -247,7 +247,7 @@ namespace belmedor.api.Belmedor.Controllers.hmis
                 {
                     if (tt.agebar == 7)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 405], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 405], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 406], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 406], value = tt.male.ToString() }); }
-                    if (tt.agebar == 29)
+                    if (tt.agebar == 28)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 417], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 417], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 418], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 418], value = tt.male.ToString() }); }
                     if (tt.agebar == 1)
                     { dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 439], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 439], value = tt.female.ToString() }); dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 440], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 440], value = tt.male.ToString() }); }
