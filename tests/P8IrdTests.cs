@@ -6,10 +6,10 @@ namespace Backend.Tests;
 /// <summary>IRD CBMS sales posting through ClientServerWebApi's MVC IRDSendController (/IRDSend/{action}).</summary>
 public class P8IrdTests
 {
-    private static object Bill(string invoice, string username = "ird-user") => new
+    private static object Bill(string invoice, string username = "ird-user", string invoice_date = "2080/01/15") => new
     {
         username, password = "ird-pass", seller_pan = "123456789", buyer_pan = "1234", fiscal_year = "207980", buyer_name = "Buyer",
-        invoice_number = invoice, invoice_date = "2080/01/15", total_sales = 1130.0, taxable_sales_vat = 1000.0, vat = 130.0, isrealtime = 1,
+        invoice_number = invoice, invoice_date, total_sales = 1130.0, taxable_sales_vat = 1000.0, vat = 130.0, isrealtime = 1,
     };
 
     private static object Return(string creditNote) => new
@@ -67,12 +67,15 @@ public class P8IrdTests
         Assert.Empty(log.Rpc("sp_SalesIRDSync"));
     }
 
-    [Fact]
-    public void IrdSalesPostMarksNothingWhenCbmsRefusesTheBill()
+    // refused with HTTP 401, or taken with HTTP 200 and the code 104 (a date CBMS can't read) in the body
+    [Theory]
+    [InlineData("", "2080/01/15")]
+    [InlineData("ird-user", "20800115")]
+    public void IrdSalesPostMarksNothingWhenCbmsRefusesTheBill(string username, string date)
     {
         var log = SqlLog.Start();
         var outside = OutsideLog.Start();
-        Assert.Equal(HttpStatusCode.OK, Api.Post("IRDSend/IRDSalesPost", Bill("SL-REFUSED", username: "")).StatusCode);
+        Assert.Equal(HttpStatusCode.OK, Api.Post("IRDSend/IRDSalesPost", Bill("SL-REFUSED", username, date)).StatusCode);
         Assert.Single(outside.Requests("/ird/api/bill"));
         Assert.Empty(log.Rpc("sp_SalesIRDSync"));
     }

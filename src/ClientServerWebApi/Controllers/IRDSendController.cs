@@ -168,7 +168,7 @@ namespace ClientServerWebApi.Controllers
                 if (response.IsSuccessStatusCode)
                 {
                     var dataObjects1 = response.Content.ReadAsStringAsync();
-                    if ((dataObjects1.Result == "200") || (dataObjects1.Result == "\"200\"") || (response.ReasonPhrase == "OK"))
+                    if ((dataObjects1.Result == "200") || (dataObjects1.Result == "\"200\""))
                     {
                         Console.Write(dataObjects1.Result);
                         if (type == "SALES") {
@@ -246,7 +246,7 @@ namespace ClientServerWebApi.Controllers
                     if (response.IsSuccessStatusCode)
                     {
                         var dataObjects1 = response.Content.ReadAsStringAsync();
-                        if ((dataObjects1.Result == "200") || (dataObjects1.Result == "\"200\"") || (response.ReasonPhrase == "OK"))
+                        if ((dataObjects1.Result == "200") || (dataObjects1.Result == "\"200\""))
                         {
                             Console.Write(dataObjects1.Result);
 
