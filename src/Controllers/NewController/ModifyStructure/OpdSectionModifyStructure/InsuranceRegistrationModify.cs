@@ -545,7 +545,7 @@ namespace belmedor.api.Belmedor.Controllers.NewController.ModifyStructure.OpdSec
             + "  BEGIN\r\n"
             + " exec sp_InsuranceClaimCodeInsertNew @prefix, @claim_code, @hospid, @serverdate, @inv_no, @userid, @insurance_balance, @ipd, @emergency,  \r\n"
             + " @ageday, @exp_date, @last_visit, @scheme_id, @schemename, @ssf, @ssf_pc, @scheme_product_id, @servid, @grpid,  \r\n"
-            + " @consid,@icdcode  \r\n"
+            + " @refid,@icdcode  \r\n"
             + "\r\n"
             + " declare @new_claim_code  bigint\r\n"
             + " select @new_claim_code=claim_code from InsuranceClaimCode where hospid=@hospid and ddate=@serverdate\r\n"

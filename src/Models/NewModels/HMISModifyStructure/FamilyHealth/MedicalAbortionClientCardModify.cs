@@ -729,9 +729,8 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             myQuery.Append(" complication_outcome=@complication_outcome,referred_facility=@referred_facility,implant=@implant,depo_provera=@depo_provera,pills=@pills,condom=@condom,  ");
             myQuery.Append(" minilap=@minilap,nsv=@nsv,iucd=@iucd,no_contraceptive=@no_contraceptive,others_contraceptive=@others_contraceptive,others_contra_details=@others_contra_details,  ");
             myQuery.Append(" service_provider=@service_provider  ");
-            // Matches on hospid alone, so when a member has several follow-up visits, all of them
-            // receive the same values, including followup_type and ddate.
-            myQuery.Append(" where hospid=@hospid  ");
+            // A member's follow-up visits are told apart by followup_type: only that visit's row changes.
+            myQuery.Append(" where hospid=@hospid and followup_type=@followup_type  ");
             myQuery.Append("  commit transaction  ");
             myQuery.Append(" end try   ");
             myQuery.Append("  begin catch   ");

@@ -546,9 +546,8 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
         }
 
         /// <summary>
-        /// Creates the update procedure for doses. The table has no per-dose key, so the filter on
-        /// hospid alone sets ddate, dose_time and findings on every dose row of that patient to the
-        /// same values.
+        /// Creates the update procedure for doses. The table has no per-dose key: a dose is the row
+        /// of the patient with that date and time, and the update writes its findings.
         /// </summary>
         public void MisoprostolDosesUpdate()
         {
@@ -568,7 +567,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.HMISModifyStructure.FamilyHealt
             stb.Append(" ddate=@ddate,   ");
             stb.Append(" dose_time=@dose_time,   ");
             stb.Append(" findings=@findings   ");
-            stb.Append(" where hospid=@hospid   ");
+            stb.Append(" where hospid=@hospid and ddate=@ddate and dose_time=@dose_time   ");
             stb.Append(" commit transaction   ");
             stb.Append(" end try    ");
             stb.Append("  begin catch    ");

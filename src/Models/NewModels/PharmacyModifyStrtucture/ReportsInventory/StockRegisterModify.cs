@@ -147,21 +147,21 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Report
               sb.Append(" select     ");
               // Opening stock (stopen) has no date filter, so all of it counts no matter which
               // start date is chosen.
-              sb.Append(" (select isnull(sum(qty), 0) from stopen where md_code = @md_code and firm = case when @firm = 0 then firm else @firm end) as stopen_total,     ");
+              sb.Append(" (select isnull(sum(qty), 0) from stopen where md_code = @md_code and firm = case when @firm = 0 then firm else @firm end and store = case when @store = 0 then store else @store end) as stopen_total,     ");
               // qty + free means free goods move stock just as billed goods do.
-              sb.Append(" (select isnull(sum(qty + free), 0) from purcdet where md_code = @md_code and firm = case when @firm = 0 then firm else @firm end and ddate < @init) as purcdet_total,     ");
-              sb.Append(" (select isnull(sum(qty + free), 0) from salretu where md_code = @md_code and firm = case when @firm = 0 then firm else @firm end and ddate < @init) as salretu_total,     ");
+              sb.Append(" (select isnull(sum(qty + free), 0) from purcdet where md_code = @md_code and firm = case when @firm = 0 then firm else @firm end and store = case when @store = 0 then store else @store end and ddate < @init) as purcdet_total,     ");
+              sb.Append(" (select isnull(sum(qty + free), 0) from salretu where md_code = @md_code and firm = case when @firm = 0 then firm else @firm end and store = case when @store = 0 then store else @store end and ddate < @init) as salretu_total,     ");
               // Challan returns count only while the credit note is not posted (challanpost null
               // or 0).
-              sb.Append(" (select isnull(sum(qty + free), 0) from challansalretu a left join challancrnote b on a.inv_no = b.cr_no where isnull(b.challanpost, 0) = 0 and a.md_code = @md_code and a.firm = 1 and a.ddate < @init) as challansalretu_total,     ");
+              sb.Append(" (select isnull(sum(qty + free), 0) from challansalretu a left join challancrnote b on a.inv_no = b.cr_no where isnull(b.challanpost, 0) = 0 and a.md_code = @md_code and a.firm = 1 and a.store = case when @store = 0 then a.store else @store end and a.ddate < @init) as challansalretu_total,     ");
               // Only the 'xces' adjustment type adds stock; every other adjrec type is subtracted
               // in the adjrec_non_xces_total column. Rows flagged as edited are left out of both.
-              sb.Append(" (select isnull(sum(qty), 0) from adjrec where md_code = @md_code and firm = case when @firm = 0 then firm else @firm end and ddate < @init and type = 'xces' and (edited is null or edited = 0)) as adjrec_xces_total,     ");
-              sb.Append(" (select isnull(sum(qty + free), 0) from pretdet where md_code = @md_code and firm = case when @firm = 0 then firm else @firm end and ddate < @init) as pretdet_total,     ");
-              sb.Append(" (select isnull(sum(qty + free), 0) from salrec where md_code = @md_code and firm = case when @firm = 0 then firm else @firm end and ddate < @init) as salrec_total,     ");
-              sb.Append(" (select isnull(sum(qty + free), 0) from challansalrec a left join challansales b on a.inv_no = b.inv_no where isnull(b.challanpost, 0) = 0 and a.md_code = @md_code and a.firm = case when @firm = 0 then a.firm else @firm end and a.ddate < @init) as challansalrec_total,     ");
-              sb.Append(" (select isnull(sum(qty + free), 0) from expbrk where md_code = @md_code and firm = case when @firm = 0 then firm else @firm end and ddate < @init) as expbrk_total,     ");
-              sb.Append(" (select isnull(sum(qty), 0) from adjrec where md_code = @md_code and firm = case when @firm = 0 then firm else @firm end and ddate < @init and type <> 'xces' and (edited is null or edited = 0)) as adjrec_non_xces_total     ");
+              sb.Append(" (select isnull(sum(qty), 0) from adjrec where md_code = @md_code and firm = case when @firm = 0 then firm else @firm end and store = case when @store = 0 then store else @store end and ddate < @init and type = 'xces' and (edited is null or edited = 0)) as adjrec_xces_total,     ");
+              sb.Append(" (select isnull(sum(qty + free), 0) from pretdet where md_code = @md_code and firm = case when @firm = 0 then firm else @firm end and store = case when @store = 0 then store else @store end and ddate < @init) as pretdet_total,     ");
+              sb.Append(" (select isnull(sum(qty + free), 0) from salrec where md_code = @md_code and firm = case when @firm = 0 then firm else @firm end and store = case when @store = 0 then store else @store end and ddate < @init) as salrec_total,     ");
+              sb.Append(" (select isnull(sum(qty + free), 0) from challansalrec a left join challansales b on a.inv_no = b.inv_no where isnull(b.challanpost, 0) = 0 and a.md_code = @md_code and a.firm = case when @firm = 0 then a.firm else @firm end and a.store = case when @store = 0 then a.store else @store end and a.ddate < @init) as challansalrec_total,     ");
+              sb.Append(" (select isnull(sum(qty + free), 0) from expbrk where md_code = @md_code and firm = case when @firm = 0 then firm else @firm end and store = case when @store = 0 then store else @store end and ddate < @init) as expbrk_total,     ");
+              sb.Append(" (select isnull(sum(qty), 0) from adjrec where md_code = @md_code and firm = case when @firm = 0 then firm else @firm end and store = case when @store = 0 then store else @store end and ddate < @init and type <> 'xces' and (edited is null or edited = 0)) as adjrec_non_xces_total     ");
               sb.Append(" )     ");
               // Worked example: opening stock 100, purchases 50, sales returns 5, sales 30,
               // breakage 2 gives 100 + 50 + 5 - (30 + 2) = 123.
