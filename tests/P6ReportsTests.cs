@@ -52,6 +52,7 @@ public class P6ReportsTests
         Assert.Equal(new[] { ("de549", "coc549", "3"), ("de550", "coc550", "4") }, values.Take(2)); // recovered, 0-7 days: female, male
         Assert.Equal(new[] { "de567", "de568", "de553", "de554" }, values.Skip(2).Take(4).Select(v => v.Item1)); // recovered, 8-28 days and 20-29 years: one slot pair each
         Assert.Equal(new[] { ("de519", "coc519", "1"), ("de520", "coc520", "2") }, values.Skip(6).Take(2)); // referred, 8-28 days
+        Assert.Equal("coc643", values.Single(v => v.Item1 == "de643").Item2); // free health referrals, ultra poor/poor
         Assert.Equal(new[] { "6", "1500.5", "2", "300" }, values.Skip(36).Take(4).Select(v => v.Item3)); // discounts: count and amount, sn 2 then 1
         Assert.Equal(new[] { "1", "2" }, values.Skip(40).Take(2).Select(v => v.Item3)); // major surgery: female, male
     }

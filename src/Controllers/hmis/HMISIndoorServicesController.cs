@@ -307,7 +307,7 @@ namespace belmedor.api.Belmedor.Controllers.hmis
             dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 591], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 591], value = sp_IPDFreeHealth(init, final, "Other") });
 
             // sp_FreeHealthReferer falls back to "0" in the same way when no row comes back.
-            dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 643], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 405], value = sp_FreeHealthReferer(init, final, "Ultra Poor/Poor") });
+            dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 643], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 643], value = sp_FreeHealthReferer(init, final, "Ultra Poor/Poor") });
             dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 401], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 401], value = sp_FreeHealthReferer(init, final, "Helpless/Destitute") });
             dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 389], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 389], value = sp_FreeHealthReferer(init, final, "Disabled") });
             dataValues.Add(new DHIS2_DataValue { dataElement = HMISDataList.dataelement_uid[0, 621], categoryOptionCombo = HMISDataList.categoryoptioncombo_uid[0, 621], value = sp_FreeHealthReferer(init, final, "Sr. Citizens > 60 Years") });
