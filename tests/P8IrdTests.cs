@@ -12,10 +12,10 @@ public class P8IrdTests
         invoice_number = invoice, invoice_date, total_sales = 1130.0, taxable_sales_vat = 1000.0, vat = 130.0, isrealtime = 1,
     };
 
-    private static object Return(string creditNote) => new
+    private static object Return(string creditNote, string credit_note_date = "2080/01/16") => new
     {
         username = "ird-user", password = "ird-pass", seller_pan = "123456789", buyer_pan = "987654321", fiscal_year = "207980", buyer_name = "Buyer",
-        ref_invoice_number = "SL-1", credit_note_number = creditNote, credit_note_date = "2080/01/16", reason_for_return = "damaged", total_sales = 113.0, isrealtime = 0,
+        ref_invoice_number = "SL-1", credit_note_number = creditNote, credit_note_date, reason_for_return = "damaged", total_sales = 113.0, isrealtime = 0,
     };
 
     [Fact]
@@ -67,7 +67,7 @@ public class P8IrdTests
         Assert.Empty(log.Rpc("sp_SalesIRDSync"));
     }
 
-    // refused with HTTP 401, or taken with HTTP 200 and the code 104 (a date CBMS can't read) in the body
+    // refused with HTTP 401, or answered with HTTP 200 and the code 104 (a date CBMS can't read) in the body: the post answers 502
     [Theory]
     [InlineData("", "2080/01/15")]
     [InlineData("ird-user", "20800115")]
@@ -75,9 +75,19 @@ public class P8IrdTests
     {
         var log = SqlLog.Start();
         var outside = OutsideLog.Start();
-        Assert.Equal(HttpStatusCode.OK, Api.Post("IRDSend/IRDSalesPost", Bill("SL-REFUSED", username, date)).StatusCode);
+        Assert.Equal(HttpStatusCode.BadGateway, Api.Post("IRDSend/IRDSalesPost", Bill("SL-REFUSED", username, date)).StatusCode);
         Assert.Single(outside.Requests("/ird/api/bill"));
         Assert.Empty(log.Rpc("sp_SalesIRDSync"));
+    }
+
+    [Fact]
+    public void IrdSalesReturnPostMarksNothingWhenCbmsRefusesTheCreditNote()
+    {
+        var log = SqlLog.Start();
+        var outside = OutsideLog.Start();
+        Assert.Equal(HttpStatusCode.BadGateway, Api.Post("IRDSend/IRDSalesReturnPost", Return("CN-REFUSED", "20800116")).StatusCode);
+        Assert.Single(outside.Requests("/ird/api/billreturn"));
+        Assert.Empty(log.Rpc("sp_CrnoteIRDSync"));
     }
 
     [Fact]

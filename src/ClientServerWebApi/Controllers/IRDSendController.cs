@@ -195,12 +195,14 @@ namespace ClientServerWebApi.Controllers
                         {
                             Console.Write("Error code " + dataObjects1.Result);
                             Console.ReadLine();
+                            throw new HttpException(502, "Error code " + dataObjects1.Result);
                         }
                     }
                     else
                     {
                         Console.Write("Error");
                         Console.ReadLine();
+                        throw new HttpException(502, "Error " + (int)response.StatusCode);
                     }
                 }
             
@@ -277,12 +279,14 @@ namespace ClientServerWebApi.Controllers
                         {
                             Console.Write("Error code " + dataObjects1.Result);
                             Console.ReadLine();
+                            throw new HttpException(502, "Error code " + dataObjects1.Result);
                         }
                     }
                     else
                     {
                         Console.Write("Error");
                         Console.ReadLine();
+                        throw new HttpException(502, "Error " + (int)response.StatusCode);
                     }
                 }
             
