@@ -65,7 +65,10 @@ public class P8InsuranceTests
     {
         var outside = OutsideLog.Start();
         Assert.Equal("Given4455 Family4455", (string)Api.Get("api/PatientsCheck/4455").Json());
-        Assert.Equal("?identifier=4455", (string)Assert.Single(outside.Requests($"/ssf{Fhir}Patient"))["query"]);
+        var request = Assert.Single(outside.Requests($"/ssf{Fhir}Patient"));
+        Assert.Equal("?identifier=4455", (string)request["query"]);
+        Assert.Equal(P8.Basic("ssf-user", "ssf-secret"), (string)request["headers"]["Authorization"]);
+        Assert.Equal("ssf-remote", (string)request["headers"]["remote-user"]);
     }
 
     [Fact]
@@ -118,7 +121,9 @@ public class P8InsuranceTests
         Assert.Equal(new[] { "Medical Treatment", "Accident" }, schemes.Select(s => (string)s["schemeName"]));
         Assert.Equal(700000.0, (double)schemes[1]["IPDBalance"]);
         Assert.Equal("SSF", (string)schemes[1]["claim_system"]);
-        Assert.Single(outside.Requests($"/ssf{Fhir}CoverageEligibilityRequest"));
+        var request = Assert.Single(outside.Requests($"/ssf{Fhir}CoverageEligibilityRequest"));
+        Assert.Equal(P8.Basic("ssf-user", "ssf-secret"), (string)request["headers"]["Authorization"]);
+        Assert.Equal("ssf-remote", (string)request["headers"]["remote-user"]);
     }
 
     [Fact]

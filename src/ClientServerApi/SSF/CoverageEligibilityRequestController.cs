@@ -180,11 +180,11 @@ namespace ClientServerApi.SSF
 		{
             var claim_system = "SSF";
             var api_url = ConfigSettings.Current.ssf_api_url;
-            var api_url_ = "api/api_fhir_r4/";
-            var request_header_key = "remote-user";
-            var request_header_value = "example-user";
-            var ssf_username = "example-fhir-user";
-            var ssf_password = "YOUR_PASSWORD";
+            var api_url_ = ConfigSettings.Current.ssf_api_url_;
+            var request_header_key = ConfigSettings.Current.ssf_request_header_key;
+            var request_header_value = ConfigSettings.Current.ssf_request_header_value;
+            var ssf_username = ConfigSettings.Current.ssf_username;
+            var ssf_password = ConfigSettings.Current.ssf_password;
 
             EligiblilitysDt returnDt = new EligiblilitysDt();
             List<EligiblilitysDt> returnDts = new List<EligiblilitysDt>();

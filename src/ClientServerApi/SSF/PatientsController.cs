@@ -319,11 +319,11 @@ namespace ClientServerApi.SSF
         {
             string claim_system = "SSF";
             string api_url = belmedor.api.Belmedor.ConfigSettings.Current.ssf_api_url;
-            string api_url_ = "api/api_fhir_r4/";
-            string request_header_key = "remote-user";
-            string request_header_value = "YOUR_REMOTE_USER";
-            string username = "YOUR_USERNAME";
-            string password = "YOUR_PASSWORD";
+            string api_url_ = belmedor.api.Belmedor.ConfigSettings.Current.ssf_api_url_;
+            string request_header_key = belmedor.api.Belmedor.ConfigSettings.Current.ssf_request_header_key;
+            string request_header_value = belmedor.api.Belmedor.ConfigSettings.Current.ssf_request_header_value;
+            string username = belmedor.api.Belmedor.ConfigSettings.Current.ssf_username;
+            string password = belmedor.api.Belmedor.ConfigSettings.Current.ssf_password;
             using (var client = new HttpClient())
             {
                 client.BaseAddress = new Uri(api_url);

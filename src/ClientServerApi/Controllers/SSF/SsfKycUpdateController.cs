@@ -240,13 +240,13 @@ namespace ClientServerApi.Controllers.SSF
         [Route("api/EligibilityCheckKYC/{patientid}")]
      
         public IHttpActionResult Get(string patientid) {
-            string claimsystems = "SSF";
+            string claimsystems = ConfigSettings.Current.claim_system;
             string apiUrl = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url : ConfigSettings.Current.ssf_api_url;
-            string urlAddress = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url_ : "api/api_fhir_r4/";
-            string headerkey = claimsystems == "HIB" ? ConfigSettings.Current.hib_request_header_key : "remote-user";
-            string headervalue = claimsystems == "HIB" ? ConfigSettings.Current.hib_request_header_value : "YOUR_SSF_REMOTE_USER";
-            string username = claimsystems == "HIB" ? ConfigSettings.Current.hib_username : "YOUR_SSF_USERNAME";
-            string password = claimsystems == "HIB" ? ConfigSettings.Current.hib_password : "YOUR_SSF_PASSWORD";
+            string urlAddress = claimsystems == "HIB" ? ConfigSettings.Current.hib_api_url_ : ConfigSettings.Current.ssf_api_url_;
+            string headerkey = claimsystems == "HIB" ? ConfigSettings.Current.hib_request_header_key : ConfigSettings.Current.ssf_request_header_key;
+            string headervalue = claimsystems == "HIB" ? ConfigSettings.Current.hib_request_header_value : ConfigSettings.Current.ssf_request_header_value;
+            string username = claimsystems == "HIB" ? ConfigSettings.Current.hib_username : ConfigSettings.Current.ssf_username;
+            string password = claimsystems == "HIB" ? ConfigSettings.Current.hib_password : ConfigSettings.Current.ssf_password;
             var eligiblilitysDt = new EligiblilitysDt();
             var eligiblilitysDts = new List<EligiblilitysDt>();
             using (var client = new HttpClient())
