@@ -307,6 +307,12 @@ public class P8InsuranceTests
         Assert.Equal(new[] { "E880", "E123" }, employers.Select(e => (string)e["E_SSID"]));
         Assert.Equal("active", (string)employers[0]["status"]);
     }
+
+    [Fact]
+    public void PatientEmployeeDetailOfAPatientWithoutEmployersIsAnEmptyList()
+    {
+        Assert.Empty(Api.Get("api/PatientEmployeeDetail?patientid=0000").Json().AsArray());
+    }
 }
 
 /// <summary>HIB claim documents: sign-in, claim and one upload per document (HIBFileUploadController).</summary>

@@ -180,12 +180,12 @@ public static class Insurance
         return Results.Json(new JsonObject { ["resourceType"] = "Response", ["success"] = 1, ["msg"] = "", ["response"] = new JsonObject { ["data"] = data } });
     }
 
-    // the patient's employers: one per digit group of the identifier, at most two
+    // the patient's employers: one per digit group of the identifier that is not all zeros, at most two
     static IResult Employee(string id)
     {
         if (!Known(id)) return NotFound(id);
         var company = new JsonArray();
-        foreach (string part in new[] { id[..(id.Length / 2)], id[(id.Length / 2)..] }.Where(p => p.Length > 0))
+        foreach (string part in new[] { id[..(id.Length / 2)], id[(id.Length / 2)..] }.Where(p => p.Trim('0').Length > 0))
         {
             company.Add(new JsonArray(new JsonObject
             {

@@ -2,6 +2,7 @@ using belmedor.api.Belmedor.Helpers;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -46,9 +47,9 @@ namespace ClientServerApi.Controllers.SSF
                 var stringResult = response.Content.ReadAsStringAsync().Result;
 
                 Root PatientInfo = JsonConvert.DeserializeObject<Root>(stringResult);
-                string companyname = PatientInfo.company[0][0].E_SSID;
+                string companyname = PatientInfo.company.FirstOrDefault()?.FirstOrDefault()?.E_SSID;
                 string chfid = PatientInfo.CHFID;
-                List<Company> CompanyDataInfo = PatientInfo.company[0];
+                List<Company> CompanyDataInfo = PatientInfo.company.FirstOrDefault();
                 List<companyDetail> companyDetailedInfo = new List<companyDetail>();
                 foreach (List<Company> item in PatientInfo.company)
                 {
