@@ -278,16 +278,16 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             sQLStatement.Append("  ");
             sQLStatement.Append("  ");
             sQLStatement.Append("  ");
-            // When the party filter is off, the left side is NULL, so the comparison is never
-            // true. Any row whose sale type maps to nothing is also dropped, because the right
+            // When the party filter is off, both sides are 'ALL' and every row is kept. With the
+            // filter on, any row whose sale type maps to nothing is dropped, because the right
             // side is then NULL.
-            sQLStatement.Append("      \t and  ( case when @type='Company' or @ptype='Cash' or @ptype='Credit' then a.salestype end= ");
+            sQLStatement.Append("      \t and  ( case when @type='Company' or @ptype='Cash' or @ptype='Credit' then a.salestype else 'ALL' end= ");
             // For Credit or Company, sale types IS and SR are both kept. Only SR actually equals
             // itself, so a row of type IS compares IS with SR and is excluded.
             sQLStatement.Append(" \t\t case when (@ptype = 'Credit'  or @type='Company') and a.salestype in ('IS','SR') then 'SR'  ");
             // Cash is matched only for Product reports with sale type SC. A Cash party type with a
             // Company report falls into the first branch instead.
-            sQLStatement.Append(" \t\t    WHEN @ptype = 'Cash' and @type='Product' and a.salestype = 'SC' THEN 'SC' else null ");
+            sQLStatement.Append(" \t\t    WHEN @ptype = 'Cash' and @type='Product' and a.salestype = 'SC' THEN 'SC' when @type='Company' or @ptype='Cash' or @ptype='Credit' then null else 'ALL' ");
             sQLStatement.Append(" \t\tend  ) ");
             sQLStatement.Append("  ");
             sQLStatement.Append("  ");
@@ -347,12 +347,12 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             sQLStatement.Append(" \t\tcase when @type='Company' or @ptype='Cash' or @ptype='Credit' then @pt_code else 1 end ");
             sQLStatement.Append("  ");
             sQLStatement.Append("  ");
-            sQLStatement.Append(" AND ( case when @type='Company' or @ptype='Cash' or @ptype='Credit' then a.salestype end = CASE ");
+            sQLStatement.Append(" AND ( case when @type='Company' or @ptype='Cash' or @ptype='Credit' then a.salestype else 'ALL' end = CASE ");
             // Return types UR, WR, IR and RC pass the mapping, but only UR equals its own mapped
             // value and is kept.
             sQLStatement.Append("         WHEN( @ptype = 'Credit' or @type='Company' ) AND a.salestype IN ('UR', 'WR', 'IR', 'RC') THEN 'UR' ");
             sQLStatement.Append("         WHEN (@ptype = 'Cash') and @type='Product' AND a.salestype = 'VR' THEN 'VR' ");
-            sQLStatement.Append("         ELSE NULL ");
+            sQLStatement.Append("         WHEN @type='Company' or @ptype='Cash' or @ptype='Credit' THEN NULL ELSE 'ALL' ");
             sQLStatement.Append("     END) ");
             sQLStatement.Append("  ");
             sQLStatement.Append(" AND  CASE WHEN @type = 'Product' THEN b.compcode else 1 END = case when @type='Product' and @compcode=0 then b.compcode  ");
@@ -402,11 +402,11 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture
             sQLStatement.Append(" \t\tcase when @type='Company' or @ptype='Cash' or @ptype='Credit' then @pt_code else 1 end ");
             sQLStatement.Append("         ");
             sQLStatement.Append(" \t    ");
-            sQLStatement.Append(" \t    AND ( case when @type='Company' or @ptype='Cash' or @ptype='Credit' then a.salestype end = CASE ");
+            sQLStatement.Append(" \t    AND ( case when @type='Company' or @ptype='Cash' or @ptype='Credit' then a.salestype else 'ALL' end = CASE ");
             // XD, ZD and XC map to XD, but only rows of type XD itself satisfy the equality.
             sQLStatement.Append("         WHEN (@ptype = 'Credit' or @type='Company' ) AND a.salestype IN ('XD', 'ZD', 'XC') THEN 'XD' ");
             sQLStatement.Append("         WHEN (@ptype = 'Cash') and @type='Product' AND a.salestype = 'YD' THEN 'YD' ");
-            sQLStatement.Append("         ELSE NULL ");
+            sQLStatement.Append("         WHEN @type='Company' or @ptype='Cash' or @ptype='Credit' THEN NULL ELSE 'ALL' ");
             sQLStatement.Append("     END) ");
             sQLStatement.Append("  ");
             sQLStatement.Append(" AND  CASE WHEN @type = 'Product' THEN b.compcode else 1 END = case when @type='Product' and @compcode=0 then b.compcode  ");
