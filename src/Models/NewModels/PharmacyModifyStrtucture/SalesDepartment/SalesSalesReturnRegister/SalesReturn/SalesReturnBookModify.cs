@@ -495,7 +495,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             queryBuilder.Append("  particular, contra, username, ipd, ref_no,    ");
             queryBuilder.Append("  cc_charge/(case when @ic=0 then 1 else 1.6 end) as cc_charge, cc_free/(case when @ic=0 then 1 else 1.6 end) as cc_Free ,@userid,@login_id,@session_id   ");
             queryBuilder.Append("  from tCrnoteBook   ");
-            queryBuilder.Append("  where particular like '%%'   ");
+            queryBuilder.Append("  where isnull(particular,'') like '%%'   ");
             // The "= itself" form used when a filter is 0 still drops rows where the column is
             // NULL, because NULL = NULL is not true. The same holds for comp_code, div_id and
             // [user].
@@ -562,10 +562,10 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             queryBuilder.Append("  select * from tCrNotebookReport   ");
             queryBuilder.Append("  where userid=@userid and login_id=@login_id   ");
             queryBuilder.Append(" and session_id=@session_id   ");
-            // An empty @search matches every row whose particular is not NULL. Rows with a NULL
-            // particular, such as a party with no match in the left join, never match. A NULL
-            // @search makes the pattern NULL, which matches nothing.
-            queryBuilder.Append(" and particular like '%'+@search+'%'   ");
+            // An empty @search matches every row, a NULL particular (a party with no match in the
+            // left join) as an empty one. A NULL @search makes the pattern NULL, which matches
+            // nothing.
+            queryBuilder.Append(" and isnull(particular,'') like '%'+@search+'%'   ");
             // Same sort order as the insert procedure uses, so rows come out by date, then note
             // number.
             queryBuilder.Append("  order by ddate, cr_no, sn   ");
@@ -608,7 +608,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.SalesD
             queryBuilder.Append(" and session_id=@session_id   ");
             // The filter must stay identical to the one in sp_SalesReturnBookSelect, or the totals
             // will not match the listing.
-            queryBuilder.Append(" and particular like '%'+@search+'%'   ");
+            queryBuilder.Append(" and isnull(particular,'') like '%'+@search+'%'   ");
 
             queryBuilder.Append(" end ");
             try
