@@ -160,8 +160,9 @@ namespace belmedor.api.Belmedor.Models.NewModels.PharmacyModifyStrtucture.Catalo
             sqlStatement.Append(" declare @sn int   ");
             // The next line number is one past the highest sn in the whole table, across all
             // sessions. On an empty table isnull turns the null max into 0, so the first line gets
-            // sn 1; if the highest sn is 7, the new line gets 8.
-            sqlStatement.Append(" set @sn = isnull((select max(sn) from tTender), 0) + 1   ");
+            // sn 1; if the highest sn is 7, the new line gets 8. The lock, held to the commit, keeps
+            // two sessions from taking the same sn.
+            sqlStatement.Append(" set @sn = isnull((select max(sn) from tTender with (updlock, holdlock)), 0) + 1   ");
             sqlStatement.Append("    ");
             sqlStatement.Append(" insert into ttender (sn, md_code,particular, pack, qty, rate, limit, remarks, userid, login_id, session_id)   ");
             // Because this is INSERT ... SELECT, a @md_code with no drug row inserts nothing and
