@@ -307,7 +307,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
    	@payfrom varchar(15) ,  
    	@MartialStatus varchar(7) ,  
    	@Occupation varchar(25) ,  
-   	@email varchar(25) ,  
+   	@email varchar(50) ,  
    	@dis_id tinyint ,  
    	@regno varchar(20) ,  
    	@discount_id int ,  
@@ -524,7 +524,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Organi
             sb.Append(@"    	@payfrom varchar(15) ,  ");
             sb.Append(@"    	@MartialStatus varchar(7) ,  ");
             sb.Append(@"    	@Occupation varchar(25) ,  ");
-            sb.Append(@"    	@email varchar(25) ,  ");
+            sb.Append(@"    	@email varchar(50) ,  ");
             sb.Append(@"    	@dis_id tinyint ,  ");
             sb.Append(@"    	@regno varchar(20) ,  ");
             sb.Append(@"    	@discount_id int ,  ");

@@ -246,7 +246,7 @@ namespace belmedor.api.Belmedor.Models.NewModels.IpdSectionModifyStructure.IpdBi
 @relation varchar(50),@telephone varchar(50),@credit bit, 
 @locked bit , @WithHeld bit ,@CrLimit numeric(16,2),@p_type  varchar(10), @m_type varchar(1),@pid int , @dob datetime, @remarks  varchar(50), 
 @member bit , @firm int ,@ac_code int , @payfrom  varchar(15), @MartialStatus  varchar(7),  
-@occupation varchar(25), @email varchar(25), @dis_id tinyint , @regno  varchar(20), @discount_id int, @nagar_vdc_id int, @ethinic_code int, 
+@occupation varchar(25), @email varchar(50), @dis_id tinyint , @regno  varchar(20), @discount_id int, @nagar_vdc_id int, @ethinic_code int, 
  @wardno  varchar(3), @member_name_id int , @army_type_id int, 
 @rank_id int , @pension_id int ,@units_id int, @relation_id int ,@soilder  varchar(20), @policy_id  varchar(30), @patient_type  varchar(20), 
 @ref_code  varchar(20), @claim_code int ,@rem_balance numeric(12,2), @baby bit ,@userid int, @amount numeric(16,2),  
@@ -451,7 +451,7 @@ end        ");
             v_sqlScript.Append("@dailynumber INT, @ambulance INT, @icdcode1 VARCHAR(10), @icdcode2 VARCHAR(10), @orgid INT, @dptid INT, @pname VARCHAR(50), \r\n");
             v_sqlScript.Append("@contact VARCHAR(50), @address VARCHAR(50), @sex VARCHAR(10), @relation VARCHAR(50), @telephone VARCHAR(50), @credit BIT, @locked BIT, \r\n");
             v_sqlScript.Append("@WithHeld BIT, @CrLimit NUMERIC(16, 2), @m_type VARCHAR(1), @pid INT, @dob DATETIME, @ac_code INT, @payfrom VARCHAR(15), @MartialStatus VARCHAR(7), \r\n");
-            v_sqlScript.Append("@occupation VARCHAR(25), @email VARCHAR(25), @dis_id TINYINT, @regno VARCHAR(20), @discount_id INT, @nagar_vdc_id INT, @ethinic_code INT, \r\n");
+            v_sqlScript.Append("@occupation VARCHAR(25), @email VARCHAR(50), @dis_id TINYINT, @regno VARCHAR(20), @discount_id INT, @nagar_vdc_id INT, @ethinic_code INT, \r\n");
             v_sqlScript.Append("@wardno VARCHAR(3), @member_name_id INT, @army_type_id INT, @rank_id INT, @pension_id INT, @units_id INT, @relation_id INT, @soilder VARCHAR(20), \r\n");
             v_sqlScript.Append("@policy_id VARCHAR(30), @patient_type VARCHAR(20), @ref_code VARCHAR(20), @rem_balance NUMERIC(12, 2), @baby BIT, @posted BIT, @discharge BIT, \r\n");
             v_sqlScript.Append("@bedno VARCHAR(20), @em_code VARCHAR(20), @refid INT, @contactno VARCHAR(30), @Foreigner BIT, @ipd_crlimit NUMERIC(12, 2), @ipd_locked BIT, @dpid INT, \r\n");
