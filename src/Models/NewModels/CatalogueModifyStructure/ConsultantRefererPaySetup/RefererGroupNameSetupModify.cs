@@ -206,8 +206,8 @@ namespace belmedor.api.Belmedor.Models.NewModels.CatalogueModifyStructure.Consul
             StringBuilder StrB = new StringBuilder();
 
             StrB.Append("    ");
-            StrB.Append(" CREATE  procedure sp_referer_analysis_template_service_detailInsertSingle @servid int,@sn int,@pc numeric,@amount numeric,   ");
-            StrB.Append(" @tds numeric,@gross bit,@discount numeric   ");
+            StrB.Append(" CREATE  procedure sp_referer_analysis_template_service_detailInsertSingle @servid int,@sn int,@pc numeric(12,2),@amount numeric(12,2),   ");
+            StrB.Append(" @tds numeric(12,2),@gross bit,@discount numeric(12,2)   ");
             StrB.Append(" as   ");
             StrB.Append(" begin   ");
             StrB.Append(" begin try    ");
